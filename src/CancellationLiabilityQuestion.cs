@@ -1,6 +1,4 @@
 using HoleInOneCommon;
-using HoleInOneCommon.DataAccess;
-using HoleInOneCommon.BLL;
 using System;
 using System.Data;
 using System.Data.SqlTypes;

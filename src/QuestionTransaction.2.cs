@@ -7,6 +7,9 @@ namespace HoleInOneCommon.DataObjects
 {
     public partial class QuestionTransaction
     {
+        private bool? rs;
+        private DateTime rt;
+
         #region Properties
         /// <summary>
         /// isExpired is nullable, so a null value means "not set", distinct from false. It reads

@@ -1,4 +1,3 @@
-using HoleInOneCommon.DataObject;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;
@@ -13,21 +12,8 @@ namespace HoleInOneCommon.DataObjects
     /// before calling. Every method can run inside a caller's open transaction or, when given null,
     /// on its own connection built from the "HoleInOneSqlServer" configuration entry.
     /// </summary>
-    public class QuestionTransaction
+    public partial class QuestionTransaction
     {
-        public FireworkAdditionalEventQuestion fireworkAdditionalEventObj { get; set; }
-        public CancellationLiabilityQuestion cancellationLiabilityQuestionObj { get; set; }
-        public PropertyLiabilityQuestion propertyLiabilityQuestionObj { get; set; }
-        public string XmlNonAppearanceString { get; set; }
-        public string XmlReferral { get; set; }
-        public string XmlSpecialConditions { get; set; }
-        public int quotationId { get; set; }
-        public string quotationNo { get; set; }
-        public bool IsUnderWriterRefer { get; set; }
-        public bool IsCurrentForRerefer { get; set; }
-        public bool IsPolicyPurchased { get; set; }
-        public bool AllowSAExceedLimit { get; set; }
-        public bool IsReferred { get; set; }
 
         /// <summary>
         /// This function will save the values which are filled by user in Additional Event Details 

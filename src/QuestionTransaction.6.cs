@@ -12,33 +12,11 @@ namespace HoleInOneCommon.DataObjects
     /// ones a method reads before calling it. All methods call stored procedures and can join a
     /// caller's open transaction.
     /// </summary>
-    public class QuestionTransaction
+    public partial class QuestionTransaction
     {
         #region GetQuestions
 
         #region fields
-
-        public int quotationId { get; set; }
-
-        public string quotationNo { get; set; }
-
-        /// <summary>
-        /// Input for GetSpecialConditionByID only.
-        /// </summary>
-        public int specialConditionId { get; set; }
-
-        /// <summary>
-        /// Output, written only by GetQuotationDetailsByNo and only when the procedure returns a
-        /// non-null value.
-        /// </summary>
-        public bool IsPolicyPurchased { get; set; }
-
-        /// <summary>
-        /// Input for GetFireworkQuotationDetails only. It is sent even when null.
-        /// </summary>
-        public string certificateNo { get; set; }
-
-        public bool? isExpired { get; set; }
 
         #endregion fields
 

@@ -6,30 +6,10 @@ using System.Data;
 
 namespace HoleInOneCommon.DataObjects
 {
-    public class QuestionTransaction
+    public partial class QuestionTransaction
     {
-        public bool IsLiveQuotes { get; set; }
-        public int quotationId { get; set; }
-        public string quotationNo { get; set; }
-        public int policyMasterId { get; set; }
-        public string UpgradeSignPrizeDescription { get; set; }
-        public string UpgradeSignSponsorsName { get; set; }
-        public string UpgradeSignSponsorsImagesPath { get; set; }
-        public string UpgradeSignSponsorsLogoFileName { get; set; }
-        public string UpgradeSignSponsorsImageFileName { get; set; }
-        public string SEFirstName { get; set; }
-        public string SELastName { get; set; }
-        public string SEEmailTo { get; set; }
-        public DateTime SEEventDate { get; set; }
-        public string SEEmailFrom { get; set; }
-        public string SEEmailSubject { get; set; }
-        public string SEEmailCC { get; set; }
-        public bool IsUpgradeSignPack { get; set; }
-        public DateTime UpgradeSignCreatedDate { get; set; }
 
-        public int venueCountryId{ get; set; }
 
-        public int insuredCountryId { get; set; }
         public void UpdateUpgradeSignOrder(TransactionManager transactionManager)
         {
             try

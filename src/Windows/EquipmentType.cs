@@ -96,17 +96,17 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
-                var dbCommand = database.GetStoredProcCommand("spSaveStaticValuesForAddPaymentDesc");
+                var dbCommand = database.GetStoredProcCommand("spSaveStaticValuesForEquipmentType");
 
                 // The id parameter is only added when the id is positive. A new entry therefore
                 // omits it, and the procedure's default applies.
                 if (mEquipmentTypeStaticValueId > 0)
                 {
-                    database.AddInParameter(dbCommand, "@AddPaymentDescStaticValueId", DbType.Int32, mEquipmentTypeStaticValueId);
+                    database.AddInParameter(dbCommand, "@EquipmentTypeDescStaticValueId", DbType.Int32, mEquipmentTypeStaticValueId);
                 }
-                database.AddInParameter(dbCommand, "@AddPaymentDescStaticCategoryId", DbType.Int32, mEquipmentTypeStaticCategoryId);
-                database.AddInParameter(dbCommand, "@AddPaymentDescName", DbType.String, mEquipmentTypeName);
-                database.AddInParameter(dbCommand, "@AddPaymentDescIsActive", DbType.Boolean, mEquipmentTypeIsActive);
+                database.AddInParameter(dbCommand, "@EquipmentTypeDescStaticCategoryId", DbType.Int32, mEquipmentTypeStaticCategoryId);
+                database.AddInParameter(dbCommand, "@EquipmentTypeDescName", DbType.String, mEquipmentTypeName);
+                database.AddInParameter(dbCommand, "@EquipmentTypeDescIsActive", DbType.Boolean, mEquipmentTypeIsActive);
 
                 // The output value is read after execution. The null and DBNull checks leave the
                 // result at 0 instead of failing the int cast.
@@ -131,7 +131,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             }
             catch (Exception e)
             {
-                var err = string.Format("Failed to Insert AddPaymentDesc Details in the database.\nReason: {0}", e.Message);
+                var err = string.Format("Failed to Insert Equipment Type Details in the database.\nReason: {0}", e.Message);
                 throw new Exception(err, e);
             }
         }

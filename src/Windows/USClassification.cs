@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
-using HoleInOneCommon.Helper;
 using HoleInOneCommon.DataObjects;
 
 

@@ -4,7 +4,6 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using HoleInOneCommon.DataObjects.Windows;
-using HoleInOneCommon.Util;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
