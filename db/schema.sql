@@ -35,3 +35,155 @@ CREATE TABLE IF NOT EXISTS USClassification (
     USClassification VARCHAR(255) NOT NULL,
     IsActive BOOLEAN NOT NULL DEFAULT TRUE
 );
+
+-- ==== Quotation and its answers (web quote issue 7); others add columns with ALTER TABLE ... ADD COLUMN IF NOT EXISTS in their own section ====
+
+CREATE TABLE IF NOT EXISTS Quotation (
+    QuotationId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationNo VARCHAR(255) NULL,
+    CopiedFrom VARCHAR(255) NULL,
+    AssignedTo CHAR(36) NULL,
+    PolicyMasterId INT NULL,
+    UserId CHAR(36) NULL,
+    QuoteDate DATETIME NULL,
+    QuoteValidDate DATETIME NULL,
+    PublicLiabilityGroup INT NULL,
+    EmployerLiabilityGroup INT NULL,
+    PropertyLiabilityGroup INT NULL,
+    CancellationLiabilityGroup INT NULL,
+    IsPublicLiability BOOLEAN NULL,
+    IsEmployerLiability BOOLEAN NULL,
+    IsPropertyLiability BOOLEAN NULL,
+    IsCancellation BOOLEAN NULL,
+    IsNonAppearance BOOLEAN NULL,
+    PublicLiabilityLevelOfCover VARCHAR(255) NULL,
+    PublicLiabilityExcess DECIMAL(18,2) NULL,
+    PublicLiabilityInsurancePremium DECIMAL(18,2) NULL,
+    EmpoyerLiabilityLevelOfCover VARCHAR(255) NULL,
+    EmpoyerLiabilityExcess DECIMAL(18,2) NULL,
+    EmployerLiabilityInsurancePremium DECIMAL(18,2) NULL,
+    CancellationSumInsured DECIMAL(18,2) NULL,
+    CancellationPremium DECIMAL(18,2) NULL,
+    NonAppearancePremium DECIMAL(18,2) NULL,
+    AudioVisualLevelofCover DECIMAL(18,2) NULL,
+    AudioVisualExcess DECIMAL(18,2) NULL,
+    AudioVisualPremium DECIMAL(18,2) NULL,
+    TemporaryStructureLevelofCover DECIMAL(18,2) NULL,
+    TemporaryStructureExcess DECIMAL(18,2) NULL,
+    TemporaryStructurePremium DECIMAL(18,2) NULL,
+    FurnishingLevelofCover DECIMAL(18,2) NULL,
+    FurnishingExcess DECIMAL(18,2) NULL,
+    FurnishingPremium DECIMAL(18,2) NULL,
+    MiscellaneousLevelofCover DECIMAL(18,2) NULL,
+    MiscellaneousExcess DECIMAL(18,2) NULL,
+    MiscellaneousPremium DECIMAL(18,2) NULL,
+    BasicCashLevelofCover DECIMAL(18,2) NULL,
+    BasicCashExcess DECIMAL(18,2) NULL,
+    BasicCashPremium DECIMAL(18,2) NULL,
+    AdditionalCashLevelofCover DECIMAL(18,2) NULL,
+    AdditionalCashExcess DECIMAL(18,2) NULL,
+    AdditionalCashPremium DECIMAL(18,2) NULL,
+    TotalPropertyPremium DECIMAL(18,2) NULL,
+    TotalInsurancePremium DECIMAL(18,2) NULL,
+    PremiumTax DECIMAL(18,2) NULL,
+    TotalPayableInsurance DECIMAL(18,2) NULL,
+    IsSubjectTo BOOLEAN NULL,
+    IsUnderWriterRefer BOOLEAN NULL,
+    IsCurrent BOOLEAN NULL,
+    IsActive BOOLEAN NULL,
+    CoverGroupId INT NULL,
+    TotalPropertySumInsuredValue DECIMAL(18,2) NULL,
+    IssuedFrom VARCHAR(255) NULL,
+    UNIQUE KEY (QuotationNo)
+);
+
+CREATE TABLE IF NOT EXISTS GeneralQuestion (
+    GeneralQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    UserType VARCHAR(255) NULL,
+    AdvertisingLinkId INT NULL,
+    AffiliateCode VARCHAR(255) NULL,
+    InsuredCompany VARCHAR(255) NULL,
+    InsuredAddress1 VARCHAR(255) NULL,
+    InsuredAddress2 VARCHAR(255) NULL,
+    InsuredAddress3 VARCHAR(255) NULL,
+    InsuredCity VARCHAR(255) NULL,
+    InsuredCounty VARCHAR(255) NULL,
+    InsuredPostcode VARCHAR(255) NULL,
+    InsuredCountryId INT NULL,
+    FirstName VARCHAR(255) NULL,
+    LastName VARCHAR(255) NULL,
+    Telephone VARCHAR(255) NULL,
+    Email VARCHAR(255) NULL,
+    OtherField VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS EventQuestion (
+    EventQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    EventTypeId INT NULL,
+    EventTypeOther VARCHAR(255) NULL,
+    EventName VARCHAR(255) NULL,
+    VenueFromDate DATETIME NULL,
+    VenueToDate DATETIME NULL,
+    EventFromDate DATETIME NULL,
+    EventToDate DATETIME NULL,
+    VenueName VARCHAR(255) NULL,
+    VenueAddress1 VARCHAR(255) NULL,
+    VenueAddress2 VARCHAR(255) NULL,
+    VenueAddress3 VARCHAR(255) NULL,
+    VenueCity VARCHAR(255) NULL,
+    VenueCounty VARCHAR(255) NULL,
+    VenuePostcode VARCHAR(255) NULL,
+    VenueCountryId INT NULL,
+    IsIndoorType BOOLEAN NULL,
+    IsOutDoorType BOOLEAN NULL,
+    IsTemporaryStructure BOOLEAN NULL
+);
+
+
+-- ==== end ====
+
+
+
+-- ==== Country master (issue 3) ====
+
+
+-- ==== end ====
+
+
+
+-- ==== Event and liability masters, rating tables (issues 4 and 10) ====
+
+
+-- ==== end ====
+
+
+
+-- ==== Master policies (issue 5) ====
+
+
+-- ==== end ====
+
+
+
+-- ==== Declarations: quotation assignment, hole-in-one, entries, support services, underwriter allocation (issue 6) ====
+
+
+-- ==== end ====
+
+
+
+-- ==== Web quote look-ups, saved answers, status (issue 8) ====
+
+
+-- ==== end ====
+
+
+
+-- ==== Web quote screens, sign orders, documents, e-mail record (issue 9) ====
+
+
+-- ==== end ====
+
+
