@@ -9,20 +9,10 @@ namespace HoleInOneCommon.Tests
 {
     public class StaticValueMasterTests
     {
-        private static string Unique(string prefix)
-        {
-            return prefix + " " + Guid.NewGuid().ToString("N").Substring(0, 12);
-        }
-
-        private static DataRow Find(DataTable table, string column, string value)
-        {
-            return table.Rows.Cast<DataRow>().SingleOrDefault(r => (string)r[column] == value);
-        }
-
         [Fact]
         public void CoverTypes_AreListedSavedAndDeleted()
         {
-            var name = Unique("Cover");
+            var name = TestData.Unique("Cover");
             var coverType = new CoverTypeStaticValueMaster { CoverTypeStaticCategoryId = 3, CoverTypeName = name, CoverTypeIsActive = true };
             int id = coverType.SaveStaticValuesForCoverType(null);
             Assert.True(id > 0);
@@ -33,28 +23,28 @@ namespace HoleInOneCommon.Tests
             Assert.Equal(id, coverType.SaveStaticValuesForCoverType(null));
 
             var grid = coverType.PopulateStaticValuesForCoverType(null, true, 3);
-            var row = Find(grid, "CoverTypeName", name + " renamed");
+            var row = TestData.Find(grid, "CoverTypeName", name + " renamed");
             Assert.Equal(id, Convert.ToInt32(row["CoverTypeStaticValueId"]));
-            Assert.Null(Find(grid, "CoverTypeName", name));
-            Assert.Null(Find(coverType.PopulateStaticValuesForCoverType(null, false, 3), "CoverTypeName", name + " renamed"));
-            Assert.Null(Find(coverType.PopulateStaticValuesForCoverType(null, true, 4), "CoverTypeName", name + " renamed"));
+            Assert.Null(TestData.Find(grid, "CoverTypeName", name));
+            Assert.Null(TestData.Find(coverType.PopulateStaticValuesForCoverType(null, false, 3), "CoverTypeName", name + " renamed"));
+            Assert.Null(TestData.Find(coverType.PopulateStaticValuesForCoverType(null, true, 4), "CoverTypeName", name + " renamed"));
 
             Assert.Equal(1, coverType.DeleteStaticValuesForCoverType(null));
-            Assert.Null(Find(coverType.PopulateStaticValuesForCoverType(null, true, 3), "CoverTypeName", name + " renamed"));
+            Assert.Null(TestData.Find(coverType.PopulateStaticValuesForCoverType(null, true, 3), "CoverTypeName", name + " renamed"));
         }
 
         [Fact]
         public void SaveInsideRolledBackTransaction_DoesNotStay()
         {
-            var name = Unique("Rolled back");
+            var name = TestData.Unique("Rolled back");
             var transaction = new TransactionManager();
             transaction.BeginTransaction();
             var coverType = new CoverTypeStaticValueMaster { CoverTypeStaticCategoryId = 1, CoverTypeName = name, CoverTypeIsActive = true };
             Assert.True(coverType.SaveStaticValuesForCoverType(transaction) > 0);
-            Assert.NotNull(Find(coverType.PopulateStaticValuesForCoverType(transaction, true, 0), "CoverTypeName", name));
+            Assert.NotNull(TestData.Find(coverType.PopulateStaticValuesForCoverType(transaction, true, 0), "CoverTypeName", name));
             transaction.Rollback();
 
-            Assert.Null(Find(coverType.PopulateStaticValuesForCoverType(null, true, 0), "CoverTypeName", name));
+            Assert.Null(TestData.Find(coverType.PopulateStaticValuesForCoverType(null, true, 0), "CoverTypeName", name));
         }
     }
 }
