@@ -142,6 +142,166 @@ CREATE TABLE IF NOT EXISTS EventQuestion (
 );
 
 
+-- Saved by spSaveHoleInOneDetails
+CREATE TABLE IF NOT EXISTS HoleInOneQuestion (
+    HoleInOneQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    NoOfRound INT NULL,
+    NoOfPlayers INT NULL,
+    NoOfAmateurs INT NULL,
+    NoOfClub INT NULL,
+    NoOfTour INT NULL,
+    MainHoleNumber INT NULL,
+    MainHoleLength INT NULL,
+    MainHolePrizeValue VARCHAR(255) NULL,
+    MainHolePrizeDescription VARCHAR(255) NULL
+);
+
+-- Saved by spSaveEntryDetails
+CREATE TABLE IF NOT EXISTS EntryQuestion (
+    EntryQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    PrizeAmount DECIMAL(18,2) NULL,
+    Aggregate DECIMAL(18,2) NULL,
+    InsurancePremium DECIMAL(18,2) NULL,
+    PolicyFeeAmount DECIMAL(18,2) NULL,
+    InsurancePremiumtax DECIMAL(18,2) NULL,
+    CommissionRate DECIMAL(18,2) NULL,
+    CommissionValue DECIMAL(18,2) NULL,
+    TotalDuetoFENNORO DECIMAL(18,2) NULL
+);
+
+-- Saved by spSavePublicLiabilityDetails
+CREATE TABLE IF NOT EXISTS PublicLiabilityQuestion (
+    PublicLiabilityQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    LiabilityLevelId INT NULL,
+    PublicLiabilitySumInsured VARCHAR(255) NULL,
+    AttendanceId INT NULL,
+    chkPublicLiablityYes BOOLEAN NULL,
+    AttendanceValue INT NULL,
+    IsPublicLiabilityBouncyCastle BOOLEAN NULL,
+    IsPublicLiabilityFairground BOOLEAN NULL,
+    IsPublicLiabilityMotorisedActivities BOOLEAN NULL,
+    IsPublicLiabilityMotorisedActivitiesStatic BOOLEAN NULL,
+    IsTemporarySeating BOOLEAN NULL,
+    TemporarySeatingCapacity INT NULL,
+    IsTemporarySeatingSurveyor BOOLEAN NULL,
+    PublicLiabilitySuppliersPL INT NULL,
+    IsCelebrities BOOLEAN NULL,
+    CelebritiesInformation VARCHAR(255) NULL,
+    IsYourStandGreaterThan40 BOOLEAN NULL,
+    IsYouStallAreaGreaterThan20 BOOLEAN NULL,
+    IsFirerAttendedEventLastTwoYear BOOLEAN NULL,
+    IsFirerAttendedPublicFireworkDisplaySafetyCourse BOOLEAN NULL,
+    IsFirerMadeClaim BOOLEAN NULL,
+    ClaimExplanation VARCHAR(255) NULL,
+    IsDTIRegulation BOOLEAN NULL,
+    IsCategoryFirework BOOLEAN NULL,
+    IsRiskAssessmentFirework BOOLEAN NULL,
+    IsRiskAssessmentProduced BOOLEAN NULL,
+    IsFirstAidProvided BOOLEAN NULL,
+    IsThirdPartyFirework BOOLEAN NULL,
+    HasOwnInsurance BOOLEAN NULL
+);
+
+-- Saved by spSaveEmployerLiabilityDetails
+CREATE TABLE IF NOT EXISTS EmployerLiabilityQuestion (
+    EmployerLiabilityQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    LiabilityLevelId INT NULL,
+    SumInsured VARCHAR(255) NULL,
+    NumberOfEmployee INT NULL,
+    NumberOfPaidEmployee INT NULL
+);
+
+-- Saved by spSaveAdditionalEventDetails
+CREATE TABLE IF NOT EXISTS FireworkAdditionalEventQuestion (
+    FireworkAdditionalEventQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    DdlThirdPartyFirewall INT NULL,
+    IsPublicLiabilityInsurance BOOLEAN NULL,
+    FireworkCompanyName VARCHAR(255) NULL,
+    InsurancIndemnityLimit VARCHAR(255) NULL,
+    IsDisplayLast2Years BOOLEAN NULL,
+    IsPubliLast5Years BOOLEAN NULL,
+    IsFireClaim BOOLEAN NULL,
+    IsHSEAgreed BOOLEAN NULL,
+    IsFireworkCategory3 BOOLEAN NULL,
+    IsSafetyStandard BOOLEAN NULL,
+    IsRiskAssessment BOOLEAN NULL,
+    IsBouncyCastles BOOLEAN NULL,
+    IsFairground BOOLEAN NULL,
+    IsMotorised BOOLEAN NULL,
+    IsMotorisedStaticActivity BOOLEAN NULL,
+    IsGrandstands BOOLEAN NULL,
+    SeatingCapacity VARCHAR(255) NULL,
+    IsInspected BOOLEAN NULL,
+    Is3rdPartySuppliers INT NULL,
+    IsUnknownEvent BOOLEAN NULL,
+    IsCelebrityEvent BOOLEAN NULL,
+    TxtPeriod VARCHAR(255) NULL,
+    IsBonfireEvent BOOLEAN NULL
+);
+
+-- Saved by spSaveCancellationDetails
+CREATE TABLE IF NOT EXISTS CancellationQuestion (
+    CancellationQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    SumInsured VARCHAR(255) NULL,
+    BasisForCancellation VARCHAR(255) NULL,
+    Question53a BOOLEAN NULL,
+    Question53b BOOLEAN NULL,
+    Question53c BOOLEAN NULL,
+    Question53d BOOLEAN NULL,
+    Question53e BOOLEAN NULL,
+    CostAndExpenses VARCHAR(255) NULL,
+    Profit VARCHAR(255) NULL,
+    IsInsuringRevenue BOOLEAN NULL,
+    Question54 BOOLEAN NULL,
+    IsVenueFlooded BOOLEAN NULL,
+    FloodDescription VARCHAR(255) NULL,
+    chkCancellationYes BOOLEAN NULL
+);
+
+-- Saved by spSavePropertyLiabilityDetails
+CREATE TABLE IF NOT EXISTS PropertyQuestion (
+    PropertyQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    AudioVisualAggregate DECIMAL(18,2) NULL,
+    AudioVisualSingleArticleLimit DECIMAL(18,2) NULL,
+    AudioVisualDescription VARCHAR(255) NULL,
+    TemporaryStructure DECIMAL(18,2) NULL,
+    TemporaryStructureSingleArticleLimit DECIMAL(18,2) NULL,
+    TemporaryStructureDescription VARCHAR(255) NULL,
+    Furnishing DECIMAL(18,2) NULL,
+    FurnishingSingleArticleLimit DECIMAL(18,2) NULL,
+    FurnishingDescription VARCHAR(255) NULL,
+    MiscillaneousProperty DECIMAL(18,2) NULL,
+    MiscillaneousSingleArticleLimit DECIMAL(18,2) NULL,
+    MiscillaneousDescription VARCHAR(255) NULL,
+    IsBasicCashValue BOOLEAN NULL,
+    BasicCashValue DECIMAL(18,2) NULL,
+    AdditionalCashValue DECIMAL(18,2) NULL,
+    AdditionalCashDescription VARCHAR(255) NULL
+);
+
+-- Saved by spSaveLiabilitySummary
+CREATE TABLE IF NOT EXISTS SummaryQuestion (
+    SummaryQuestionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    IsLossHistroy BOOLEAN NULL,
+    ReasonForLoss VARCHAR(255) NULL,
+    IsInsurerDeclination BOOLEAN NULL,
+    InsurerDeclinationReasonForLoss VARCHAR(255) NULL,
+    IsOffence BOOLEAN NULL,
+    OffenceInformation VARCHAR(255) NULL,
+    IsFutureLoss BOOLEAN NULL,
+    FutureLossInformation VARCHAR(255) NULL,
+    IsDeclaration BOOLEAN NULL
+);
+
+
 -- ==== end ====
 
 
