@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using HoleInOneCommon.DataObjects;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 
 namespace HoleInOneCommon.Tests
@@ -20,6 +21,25 @@ namespace HoleInOneCommon.Tests
         public static DataRow Find(DataTable table, string column, object value)
         {
             return table.Rows.Cast<DataRow>().SingleOrDefault(r => Equals(r[column], value) || r[column].ToString() == value.ToString());
+        }
+
+        /// <summary>
+        /// Starts a quote through the library with a unique quotation number; the returned object
+        /// holds its quotationId and quotationNo.
+        /// </summary>
+        public static QuestionTransaction NewQuotation(int policyMasterId = 0)
+        {
+            var quote = new QuestionTransaction
+            {
+                quotationNo = "Q" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(),
+                policyMasterId = policyMasterId,
+                quoteDate = DateTime.Today,
+                quoteValidDate = DateTime.Today.AddDays(30),
+                isCurrent = true,
+                isActive = true
+            };
+            quote.quotationId = quote.SaveHoleInOneQuotationDetails(null);
+            return quote;
         }
 
         /// <summary>Runs SQL with @p0, @p1, ... bound to the values; returns the first value of the last result.</summary>
