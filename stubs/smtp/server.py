@@ -41,9 +41,12 @@ class Keeper:
 
 
 def make_certificate(folder):
+    # Made once per folder; a subject of its own keeps it apart from earlier ones in Mono's store.
     key, cert = os.path.join(folder, "key.pem"), os.path.join(folder, "cert.pem")
+    if os.path.exists(key) and os.path.exists(cert):
+        return key, cert
     subprocess.run(["openssl", "req", "-x509", "-newkey", "rsa:2048", "-nodes", "-days", "30",
-                    "-subj", "/CN=localhost", "-addext", "subjectAltName=DNS:localhost,IP:127.0.0.1",
+                    "-subj", "/O=HoleInOne SMTP stand-in %d/CN=localhost" % time.time(), "-addext", "subjectAltName=DNS:localhost,IP:127.0.0.1",
                     "-keyout", key, "-out", cert], check=True, capture_output=True)
     return key, cert
 

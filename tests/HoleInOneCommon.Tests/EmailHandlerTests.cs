@@ -9,7 +9,8 @@ using Xunit;
 namespace HoleInOneCommon.Tests
 {
     /// <summary>
-    /// Needs the SMTP stand-in (stubs/smtp/start, run by ./test) on the port in App.config.
+    /// Needs the SMTP stand-in (stubs/smtp/start, run by ./test) on the port in App.config; it keeps
+    /// what it receives in the temporary folder holeinone-smtp-mail.
     /// </summary>
     public class EmailHandlerTests
     {
@@ -39,7 +40,7 @@ namespace HoleInOneCommon.Tests
 
         private static JObject WaitForMail(string subject)
         {
-            string folder = MailFolder();
+            string folder = Path.Combine(Path.GetTempPath(), "holeinone-smtp-mail");
             for (int i = 0; i < 100; i++)
             {
                 foreach (string file in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.json") : new string[0])
@@ -51,14 +52,6 @@ namespace HoleInOneCommon.Tests
                 Thread.Sleep(200);
             }
             throw new TimeoutException("No mail with subject '" + subject + "' reached the SMTP stand-in in " + folder);
-        }
-
-        private static string MailFolder()
-        {
-            var directory = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (directory != null && !Directory.Exists(Path.Combine(directory.FullName, "stubs", "smtp")))
-                directory = directory.Parent;
-            return Path.Combine(directory.FullName, "stubs", "smtp", "mail");
         }
     }
 }
