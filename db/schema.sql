@@ -308,6 +308,78 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Country master (issue 3) ====
 
+-- Countries, saved by spSaveCountryDetails. IsInsuredCountry / IsEventLocationCountry make up the
+-- insured and event-location country lists; Currency is the code that ChangeExchangeRate matches.
+CREATE TABLE IF NOT EXISTS Country (
+    CountryId INT AUTO_INCREMENT PRIMARY KEY,
+    CountryName VARCHAR(255) NULL,
+    CountryCode VARCHAR(255) NULL,
+    Currency VARCHAR(255) NULL,
+    CurrencyId INT NULL,
+    ExchangeRate DECIMAL(18,4) NULL,
+    TaxRate DECIMAL(18,4) NULL,
+    IsInsuredCountry BOOLEAN NOT NULL DEFAULT FALSE,
+    IsEventLocationCountry BOOLEAN NOT NULL DEFAULT FALSE,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE,
+    CreatedBy INT NULL
+);
+
+-- Currencies listed by spPopulateCurrency (nothing in the library saves them).
+CREATE TABLE IF NOT EXISTS Currency (
+    CurrencyId INT AUTO_INCREMENT PRIMARY KEY,
+    Currency VARCHAR(255) NOT NULL
+);
+
+-- Venues, saved by spCreateVenueDetails (or started from a code alone by spCreateVenueCodeDetails).
+CREATE TABLE IF NOT EXISTS Venue (
+    VenueId INT AUTO_INCREMENT PRIMARY KEY,
+    CountryId INT NULL,
+    VenueName VARCHAR(255) NULL,
+    Address1 VARCHAR(255) NULL,
+    Address2 VARCHAR(255) NULL,
+    Address3 VARCHAR(255) NULL,
+    City VARCHAR(255) NULL,
+    County VARCHAR(255) NULL,
+    PostCode VARCHAR(255) NULL,
+    VenueContact VARCHAR(255) NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE,
+    VenueCode INT NULL
+);
+
+-- Invoice companies, saved by spCreateInvoiceCompanyDetails.
+CREATE TABLE IF NOT EXISTS InvoiceCompany (
+    InvoiceId INT AUTO_INCREMENT PRIMARY KEY,
+    CountryId INT NULL,
+    SuperOfficeNumber INT NULL,
+    Name VARCHAR(255) NULL,
+    Address1 VARCHAR(255) NULL,
+    Address2 VARCHAR(255) NULL,
+    Address3 VARCHAR(255) NULL,
+    City VARCHAR(255) NULL,
+    County VARCHAR(255) NULL,
+    PostCode VARCHAR(255) NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+-- The countries of each policy's scheme (PolicyMasterId of the master policy), saved by
+-- spSaveSchemeCountryMapping.
+CREATE TABLE IF NOT EXISTS SchemeCountryMapping (
+    SchemeCountryMappingId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NOT NULL,
+    CountryId INT NOT NULL,
+    UNIQUE KEY (PolicyMasterId, CountryId)
+);
+
+-- The rating matrix (rating table) that each country uses under a policy, saved by
+-- spSaveCountryRatingMapping.
+CREATE TABLE IF NOT EXISTS CountryRatingMapping (
+    CountryRatingMappingId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NOT NULL,
+    CountryId INT NOT NULL,
+    RatingMatrixId INT NULL,
+    UNIQUE KEY (PolicyMasterId, CountryId)
+);
+
 
 -- ==== end ====
 
