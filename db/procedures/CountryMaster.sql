@@ -252,4 +252,14 @@ BEGIN
     SET Result = n;
 END //
 
+-- The rating tables (RatingMatrix) that the policy's events are mapped to (EventTableMapping, saved by
+-- EventMaster's spSaveEventTableMapping).
+CREATE OR REPLACE PROCEDURE spPopulateRatingMatrixEventMapping(IN PolicyMasterId INT)
+BEGIN
+    SELECT DISTINCT r.RatingMatrixId, r.TableName
+    FROM EventTableMapping m JOIN RatingMatrix r ON r.RatingMatrixId = m.RatingMatrixId
+    WHERE m.PolicyMasterId = PolicyMasterId
+    ORDER BY r.TableName;
+END //
+
 DELIMITER ;

@@ -209,5 +209,19 @@ namespace HoleInOneCommon.Tests
         {
             return string.Format("<Row><PolicyMasterId>{0}</PolicyMasterId><CountryId>{1}</CountryId><RatingMatrixId>{2}</RatingMatrixId></Row>", policy, country, matrix);
         }
+
+        [Fact]
+        public void RatingMatrixEventMapping_ListsThePolicysRatingTablesOrNull()
+        {
+            int policy = UniqueNumber();
+            var matrices = Enumerable.Range(0, 3).Select(i => TestData.Insert("INSERT INTO RatingMatrix (TableName) VALUES (@p0)", TestData.Unique("Table"))).ToArray();
+            var rows = string.Concat(new[] { matrices[0], matrices[0], matrices[1] }.Select((m, e) =>
+                string.Format("<Row><RatingMatrixId>{0}</RatingMatrixId><PolicyMasterId>{1}</PolicyMasterId><EventListId>{2}</EventListId></Row>", m, policy, e + 1)));
+            new EventMaster { xmlString = "<Root>" + rows + "</Root>" }.SaveEventTableMapping(null);
+
+            var table = new CountryMaster { policyId = policy }.PopulateRatingMatrixEventMapping(null);
+            Assert.Equal(new[] { matrices[0], matrices[1] }.OrderBy(x => x), table.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["RatingMatrixId"])).OrderBy(x => x));
+            Assert.Null(new CountryMaster { policyId = UniqueNumber() }.PopulateRatingMatrixEventMapping(null));
+        }
     }
 }
