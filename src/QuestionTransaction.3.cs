@@ -199,7 +199,7 @@ namespace HoleInOneCommon.DataObjects
                 db.AddInParameter(dbCommand, "@MiscellaneousExcess", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.miscellaniousExcees : 0);
                 db.AddInParameter(dbCommand, "@MiscellaneousPremium", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.miscellaniousPremium : 0);
 
-                db.AddInParameter(dbCommand, "@BasicCashLevelofCover", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.basicCashSumPremium : 0);
+                db.AddInParameter(dbCommand, "@BasicCashLevelofCover", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.basicCashValue : 0);
                 db.AddInParameter(dbCommand, "@BasicCashExcess", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.basicCashExcees : 0);
                 db.AddInParameter(dbCommand, "@BasicCashPremium", DbType.Decimal, this.propertyLiabilityQuestionObj != null ? this.propertyLiabilityQuestionObj.basicCashPremium : 0);
 
