@@ -301,6 +301,42 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
     IsDeclaration BOOLEAN NULL
 );
 
+-- Flags that the underwriter, referral, offline-payment and cancel saves set on a quotation
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS AllowSAExceedLimit BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsReferred BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsOfflinePayment BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsOfflineUpgradePayment BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS ApprovedUnderwriter VARCHAR(255) NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsUpgradeSignChecked BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsCancelQuote BOOLEAN NOT NULL DEFAULT FALSE;
+-- The sign order's cancel checkbox (spSaveCancelCheckboxValue)
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsCancel BOOLEAN NULL;
+-- Set when the quotation's policy is bought; read as OUT @IsPolicyPurchased
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsPolicyPurchased BOOLEAN NOT NULL DEFAULT FALSE;
+
+-- Saved by spSaveNonAppearanceDetails: the key persons of a non-appearance cover
+CREATE TABLE IF NOT EXISTS NonAppearanceQuestion (
+    NonAppearanceId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    PersonName VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL
+);
+
+-- Saved by spSaveUnderwriterReferrals: why a quotation was referred to an underwriter
+CREATE TABLE IF NOT EXISTS UnderwriterReferral (
+    UnderwriterReferralId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    ReferralReason TEXT NULL
+);
+
+-- Saved by spSaveSpecialConditions: the special conditions attached to a quotation
+CREATE TABLE IF NOT EXISTS QuotationSpecialCondition (
+    QuotationSpecialConditionId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    SpecialConditionId INT NULL,
+    SpecialConditionDescription TEXT NULL
+);
+
 
 -- ==== end ====
 
