@@ -329,6 +329,251 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Declarations: quotation assignment, hole-in-one, entries, support services, underwriter allocation (issue 6) ====
 
+-- Who a quotation is assigned (referred) to: AssignedTo holds the user's Guid.
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS AssignedUserName VARCHAR(255) NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS RefferedDate DATETIME NULL;
+
+-- Declarations are made outside this library; an entry of a web quote belongs to the declaration of
+-- its quotation.
+CREATE TABLE IF NOT EXISTS Declaration (
+    DeclarationId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS HoleInOneDetails (
+    HoleInOneDetailsId INT AUTO_INCREMENT PRIMARY KEY,
+    DeclarationId INT NULL,
+    NoOfPlayers INT NULL,
+    NoOfRound INT NULL,
+    NoOfAmateurs INT NULL,
+    NoOfClub INT NULL,
+    NoOfTour INT NULL,
+    FirstTeeTime VARCHAR(255) NULL,
+    MainHoleNumber INT NULL,
+    MainHoleLength INT NULL,
+    MainHolePrizeValue VARCHAR(255) NULL,
+    MainHolePrizeDescription VARCHAR(255) NULL,
+    SecondHoleNumber INT NULL,
+    SecondHoleLength INT NULL,
+    SecondPrizeValue VARCHAR(255) NULL,
+    SecondPrizeDescription VARCHAR(255) NULL,
+    Hole1HoleNumber INT NULL,
+    Hole1HoleLenght INT NULL,
+    Hole1PrizeValue VARCHAR(255) NULL,
+    Hole1AncillaryPrizeId INT NULL,
+    Hole2HoleNumber INT NULL,
+    Hole2HoleLenght INT NULL,
+    Hole2PrizeValue VARCHAR(255) NULL,
+    Hole2AncillaryPrizeId INT NULL,
+    Hole3HoleNumber INT NULL,
+    Hole3HoleLenght INT NULL,
+    Hole3PrizeValue VARCHAR(255) NULL,
+    Hole3AncillaryPrizeId INT NULL,
+    Hole4HoleNumber INT NULL,
+    Hole4HoleLenght INT NULL,
+    Hole4PrizeValue VARCHAR(255) NULL,
+    Hole4AncillaryPrizeId INT NULL,
+    Hole5HoleNumber INT NULL,
+    Hole5HoleLenght INT NULL,
+    Hole5PrizeValue VARCHAR(255) NULL,
+    Hole5AncillaryPrizeId INT NULL,
+    SignRequired CHAR(1) NULL,
+    SignPackageVersionId INT NULL,
+    LogoPath VARCHAR(255) NULL,
+    InvoiceBrokerId INT NULL,
+    InvoiceAssuredId INT NULL,
+    InvoiceVenueId INT NULL,
+    SignOrdered CHAR(1) NULL,
+    SignOrderDate DATETIME NULL,
+    AHNODate DATETIME NULL
+);
+
+CREATE TABLE IF NOT EXISTS SupportServices (
+    SupportServicesId INT AUTO_INCREMENT PRIMARY KEY,
+    DeclarationId INT NULL,
+    EnvelopeRequired CHAR(1) NULL,
+    EnvelopeDeliveryAdderss VARCHAR(255) NULL,
+    EnvelopeSendByDate DATETIME NULL,
+    EnvelopeSent BOOLEAN NULL,
+    EnvelopeSentDate DATETIME NULL,
+    EquipmentRequired BOOLEAN NULL,
+    EquipmentType INT NULL,
+    EquipmentDeliveryAddress VARCHAR(255) NULL,
+    EquipmentSendByDate DATETIME NULL,
+    EquipmentSent BOOLEAN NULL,
+    EquipmentSentDate DATETIME NULL,
+    EquipmentCollectionDate DATETIME NULL,
+    WitnessRequired BOOLEAN NULL,
+    WitnessType INT NULL,
+    WitnessDuty INT NULL,
+    WitnessDetails VARCHAR(255) NULL,
+    WitnessBooked BOOLEAN NULL,
+    CallTime DATETIME NULL,
+    InvoiceBrokerId INT NULL,
+    InvoiceAssuredId INT NULL,
+    InvoiceVenueId INT NULL,
+    EquipmentInvoiceBrokerId INT NULL,
+    EquipmentInvoiceAssuredId INT NULL,
+    EquipmentInvoiceVenueId INT NULL,
+    WitnessInvoiceBrokerId INT NULL,
+    WitnessInvoiceAssuredId INT NULL,
+    WitnessInvoiceVenueId INT NULL,
+    SignRequired CHAR(1) NULL,
+    SignPackageVersionId INT NULL,
+    LogoPath VARCHAR(255) NULL,
+    SignBrokerId INT NULL,
+    SignAssuredId INT NULL,
+    SignVenueId INT NULL,
+    SignOrdered CHAR(1) NULL,
+    SignOrderDate DATETIME NULL,
+    AHNODate DATETIME NULL,
+    ContactBrokerId INT NULL,
+    ContactAssuredId INT NULL,
+    ContactVenueId INT NULL,
+    WitnessBrokerId INT NULL,
+    WitnessAssuredId INT NULL,
+    WitnessVenueId INT NULL,
+    SponsorName VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS Entry (
+    EntryId INT AUTO_INCREMENT PRIMARY KEY,
+    DeclarationId INT NULL,
+    CreationDate DATETIME NULL,
+    EntryTypeId INT NULL,
+    CountryId INT NULL,
+    ExchangeRate DOUBLE NULL,
+    EarntPremiumMonths INT NULL,
+    Premium DECIMAL(18,2) NULL,
+    Settled BOOLEAN NULL,
+    TaxRate DECIMAL(18,2) NULL,
+    TaxAmount DECIMAL(18,2) NULL,
+    chkTaxDuetoUW BOOLEAN NULL,
+    TaxAmountDuetoUW DECIMAL(18,2) NULL,
+    TaxAmountDue DECIMAL(18,2) NULL,
+    PolicyFeeId INT NULL,
+    PolicyFeeAmount DECIMAL(18,2) NULL,
+    CommissionRate DECIMAL(18,2) NULL,
+    CommissionAmount DECIMAL(18,2) NULL,
+    AdditionalPaymentId INT NULL,
+    AdditionalPaymentAmount DECIMAL(18,2) NULL,
+    TotalDuetoFENNORO DECIMAL(18,2) NULL,
+    PaymentDueDate DATETIME NULL,
+    PremiumPaymentWarrenty BOOLEAN NULL,
+    CancellationAmount DECIMAL(18,2) NULL,
+    AllRisksAmount DECIMAL(18,2) NULL,
+    TerrorismAmount DECIMAL(18,2) NULL,
+    PublicLiabilityAmount DECIMAL(18,2) NULL,
+    EmployersLiabilityAmount DECIMAL(18,2) NULL,
+    NationalMourning DECIMAL(18,2) NULL,
+    CommunicableDiseases DECIMAL(18,2) NULL,
+    Aggregate DECIMAL(18,2) NULL,
+    NonAppearanceAmount DECIMAL(18,2) NULL,
+    ContractBonusAmount DECIMAL(18,2) NULL,
+    Cyber DECIMAL(18,2) NULL,
+    Revision DECIMAL(18,2) NULL,
+    PropertyAmount DECIMAL(18,2) NULL,
+    QuotationDate DATETIME NULL,
+    OrderDate DATETIME NULL,
+    ConfirmationOrderDate DATETIME NULL,
+    PolicyIssueDate DATETIME NULL,
+    CurrencyId INT NULL,
+    TransactionCurrencyId INT NULL,
+    USDExchangeRate DOUBLE NULL,
+    TaxOnInsurersRate DECIMAL(18,2) NULL,
+    TaxOnInsurersAmount DECIMAL(18,2) NULL,
+    TaxOnInsurersUW BOOLEAN NULL,
+    TaxOnInsurersUWAmount DECIMAL(18,2) NULL,
+    TotalInsuranceDue DECIMAL(18,2) NULL,
+    CancellationId INT NULL,
+    CancelledDate DATETIME NULL,
+    WindAmount DECIMAL(18,2) NULL,
+    EarthquakeAmount DECIMAL(18,2) NULL,
+    NCBRAmount DECIMAL(18,2) NULL,
+    PrizeAmount DECIMAL(18,2) NULL,
+    AssetProtectionAmount DECIMAL(18,2) NULL,
+    RiskCodeId INT NULL,
+    Comments TEXT NULL,
+    InstalmentNumber VARCHAR(255) NULL,
+    UserId INT NULL,
+    SignPackageVersionId INT NULL,
+    SignCost INT NULL,
+    ProductCodeId INT NULL,
+    LloydRiskCodeId INT NULL,
+    CurrentEntryId INT NULL,
+    TransactionTypeId INT NULL,
+    EURExchangeRate DECIMAL(18,6) NULL,
+    TotalGWP DECIMAL(18,2) NULL,
+    ExcessDeductible DECIMAL(18,2) NULL,
+    ExcessDedBasisId INT NULL,
+    AHOnePerson DECIMAL(18,2) NULL,
+    AHDealth DECIMAL(18,2) NULL,
+    AHPTDBenefit DECIMAL(18,2) NULL,
+    AHTTDBenefit DECIMAL(18,2) NULL,
+    AHMEBenefit DECIMAL(18,2) NULL,
+    APRAProductTypeId INT NULL,
+    SACoverTypeIdLevel1 INT NULL,
+    SACoverTypeIdLevel2 INT NULL,
+    SACoverTypeIdLevel3 INT NULL,
+    IntroducerRate DECIMAL(18,2) NULL,
+    IntroducerAmount DECIMAL(18,2) NULL,
+    Wildfire DECIMAL(18,2) NULL,
+    RiotCivilCommotion DECIMAL(18,2) NULL,
+    PoliticalViolence DECIMAL(18,2) NULL,
+    IsFromCreditDebitCancel BOOLEAN NULL,
+    KEY (DeclarationId)
+);
+
+-- Risk types, underwriter references (the underwriters' lines on a declaration, per risk type) and
+-- claim entries are kept outside this library.
+CREATE TABLE IF NOT EXISTS RiskType (
+    RiskTypeId INT AUTO_INCREMENT PRIMARY KEY,
+    RiskType VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+CREATE TABLE IF NOT EXISTS UnderwriterReference (
+    UnderwriterReferenceId INT AUTO_INCREMENT PRIMARY KEY,
+    UnderwriterReference VARCHAR(255) NOT NULL,
+    UnderwriterId INT NULL,
+    RiskTypeId INT NULL,
+    DeclarationId INT NULL,
+    RiskPercentage DECIMAL(18,2) NULL
+);
+
+CREATE TABLE IF NOT EXISTS UnderwriterAllocation (
+    UnderwriterAllocationId INT AUTO_INCREMENT PRIMARY KEY,
+    UnderwriterReferenceId INT NULL,
+    EntryId INT NULL,
+    RiskType INT NULL,
+    RiskPercentage DECIMAL(18,2) NULL,
+    UnderwriterPremium DECIMAL(18,2) NULL,
+    WSRCommission DECIMAL(18,2) NULL,
+    ServiceCompanyCommission DECIMAL(18,2) NULL,
+    PC BOOLEAN NULL,
+    ReferredToUnderwriters BOOLEAN NULL,
+    UnderwriterId INT NULL,
+    KEY (EntryId)
+);
+
+CREATE TABLE IF NOT EXISTS ClaimEntry (
+    ClaimEntryId INT AUTO_INCREMENT PRIMARY KEY,
+    ClaimId INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS ClaimEntryUnderwriterAllocation (
+    ClaimEntryUnderwriterAllocationId INT AUTO_INCREMENT PRIMARY KEY,
+    UnderwriterReferenceId INT NULL,
+    ClaimEntryId INT NULL,
+    RiskType INT NULL,
+    RiskPercentage DECIMAL(18,2) NULL,
+    UWClaimReference VARCHAR(255) NULL,
+    UCR VARCHAR(255) NULL,
+    TPAId INT NULL,
+    TPAAgreementNumberId INT NULL,
+    ReferredToUnderwriters BOOLEAN NULL,
+    KEY (ClaimEntryId)
+);
 
 -- ==== end ====
 
