@@ -120,12 +120,11 @@ BEGIN
     END IF;
 END //
 
--- Deletes the entry; Result is the number of entries deleted. The DELETE runs last so the call
--- reports its row count.
+-- Deletes the entry; Result is the number of entries deleted.
 CREATE OR REPLACE PROCEDURE spDeleteEntryDetails(IN EntryId INT, OUT Result INT)
 BEGIN
-    SELECT COUNT(*) INTO Result FROM Entry e WHERE e.EntryId = EntryId;
     DELETE e FROM Entry e WHERE e.EntryId = EntryId;
+    SET Result = ROW_COUNT();
 END //
 
 -- Inserts an entry from the web quote; the fields it does not send stay NULL.
