@@ -336,6 +336,42 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Web quote look-ups, saved answers, status (issue 8) ====
 
+-- Quotation state read and set by the look-ups, status updates and lists: IsExpired (spUpdateExpiredQuotationDetails),
+-- IsPolicyPurchased and CertificateNo (set when a quote is bought, outside this library; a policy is a purchased
+-- quotation), IsCancelQuote (spSaveCancelQuoteValue), EmployeeReferenceNumber (UpdateCoverDetails).
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsExpired BOOLEAN NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsPolicyPurchased BOOLEAN NOT NULL DEFAULT FALSE;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS CertificateNo VARCHAR(255) NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsCancelQuote BOOLEAN NOT NULL DEFAULT FALSE;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS EmployeeReferenceNumber VARCHAR(255) NULL;
+
+-- The master list of special conditions an underwriter can attach to a quotation.
+CREATE TABLE IF NOT EXISTS SpecialCondition (
+    SpecialConditionId INT AUTO_INCREMENT PRIMARY KEY,
+    SpecialConditionName VARCHAR(255) NULL,
+    SpecialConditionDescription TEXT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+-- Saved by spSaveSubjectToList (IsFirework false) and spSaveSubjectToListFirework (IsFirework true): the
+-- conditions a quotation is subject to, one row per quotation.
+CREATE TABLE IF NOT EXISTS SubjectToList (
+    SubjectToListId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    IsFirework BOOLEAN NULL,
+    VenueName VARCHAR(255) NULL,
+    VenueAddress1 VARCHAR(255) NULL,
+    VenueAddress2 VARCHAR(255) NULL,
+    VenueAddress3 VARCHAR(255) NULL,
+    VenueCity VARCHAR(255) NULL,
+    VenueCounty VARCHAR(255) NULL,
+    VenuePostcode VARCHAR(255) NULL,
+    PublicLiabilitySuppliersPL INT NULL,
+    FireworkCompanyName VARCHAR(255) NULL,
+    InsurancIndemnityLimit VARCHAR(255) NULL,
+    UNIQUE KEY (QuotationId)
+);
+
 
 -- ==== end ====
 
