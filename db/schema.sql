@@ -338,7 +338,8 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- Quotation state read and set by the look-ups, status updates and lists: IsExpired (spUpdateExpiredQuotationDetails),
 -- IsPolicyPurchased and CertificateNo (set when a quote is bought, outside this library; a policy is a purchased
--- quotation), IsCancelQuote (spSaveCancelQuoteValue), EmployeeReferenceNumber (UpdateCoverDetails).
+-- quotation), IsCancelQuote (spSaveCancelQuoteValue), EmployeeReferenceNumber (UpdateCoverDetails). IsPolicyPurchased
+-- and IsCancelQuote are also added, the same way, in the Quotation section above.
 ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsExpired BOOLEAN NULL;
 ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsPolicyPurchased BOOLEAN NOT NULL DEFAULT FALSE;
 ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS CertificateNo VARCHAR(255) NULL;

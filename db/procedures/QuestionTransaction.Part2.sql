@@ -3,10 +3,11 @@ DELIMITER //
 
 -- Quote look-ups and numbers
 
--- The quotation with that number or that id; IsPolicyPurchased tells whether it was bought.
+-- The quotation with that number or that id; IsPolicyPurchased tells whether it was bought (NULL when there
+-- is no such quotation).
 CREATE OR REPLACE PROCEDURE spGetQuotationDetails(IN QuotationNo VARCHAR(255), IN QuotationId INT, OUT IsPolicyPurchased BOOLEAN)
 BEGIN
-    SELECT IFNULL(MAX(q.IsPolicyPurchased), FALSE) INTO IsPolicyPurchased
+    SELECT MAX(q.IsPolicyPurchased) INTO IsPolicyPurchased
     FROM Quotation q WHERE q.QuotationNo = QuotationNo OR q.QuotationId = QuotationId;
     SELECT q.* FROM Quotation q WHERE q.QuotationNo = QuotationNo OR q.QuotationId = QuotationId;
 END //

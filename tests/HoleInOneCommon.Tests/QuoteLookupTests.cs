@@ -70,29 +70,43 @@ namespace HoleInOneCommon.Tests
         {
             var quote = TestData.NewQuotation();
             var other = TestData.NewQuotation();
-            var readers = new (string Table, string Column, Func<QuestionTransaction, DataTable> Read)[]
+            foreach (var q in new[] { quote, other })
             {
-                ("GeneralQuestion", "InsuredCompany", q => q.GetGeneralQuestionDetailsByQuotationId(null)),
-                ("EntryQuestion", "PrizeAmount", q => q.GetEntryQuoteDetails(null)),
-                ("EventQuestion", "EventName", q => q.GetEventQuestionDetails(null)),
-                ("PublicLiabilityQuestion", "CelebritiesInformation", q => q.GetPublicLiabilityQuestionDetails(null)),
-                ("FireworkAdditionalEventQuestion", "FireworkCompanyName", q => q.GetFireworkQuestionDetails(null)),
-                ("EmployerLiabilityQuestion", "SumInsured", q => q.GetEmployerLiabilityQuestionDetails(null)),
-                ("CancellationQuestion", "FloodDescription", q => q.GetCancellationQuestionDetails(null)),
-                ("PropertyQuestion", "AudioVisualAggregate", q => q.GetPropertyQuestionDetails(null)),
-                ("SummaryQuestion", "ReasonForLoss", q => q.GetSummaryQuestionDetails(null)),
-                ("NonAppearanceQuestion", "PersonName", q => q.GetNonAppearanceDetails(null)),
-            };
-            foreach (var reader in readers)
-            {
-                foreach (var q in new[] { quote, other })
-                    TestData.Insert("INSERT INTO " + reader.Table + " (QuotationId, " + reader.Column + ") VALUES (@p0, @p1)", q.quotationId, q.quotationId + 7);
-                var row = One(reader.Read(new QuestionTransaction { quotationId = quote.quotationId }));
-                Assert.Equal((quote.quotationId + 7).ToString(), Convert.ToInt64(row[reader.Column]).ToString());
+                string mark = "M" + q.quotationId;
+                q.generalQuestionObj = new GeneralQuestion { quotationId = q.quotationId, insuredCompany = mark };
+                q.eventQuestionObj = new EventQuestion { quotationId = q.quotationId, eventName = mark };
+                q.entryListObj = new HoleInOneCommon.DataObjects.Windows.EntryList { quotationId = q.quotationId, Prize = q.quotationId };
+                q.publicLiabilityQuestionObj = new PublicLiabilityQuestion { quotationId = q.quotationId, celebritiesInformation = mark };
+                q.employerLiabilityQuestionObj = new EmployerLiabilityQuestion { quotationId = q.quotationId, sumInsured = mark };
+                q.fireworkAdditionalEventObj = new FireworkAdditionalEventQuestion { QuotationId = q.quotationId, FireworkCompanyName = mark };
+                q.cancellationLiabilityQuestionObj = new CancellationLiabilityQuestion { quotationId = q.quotationId, floodDescription = mark };
+                q.propertyLiabilityQuestionObj = new PropertyLiabilityQuestion { quotationId = q.quotationId, audioVisualAggregate = q.quotationId, reasonForLoss = mark };
+                q.XmlNonAppearanceString = "<Root><QuotationId>" + q.quotationId + "</QuotationId><Row><PersonName>" + mark + "</PersonName></Row></Root>";
+                q.SaveGeneralDetails(null);
+                q.SaveEventDetails(null);
+                q.SaveEntryDetails(null);
+                q.SavePublicLiabilityDetails(null);
+                q.SaveEmployerLiabilityDetails(null);
+                q.SaveFireworkAdditionalEventDetails(null);
+                q.SaveCancellationLiabilityDetails(null);
+                q.SavePropertyDetails(null);
+                q.SaveSummaryDetails(null);
+                q.SaveNonAppearanceDetails(null);
             }
 
-            var byNo = One(new QuestionTransaction { quotationNo = quote.quotationNo }.GetGeneralQuestionDetails(null));
-            Assert.Equal(quote.quotationId, Convert.ToInt32(byNo["QuotationId"]));
+            var reader = new QuestionTransaction { quotationId = quote.quotationId };
+            string expected = "M" + quote.quotationId;
+            Assert.Equal(expected, One(reader.GetGeneralQuestionDetailsByQuotationId(null))["InsuredCompany"]);
+            Assert.Equal(expected, One(new QuestionTransaction { quotationNo = quote.quotationNo }.GetGeneralQuestionDetails(null))["InsuredCompany"]);
+            Assert.Equal(expected, One(reader.GetEventQuestionDetails(null))["EventName"]);
+            Assert.Equal(quote.quotationId, Convert.ToInt32(One(reader.GetEntryQuoteDetails(null))["PrizeAmount"]));
+            Assert.Equal(expected, One(reader.GetPublicLiabilityQuestionDetails(null))["CelebritiesInformation"]);
+            Assert.Equal(expected, One(reader.GetEmployerLiabilityQuestionDetails(null))["SumInsured"]);
+            Assert.Equal(expected, One(reader.GetFireworkQuestionDetails(null))["FireworkCompanyName"]);
+            Assert.Equal(expected, One(reader.GetCancellationQuestionDetails(null))["FloodDescription"]);
+            Assert.Equal(quote.quotationId, Convert.ToInt32(One(reader.GetPropertyQuestionDetails(null))["AudioVisualAggregate"]));
+            Assert.Equal(expected, One(reader.GetSummaryQuestionDetails(null))["ReasonForLoss"]);
+            Assert.Equal(expected, One(reader.GetNonAppearanceDetails(null))["PersonName"]);
         }
 
         [Fact]
@@ -107,7 +121,9 @@ namespace HoleInOneCommon.Tests
             Assert.Equal("No fireworks after 10pm", new QuestionTransaction { specialConditionId = id }.GetSpecialConditionByID(null));
 
             var quote = TestData.NewQuotation();
-            TestData.Insert("INSERT INTO QuotationSpecialCondition (QuotationId, SpecialConditionId, SpecialConditionDescription) VALUES (@p0, @p1, 'Stewards at the gate')", quote.quotationId, id);
+            quote.XmlSpecialConditions = "<Root><QuotationId>" + quote.quotationId + "</QuotationId><Row><SpecialConditionId>" + id
+                + "</SpecialConditionId><SpecialConditionDescription>Stewards at the gate</SpecialConditionDescription></Row></Root>";
+            quote.SaveSpecialConditions(null);
             var row = One(quote.GetSpecialConditionsByQuotationId(null));
             Assert.Equal(id, Convert.ToInt32(row["SpecialConditionId"]));
             Assert.Equal("Stewards at the gate", row["SpecialConditionDescription"]);
