@@ -322,6 +322,86 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Master policies (issue 5) ====
 
+-- Saved by spCreateMasterPolicyDetails, spCreateMasterPolicyDetailsForWeb and spCopyMasterPolicyDetails
+CREATE TABLE IF NOT EXISTS MasterPolicy (
+    MasterPolicyId INT AUTO_INCREMENT PRIMARY KEY,
+    CertificateNo VARCHAR(255) NULL,
+    SOBTypeId INT NULL,
+    SOBBrokerId INT NULL,
+    SOBContactId INT NULL,
+    SOBForeignBrokerId INT NULL,
+    ReassuranceTypeId INT NULL,
+    PolicyTypeId INT NULL,
+    RenewalTypeId INT NULL,
+    InvoiceMethodId INT NULL,
+    InvoiceCompanyId INT NULL,
+    IntroducerId INT NULL,
+    InvoiceBrokerId INT NULL,
+    InvoiceIntroducerId INT NULL,
+    InvoiceAssuredId INT NULL,
+    StartDate DATETIME NULL,
+    EndDate DATETIME NULL,
+    TotalSumInsured DECIMAL(18,2) NULL,
+    CancellationAmount DECIMAL(18,2) NULL,
+    NonAppearanceAmount DECIMAL(18,2) NULL,
+    AllRisksAmount DECIMAL(18,2) NULL,
+    PublicLiabilityAmount DECIMAL(18,2) NULL,
+    EmployersLiabilityAmount DECIMAL(18,2) NULL,
+    ContractBonusAmount DECIMAL(18,2) NULL,
+    ConsultantId INT NULL,
+    DivisionId INT NULL,
+    UMR VARCHAR(255) NULL,
+    ClassOfBusinessId INT NULL,
+    BusinessStreamId INT NULL,
+    RenewedAnnual BOOLEAN NULL,
+    PrizeAmount DECIMAL(18,2) NULL,
+    CoverholderID INT NULL,
+    PromoCode VARCHAR(255) NULL,
+    ApplicationSourceId INT NULL,
+    GCLID VARCHAR(255) NULL,
+    AdvertiseLinkId INT NULL,
+    MarketingCampaignKeywords VARCHAR(255) NULL,
+    NonRenewalID INT NULL,
+    SurplusLinesLicence VARCHAR(255) NULL,
+    PolicyBasisId INT NULL,
+    GeneralQuestion TEXT NULL,
+    QuotationId INT NULL
+);
+
+-- Policy-form look-ups; nothing in the library saves them
+CREATE TABLE IF NOT EXISTS AdvertiseLink (
+    AdvertiseLinkId INT AUTO_INCREMENT PRIMARY KEY,
+    AdvertiseLinkName VARCHAR(255) NOT NULL
+);
+
+CREATE TABLE IF NOT EXISTS NonRenewalReason (
+    NonRenewalID INT AUTO_INCREMENT PRIMARY KEY,
+    NonRenewalReason VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+CREATE TABLE IF NOT EXISTS ApplicationSource (
+    ApplicationSourceId INT AUTO_INCREMENT PRIMARY KEY,
+    ApplicationSourceName VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+CREATE TABLE IF NOT EXISTS CoverHolder (
+    CoverholderID INT AUTO_INCREMENT PRIMARY KEY,
+    CoverholderName VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+CREATE TABLE IF NOT EXISTS ClassOfBusiness (
+    ClassOfBusinessId INT AUTO_INCREMENT PRIMARY KEY,
+    ClassOfBusinessName VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+CREATE TABLE IF NOT EXISTS Consultant (
+    ConsultantId INT AUTO_INCREMENT PRIMARY KEY,
+    ConsultantName VARCHAR(255) NOT NULL
+);
 
 -- ==== end ====
 
