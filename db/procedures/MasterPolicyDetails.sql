@@ -93,7 +93,7 @@ END //
 
 -- Rows startRow to endRow (from 1, inclusive) of the policy list, filtered and sorted.
 -- gridFilters: JSON array of {"ColumnName": ..., "Value": ...}; a row keeps policies whose column contains the value
--- as text (an empty value keeps all). gridSort: JSON array of {"ColumnName": ..., "Direction": "ASC" or "DESC"},
+-- as text, dates as 2026-01-31T00:00:00 (an empty value keeps all). gridSort: JSON array of {"ColumnName": ..., "Direction": "ASC" or "DESC"},
 -- applied in order, then MasterPolicyId. Either may be NULL. ColumnName is one of the columns this returns.
 CREATE OR REPLACE PROCEDURE spPopulatePolicyList_Updated(IN startRow INT, IN endRow INT, IN gridFilters LONGTEXT, IN gridSort LONGTEXT)
 BEGIN
@@ -114,7 +114,8 @@ BEGIN
     WHERE NOT EXISTS (SELECT 1 FROM JSON_TABLE(gridFilters, '$[*]' COLUMNS (ColumnName VARCHAR(64) PATH '$.ColumnName', Value VARCHAR(255) PATH '$.Value')) f
         WHERE COALESCE(f.Value, '') <> '' AND NOT COALESCE(CASE f.ColumnName
             WHEN 'MasterPolicyId' THEN m.MasterPolicyId WHEN 'CertificateNo' THEN m.CertificateNo WHEN 'UMR' THEN m.UMR
-            WHEN 'StartDate' THEN m.StartDate WHEN 'EndDate' THEN m.EndDate WHEN 'TotalSumInsured' THEN m.TotalSumInsured
+            WHEN 'StartDate' THEN DATE_FORMAT(m.StartDate, '%Y-%m-%dT%T') WHEN 'EndDate' THEN DATE_FORMAT(m.EndDate, '%Y-%m-%dT%T')
+            WHEN 'TotalSumInsured' THEN m.TotalSumInsured
             WHEN 'PolicyTypeId' THEN m.PolicyTypeId WHEN 'SOBBrokerId' THEN m.SOBBrokerId WHEN 'InvoiceAssuredId' THEN m.InvoiceAssuredId
             WHEN 'ConsultantId' THEN m.ConsultantId WHEN 'ClassOfBusinessId' THEN m.ClassOfBusinessId WHEN 'CoverholderID' THEN m.CoverholderID
             WHEN 'QuotationId' THEN m.QuotationId END LIKE CONCAT('%', f.Value, '%'), FALSE));
