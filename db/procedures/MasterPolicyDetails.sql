@@ -58,15 +58,15 @@ BEGIN
     SET MasterPolicyId = LAST_INSERT_ID();
 END //
 
--- Copies a policy into a new one; result is the new policy's id.
+-- Copies a policy into a new one without its certificate number, which is unique; result is the new policy's id.
 CREATE OR REPLACE PROCEDURE spCopyMasterPolicyDetails(IN masterPolicyId INT, OUT result INT)
 BEGIN
-    INSERT INTO MasterPolicy (CertificateNo, SOBTypeId, SOBBrokerId, SOBContactId, SOBForeignBrokerId, ReassuranceTypeId, PolicyTypeId, RenewalTypeId,
+    INSERT INTO MasterPolicy (SOBTypeId, SOBBrokerId, SOBContactId, SOBForeignBrokerId, ReassuranceTypeId, PolicyTypeId, RenewalTypeId,
         InvoiceMethodId, InvoiceCompanyId, IntroducerId, InvoiceBrokerId, InvoiceIntroducerId, InvoiceAssuredId, StartDate, EndDate, TotalSumInsured,
         CancellationAmount, NonAppearanceAmount, AllRisksAmount, PublicLiabilityAmount, EmployersLiabilityAmount, ContractBonusAmount, ConsultantId,
         DivisionId, UMR, ClassOfBusinessId, BusinessStreamId, RenewedAnnual, PrizeAmount, CoverholderID, PromoCode, ApplicationSourceId, GCLID,
         AdvertiseLinkId, MarketingCampaignKeywords, NonRenewalID, SurplusLinesLicence, PolicyBasisId, GeneralQuestion, QuotationId)
-    SELECT m.CertificateNo, m.SOBTypeId, m.SOBBrokerId, m.SOBContactId, m.SOBForeignBrokerId, m.ReassuranceTypeId, m.PolicyTypeId, m.RenewalTypeId,
+    SELECT m.SOBTypeId, m.SOBBrokerId, m.SOBContactId, m.SOBForeignBrokerId, m.ReassuranceTypeId, m.PolicyTypeId, m.RenewalTypeId,
         m.InvoiceMethodId, m.InvoiceCompanyId, m.IntroducerId, m.InvoiceBrokerId, m.InvoiceIntroducerId, m.InvoiceAssuredId, m.StartDate, m.EndDate,
         m.TotalSumInsured, m.CancellationAmount, m.NonAppearanceAmount, m.AllRisksAmount, m.PublicLiabilityAmount, m.EmployersLiabilityAmount,
         m.ContractBonusAmount, m.ConsultantId, m.DivisionId, m.UMR, m.ClassOfBusinessId, m.BusinessStreamId, m.RenewedAnnual, m.PrizeAmount,

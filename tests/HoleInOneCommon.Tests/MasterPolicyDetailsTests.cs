@@ -69,13 +69,14 @@ namespace HoleInOneCommon.Tests
         public void Policies_AreCopiedAndDeleted()
         {
             var policy = NewPolicy(TestData.Unique("CERT"), 1234m);
+            policy.sOBBrokerId = 10000000 + policy.masterPolicyId;
+            Assert.Equal(0, policy.SavePolicyDetails(null));
             Assert.Equal(1, policy.CopyPolicyDetails(null));
-            var copies = policy.PopulatePolicyDetailsByBrokerId(null).Rows.Cast<DataRow>()
-                .Where(r => r["CertificateNo"].Equals(policy.certificateNo)).Select(r => Convert.ToInt32(r["MasterPolicyId"])).ToList();
-            Assert.Equal(2, copies.Count);
-            int copyId = copies.Single(id => id != policy.masterPolicyId);
-            var copy = new MasterPolicyDetails { masterPolicyId = copyId };
-            Assert.Equal(1234m, Convert.ToDecimal(ById(copy)["TotalSumInsured"]));
+
+            var copyRow = policy.PopulatePolicyDetailsByBrokerId(null).Rows.Cast<DataRow>().Single(r => !r["MasterPolicyId"].Equals(policy.masterPolicyId));
+            Assert.Equal(DBNull.Value, copyRow["CertificateNo"]);
+            Assert.Equal(1234m, Convert.ToDecimal(copyRow["TotalSumInsured"]));
+            var copy = new MasterPolicyDetails { masterPolicyId = Convert.ToInt32(copyRow["MasterPolicyId"]) };
 
             Assert.Equal(1, copy.DeletePolicyDetails(null));
             Assert.Null(ById(copy));
@@ -133,17 +134,17 @@ namespace HoleInOneCommon.Tests
         }
 
         [Fact]
-        public void PoliciesAreListedByBrokerAndAssured()
+        public void Policies_AreListedByBrokerAndAssured()
         {
-            int broker = Math.Abs(Guid.NewGuid().GetHashCode() % 1000000) + 1000000;
             var policy = NewPolicy(TestData.Unique("CERT"));
+            int broker = 10000000 + policy.newMasterPolicyId;
             policy.sOBBrokerId = broker;
-            policy.invoiceAssuredId = broker + 1;
+            policy.invoiceAssuredId = broker + 10000000;
             Assert.Equal(0, policy.SavePolicyDetails(null));
 
             var byBroker = new MasterPolicyDetails { sOBBrokerId = broker, UnderwriterId = 1 }.PopulatePolicyDetailsByBrokerId(null);
             Assert.Equal(policy.masterPolicyId, Convert.ToInt32(byBroker.Rows.Cast<DataRow>().Single()["MasterPolicyId"]));
-            var byAssured = new MasterPolicyDetails { assuredId = broker + 1 }.PopulatePolicyDetailsByAssuredId(null);
+            var byAssured = new MasterPolicyDetails { assuredId = broker + 10000000 }.PopulatePolicyDetailsByAssuredId(null);
             Assert.Equal(policy.masterPolicyId, Convert.ToInt32(byAssured.Rows.Cast<DataRow>().Single()["MasterPolicyId"]));
             Assert.Empty(new MasterPolicyDetails { assuredId = broker }.PopulatePolicyDetailsByAssuredId(null).Rows);
         }
