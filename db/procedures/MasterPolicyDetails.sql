@@ -92,8 +92,8 @@ BEGIN
 END //
 
 -- Rows startRow to endRow (from 1, inclusive) of the policy list, filtered and sorted.
--- gridFilters: JSON array of {"ColumnName": ..., "Value": ...}; a row keeps policies whose column contains the value
--- as text, dates as 2026-01-31T00:00:00 (an empty value keeps all). gridSort: JSON array of {"ColumnName": ..., "Direction": "ASC" or "DESC"},
+-- gridFilters: JSON array of {"ColumnName": ..., "Value": ...}; each row keeps the policies whose column contains the
+-- value as text, dates as 2026-01-31T00:00:00 (an empty value keeps all). gridSort: JSON array of {"ColumnName": ..., "Direction": "ASC" or "DESC"},
 -- applied in order, then MasterPolicyId. Either may be NULL. ColumnName is one of the columns this returns.
 CREATE OR REPLACE PROCEDURE spPopulatePolicyList_Updated(IN startRow INT, IN endRow INT, IN gridFilters LONGTEXT, IN gridSort LONGTEXT)
 BEGIN
@@ -149,6 +149,7 @@ BEGIN
     SELECT m.* FROM MasterPolicy m WHERE m.InvoiceAssuredId = CompanyId ORDER BY m.MasterPolicyId;
 END //
 
+-- Every advertisement link.
 CREATE OR REPLACE PROCEDURE spPopulateAdvertisementDetails()
 BEGIN
     SELECT a.AdvertiseLinkId, a.AdvertiseLinkName FROM AdvertiseLink a ORDER BY a.AdvertiseLinkName;
@@ -182,6 +183,7 @@ BEGIN
     ORDER BY b.ClassOfBusinessName;
 END //
 
+-- Every consultant.
 CREATE OR REPLACE PROCEDURE spPopulateConsultantList()
 BEGIN
     SELECT c.ConsultantId, c.ConsultantName FROM Consultant c ORDER BY c.ConsultantName;
