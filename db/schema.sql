@@ -315,6 +315,110 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Event and liability masters, rating tables (issues 4 and 10) ====
 
+-- Event types (spSaveEventTypeDetails) and events (the master path of spSaveEventDetails). A quote's
+-- EventQuestion.EventTypeId names an EventList row.
+CREATE TABLE IF NOT EXISTS EventType (
+    EventTypeId INT AUTO_INCREMENT PRIMARY KEY,
+    Type VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    CreatedBy INT NULL,
+    IsActive BOOLEAN NULL
+);
+
+CREATE TABLE IF NOT EXISTS EventList (
+    EventListId INT AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    CreatedBy INT NULL,
+    IsActive BOOLEAN NULL
+);
+
+-- Rating tables (event tables) and their cover groups; nothing in the library saves them. CoverFlag:
+-- 1 public and employer liability, 2 cancellation and non-appearance, 3 property, 4 prize (HNO).
+CREATE TABLE IF NOT EXISTS RatingMatrix (
+    RatingMatrixId INT AUTO_INCREMENT PRIMARY KEY,
+    TableName VARCHAR(255) NULL,
+    TableDescription VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS CoverGroup (
+    CoverGroupId INT AUTO_INCREMENT PRIMARY KEY,
+    RatingMatrixId INT NULL,
+    CoverFlag INT NULL,
+    GroupName VARCHAR(255) NULL
+);
+
+-- Saved by spSaveEventTableMapping: per policy, each event's rating table and its group for each cover.
+CREATE TABLE IF NOT EXISTS EventTableMapping (
+    EventTableMappingId INT AUTO_INCREMENT PRIMARY KEY,
+    RatingMatrixId INT NULL,
+    PolicyMasterId INT NULL,
+    EventListId INT NULL,
+    PublicEmployerGroup INT NULL,
+    CancellationGroup INT NULL,
+    PropertyGroup INT NULL,
+    PriceHNOGroup INT NULL,
+    UNIQUE KEY (PolicyMasterId, EventListId)
+);
+
+-- Saved by spSaveSchemeEventMapping: the events a policy (scheme) offers.
+CREATE TABLE IF NOT EXISTS SchemeEvent (
+    SchemeEventId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    EventListId INT NULL,
+    UNIQUE KEY (PolicyMasterId, EventListId)
+);
+
+-- Attendance bands and liability levels (spCreate/spUpdate...).
+CREATE TABLE IF NOT EXISTS Attendance (
+    AttendanceId INT AUTO_INCREMENT PRIMARY KEY,
+    Value VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    IsActive BOOLEAN NULL,
+    IsPublicLiability BOOLEAN NULL,
+    IsEmployerLiability BOOLEAN NULL,
+    CreatedBy INT NULL,
+    LastEditedBy INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS LiabilityLevel (
+    LiabilityLevelId INT AUTO_INCREMENT PRIMARY KEY,
+    Value VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    IsActive BOOLEAN NULL,
+    IsPublicLiability BOOLEAN NULL,
+    IsEmployerLiability BOOLEAN NULL,
+    CreatedBy INT NULL,
+    LastEditedBy INT NULL
+);
+
+-- Saved by spSavePublicEmployerPremium; read by the public-liability rating. LiabilityTypeId: 1 public,
+-- 2 employer.
+CREATE TABLE IF NOT EXISTS LiabilityPremium (
+    LiabilityPremiumId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    CoverGroupId INT NULL,
+    LiabilityTypeId INT NULL,
+    LiabilityLevelId INT NULL,
+    AttendanceId INT NULL,
+    Premium DECIMAL(18,2) NULL,
+    UNIQUE KEY (PolicyMasterId, CoverGroupId, LiabilityTypeId, LiabilityLevelId, AttendanceId)
+);
+
+-- Saved by spSaveSchemeAttendanceMapping and spSaveSchemeLiabilityLevelMapping.
+CREATE TABLE IF NOT EXISTS SchemeAttendance (
+    SchemeAttendanceId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    AttendanceId INT NULL,
+    UNIQUE KEY (PolicyMasterId, AttendanceId)
+);
+
+CREATE TABLE IF NOT EXISTS SchemeLiabilityLevel (
+    SchemeLiabilityLevelId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    LiabilityLevelId INT NULL,
+    UNIQUE KEY (PolicyMasterId, LiabilityLevelId)
+);
 
 -- ==== end ====
 
