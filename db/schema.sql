@@ -345,7 +345,8 @@ CREATE TABLE IF NOT EXISTS CoverGroup (
     CoverGroupId INT AUTO_INCREMENT PRIMARY KEY,
     RatingMatrixId INT NULL,
     CoverFlag INT NULL,
-    GroupName VARCHAR(255) NULL
+    GroupName VARCHAR(255) NULL,
+    IsReferral BOOLEAN NOT NULL DEFAULT FALSE
 );
 
 -- Saved by spSaveEventTableMapping: per policy, each event's rating table and its group for each cover.
@@ -418,6 +419,66 @@ CREATE TABLE IF NOT EXISTS SchemeLiabilityLevel (
     PolicyMasterId INT NULL,
     LiabilityLevelId INT NULL,
     UNIQUE KEY (PolicyMasterId, LiabilityLevelId)
+);
+
+-- Rating tables that nothing in the library saves, each keyed by the cover group that
+-- EventTableMapping gives an event under a policy. ItemId: the property item being rated.
+CREATE TABLE IF NOT EXISTS PropertyRate (
+    PropertyRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    ItemId INT NULL,
+    Rate DECIMAL(18,4) NULL,
+    Excess DECIMAL(18,2) NULL
+);
+
+-- CancellationType: the caller's cancellationTypeFlag; EventMonth 1 to 12.
+CREATE TABLE IF NOT EXISTS CancellationRate (
+    CancellationRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    CancellationType INT NULL,
+    EventMonth INT NULL,
+    Rate DECIMAL(18,4) NULL
+);
+
+CREATE TABLE IF NOT EXISTS NonAppearanceRate (
+    NonAppearanceRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    NoOfPersons INT NULL,
+    Rate DECIMAL(18,4) NULL
+);
+
+-- Prize (hole-in-one) rates by main hole length band (MinHoleLength to MaxHoleLength, in yards).
+CREATE TABLE IF NOT EXISTS PrizeHNOLiability (
+    PrizeHNOLiabilityId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    MinHoleLength INT NULL,
+    MaxHoleLength INT NULL,
+    RatingPerShot DECIMAL(18,4) NULL,
+    MultipleForAmateurs DECIMAL(18,4) NULL,
+    MultipleForClubProfessionals DECIMAL(18,4) NULL,
+    MultipleForTourProfessionals DECIMAL(18,4) NULL
+);
+
+-- The cover sections a quote may take for an insured country and an event-location country.
+CREATE TABLE IF NOT EXISTS AllowedCategory (
+    AllowedCategoryId INT AUTO_INCREMENT PRIMARY KEY,
+    InsuredCountryId INT NULL,
+    EventLocationCountryId INT NULL,
+    IsPublicLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsEmployerLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsPropertyLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsCancellation BOOLEAN NOT NULL DEFAULT FALSE,
+    IsNonAppearance BOOLEAN NOT NULL DEFAULT FALSE,
+    UNIQUE KEY (InsuredCountryId, EventLocationCountryId)
+);
+
+-- The online aggregate limit of a venue postcode and the aggregation online quotes have reached there.
+CREATE TABLE IF NOT EXISTS PostCodeLimit (
+    PostCodeLimitId INT AUTO_INCREMENT PRIMARY KEY,
+    PostCode VARCHAR(255) NULL,
+    OnlineAggregateLimit DECIMAL(18,2) NULL,
+    CurrentOnlineAggregation DECIMAL(18,2) NULL,
+    UNIQUE KEY (PostCode)
 );
 
 -- ==== end ====
