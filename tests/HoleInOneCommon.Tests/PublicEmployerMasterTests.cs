@@ -29,11 +29,12 @@ namespace HoleInOneCommon.Tests
             Assert.Equal(1, master.SaveLiabilityPremium(null));
         }
 
-        /// <summary>A public-liability answer of a saved quotation naming the level and band.</summary>
+        /// <summary>Saves a quotation's public-liability answers naming the level and band, through the library.</summary>
         static void NewPublicLiabilityAnswer(int liabilityLevelId, int attendanceId)
         {
-            TestData.Insert("INSERT INTO PublicLiabilityQuestion (QuotationId, LiabilityLevelId, AttendanceId) VALUES (@p0, @p1, @p2)",
-                TestData.NewQuotation().quotationId, liabilityLevelId, attendanceId);
+            var quote = TestData.NewQuotation();
+            quote.publicLiabilityQuestionObj = new PublicLiabilityQuestion { quotationId = quote.quotationId, liabilityLevelId = liabilityLevelId, attendanceId = attendanceId };
+            quote.SavePublicLiabilityDetails(null);
         }
 
         [Fact]
