@@ -423,6 +423,171 @@ CREATE TABLE IF NOT EXISTS CountryRatingMapping (
 
 -- ==== Event and liability masters, rating tables (issues 4 and 10) ====
 
+-- Event types (spSaveEventTypeDetails) and events (the master path of spSaveEventDetails). A quote's
+-- EventQuestion.EventTypeId names an EventList row.
+CREATE TABLE IF NOT EXISTS EventType (
+    EventTypeId INT AUTO_INCREMENT PRIMARY KEY,
+    Type VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    CreatedBy INT NULL,
+    IsActive BOOLEAN NULL
+);
+
+CREATE TABLE IF NOT EXISTS EventList (
+    EventListId INT AUTO_INCREMENT PRIMARY KEY,
+    Name VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    CreatedBy INT NULL,
+    IsActive BOOLEAN NULL
+);
+
+-- Rating tables (event tables) and their cover groups; nothing in the library saves them. CoverFlag:
+-- 1 public and employer liability, 2 cancellation and non-appearance, 3 property, 4 prize (HNO).
+CREATE TABLE IF NOT EXISTS RatingMatrix (
+    RatingMatrixId INT AUTO_INCREMENT PRIMARY KEY,
+    TableName VARCHAR(255) NULL,
+    TableDescription VARCHAR(255) NULL
+);
+
+CREATE TABLE IF NOT EXISTS CoverGroup (
+    CoverGroupId INT AUTO_INCREMENT PRIMARY KEY,
+    RatingMatrixId INT NULL,
+    CoverFlag INT NULL,
+    GroupName VARCHAR(255) NULL,
+    IsReferral BOOLEAN NOT NULL DEFAULT FALSE
+);
+
+-- Saved by spSaveEventTableMapping: per policy, each event's rating table and its group for each cover.
+CREATE TABLE IF NOT EXISTS EventTableMapping (
+    EventTableMappingId INT AUTO_INCREMENT PRIMARY KEY,
+    RatingMatrixId INT NULL,
+    PolicyMasterId INT NULL,
+    EventListId INT NULL,
+    PublicEmployerGroup INT NULL,
+    CancellationGroup INT NULL,
+    PropertyGroup INT NULL,
+    PriceHNOGroup INT NULL,
+    UNIQUE KEY (PolicyMasterId, EventListId)
+);
+
+-- Saved by spSaveSchemeEventMapping: the events a policy (scheme) offers.
+CREATE TABLE IF NOT EXISTS SchemeEvent (
+    SchemeEventId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    EventListId INT NULL,
+    UNIQUE KEY (PolicyMasterId, EventListId)
+);
+
+-- Attendance bands and liability levels (spCreate/spUpdate...).
+CREATE TABLE IF NOT EXISTS Attendance (
+    AttendanceId INT AUTO_INCREMENT PRIMARY KEY,
+    Value VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    IsActive BOOLEAN NULL,
+    IsPublicLiability BOOLEAN NULL,
+    IsEmployerLiability BOOLEAN NULL,
+    CreatedBy INT NULL,
+    LastEditedBy INT NULL
+);
+
+CREATE TABLE IF NOT EXISTS LiabilityLevel (
+    LiabilityLevelId INT AUTO_INCREMENT PRIMARY KEY,
+    Value VARCHAR(255) NULL,
+    Description VARCHAR(255) NULL,
+    IsActive BOOLEAN NULL,
+    IsPublicLiability BOOLEAN NULL,
+    IsEmployerLiability BOOLEAN NULL,
+    CreatedBy INT NULL,
+    LastEditedBy INT NULL
+);
+
+-- Saved by spSavePublicEmployerPremium; read by the public-liability rating. LiabilityTypeId: 1 public,
+-- 2 employer.
+CREATE TABLE IF NOT EXISTS LiabilityPremium (
+    LiabilityPremiumId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    CoverGroupId INT NULL,
+    LiabilityTypeId INT NULL,
+    LiabilityLevelId INT NULL,
+    AttendanceId INT NULL,
+    Premium DECIMAL(18,2) NULL,
+    UNIQUE KEY (PolicyMasterId, CoverGroupId, LiabilityTypeId, LiabilityLevelId, AttendanceId)
+);
+
+-- Saved by spSaveSchemeAttendanceMapping and spSaveSchemeLiabilityLevelMapping.
+CREATE TABLE IF NOT EXISTS SchemeAttendance (
+    SchemeAttendanceId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    AttendanceId INT NULL,
+    UNIQUE KEY (PolicyMasterId, AttendanceId)
+);
+
+CREATE TABLE IF NOT EXISTS SchemeLiabilityLevel (
+    SchemeLiabilityLevelId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    LiabilityLevelId INT NULL,
+    UNIQUE KEY (PolicyMasterId, LiabilityLevelId)
+);
+
+-- Rating tables that nothing in the library saves, each keyed by the cover group that
+-- EventTableMapping gives an event under a policy. ItemId: the property item being rated.
+CREATE TABLE IF NOT EXISTS PropertyRate (
+    PropertyRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    ItemId INT NULL,
+    Rate DECIMAL(18,4) NULL,
+    Excess DECIMAL(18,2) NULL
+);
+
+-- CancellationType: the caller's cancellationTypeFlag; EventMonth 1 to 12.
+CREATE TABLE IF NOT EXISTS CancellationRate (
+    CancellationRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    CancellationType INT NULL,
+    EventMonth INT NULL,
+    Rate DECIMAL(18,4) NULL
+);
+
+CREATE TABLE IF NOT EXISTS NonAppearanceRate (
+    NonAppearanceRateId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    NoOfPersons INT NULL,
+    Rate DECIMAL(18,4) NULL
+);
+
+-- Prize (hole-in-one) rates by main hole length band (MinHoleLength to MaxHoleLength, in yards).
+CREATE TABLE IF NOT EXISTS PrizeHNOLiability (
+    PrizeHNOLiabilityId INT AUTO_INCREMENT PRIMARY KEY,
+    CoverGroupId INT NULL,
+    MinHoleLength INT NULL,
+    MaxHoleLength INT NULL,
+    RatingPerShot DECIMAL(18,4) NULL,
+    MultipleForAmateurs DECIMAL(18,4) NULL,
+    MultipleForClubProfessionals DECIMAL(18,4) NULL,
+    MultipleForTourProfessionals DECIMAL(18,4) NULL
+);
+
+-- The cover sections a quote may take for an insured country and an event-location country.
+CREATE TABLE IF NOT EXISTS AllowedCategory (
+    AllowedCategoryId INT AUTO_INCREMENT PRIMARY KEY,
+    InsuredCountryId INT NULL,
+    EventLocationCountryId INT NULL,
+    IsPublicLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsEmployerLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsPropertyLiability BOOLEAN NOT NULL DEFAULT FALSE,
+    IsCancellation BOOLEAN NOT NULL DEFAULT FALSE,
+    IsNonAppearance BOOLEAN NOT NULL DEFAULT FALSE,
+    UNIQUE KEY (InsuredCountryId, EventLocationCountryId)
+);
+
+-- The online aggregate limit of a venue postcode and the aggregation online quotes have reached there.
+CREATE TABLE IF NOT EXISTS PostCodeLimit (
+    PostCodeLimitId INT AUTO_INCREMENT PRIMARY KEY,
+    PostCode VARCHAR(255) NULL,
+    OnlineAggregateLimit DECIMAL(18,2) NULL,
+    CurrentOnlineAggregation DECIMAL(18,2) NULL,
+    UNIQUE KEY (PostCode)
+);
 
 -- ==== end ====
 
