@@ -343,6 +343,98 @@ CREATE TABLE IF NOT EXISTS SummaryQuestion (
 
 -- ==== Web quote screens, sign orders, documents, e-mail record (issue 9) ====
 
+-- Set by spUpdateQuoteRejectionFlag; spUpdateUpgradeSignFlag sets the upgrade sign pack's cost and version
+-- (its flag is IsUpgradeSignChecked).
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS IsRejected BOOLEAN NOT NULL DEFAULT FALSE;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS SignCost DECIMAL(18,2) NULL;
+ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS SignPackageVersionId INT NULL;
+
+-- The five ancillary-prize holes, set by spUpdateAdditionalQuestionsDetails. An unused hole holds 0.
+ALTER TABLE HoleInOneQuestion
+    ADD COLUMN IF NOT EXISTS HoleNumber1 INT NULL, ADD COLUMN IF NOT EXISTS HoleLength1 INT NULL,
+    ADD COLUMN IF NOT EXISTS Hole1AncillaryPrizeId INT NULL, ADD COLUMN IF NOT EXISTS Hole1AncillaryPrizeValue VARCHAR(255) NULL,
+    ADD COLUMN IF NOT EXISTS HoleNumber2 INT NULL, ADD COLUMN IF NOT EXISTS HoleLength2 INT NULL,
+    ADD COLUMN IF NOT EXISTS Hole2AncillaryPrizeId INT NULL, ADD COLUMN IF NOT EXISTS Hole2AncillaryPrizeValue VARCHAR(255) NULL,
+    ADD COLUMN IF NOT EXISTS HoleNumber3 INT NULL, ADD COLUMN IF NOT EXISTS HoleLength3 INT NULL,
+    ADD COLUMN IF NOT EXISTS Hole3AncillaryPrizeId INT NULL, ADD COLUMN IF NOT EXISTS Hole3AncillaryPrizeValue VARCHAR(255) NULL,
+    ADD COLUMN IF NOT EXISTS HoleNumber4 INT NULL, ADD COLUMN IF NOT EXISTS HoleLength4 INT NULL,
+    ADD COLUMN IF NOT EXISTS Hole4AncillaryPrizeId INT NULL, ADD COLUMN IF NOT EXISTS Hole4AncillaryPrizeValue VARCHAR(255) NULL,
+    ADD COLUMN IF NOT EXISTS HoleNumber5 INT NULL, ADD COLUMN IF NOT EXISTS HoleLength5 INT NULL,
+    ADD COLUMN IF NOT EXISTS Hole5AncillaryPrizeId INT NULL, ADD COLUMN IF NOT EXISTS Hole5AncillaryPrizeValue VARCHAR(255) NULL;
+
+-- Web users (registered outside this library): spGetUserGUIDFromEmailId finds a user's Guid by e-mail.
+CREATE TABLE IF NOT EXISTS WebUser (
+    UserId CHAR(36) PRIMARY KEY,
+    Email VARCHAR(255) NOT NULL,
+    KEY (Email)
+);
+
+-- The prizes an ancillary hole can carry (HoleInOneQuestion.HoleNAncillaryPrizeId); nothing in the library saves them.
+CREATE TABLE IF NOT EXISTS AncillaryPrize (
+    AncillaryPrizeId INT AUTO_INCREMENT PRIMARY KEY,
+    AncillaryPrizeDescription VARCHAR(255) NOT NULL,
+    IsActive BOOLEAN NOT NULL DEFAULT TRUE
+);
+
+-- Saved by spSignDeliveryDetails, updated by spUpdateSignDeliveryDetails: where a quotation's signs go.
+-- OtherCountry holds the country id from the first save, the other country's name from the update.
+CREATE TABLE IF NOT EXISTS SignDelivery (
+    SignDeliveryId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    ComapnyName VARCHAR(255) NULL,
+    Address1 VARCHAR(255) NULL,
+    Address2 VARCHAR(255) NULL,
+    Address3 VARCHAR(255) NULL,
+    City VARCHAR(255) NULL,
+    Country VARCHAR(255) NULL,
+    PostCode VARCHAR(255) NULL,
+    OtherCountry VARCHAR(255) NULL,
+    InsuredBusinessTypes INT NULL,
+    InsuredFSAStatus INT NULL,
+    ContactName VARCHAR(255) NULL,
+    ContactTelephone VARCHAR(255) NULL,
+    IsSignOrderCompleted BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY (QuotationId)
+);
+
+-- Saved by spSaveUpgradeSignOrder, updated by spUpdateUpgradeSignOrder: the upgraded sign pack's wording and sponsor.
+CREATE TABLE IF NOT EXISTS UpgradeSignOrder (
+    UpgradeSignOrderId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    PrizeDescription VARCHAR(255) NULL,
+    SponsorsName VARCHAR(255) NULL,
+    SponsorsImagePath VARCHAR(255) NULL,
+    SponsorsLogoFileName VARCHAR(255) NULL,
+    SponsorsImageFileName VARCHAR(255) NULL,
+    IsUpgradeSignPack BOOLEAN NULL,
+    CreatedDate DATETIME NULL,
+    KEY (QuotationId)
+);
+
+-- The documents (wordings, terms) sent with a quote, by policy, insured country and venue country; a NULL key
+-- column applies to every value. Nothing in the library saves them.
+CREATE TABLE IF NOT EXISTS DocumentLibrary (
+    DocumentLibraryId INT AUTO_INCREMENT PRIMARY KEY,
+    PolicyMasterId INT NULL,
+    InsuredCountryId INT NULL,
+    VenueCountryId INT NULL,
+    DocumentName VARCHAR(255) NOT NULL,
+    DocumentPath VARCHAR(255) NOT NULL
+);
+
+-- Saved by spSaveSendEmailDetails: one row per e-mail sent about a quotation.
+CREATE TABLE IF NOT EXISTS OutboundEmail (
+    OutboundEmailId INT AUTO_INCREMENT PRIMARY KEY,
+    QuotationId INT NULL,
+    FirstName VARCHAR(255) NULL,
+    LastName VARCHAR(255) NULL,
+    EmailTo VARCHAR(255) NULL,
+    EventDate DATETIME NULL,
+    EmailFrom VARCHAR(255) NULL,
+    EmailSubject VARCHAR(255) NULL,
+    EmailCC VARCHAR(255) NULL,
+    KEY (QuotationId)
+);
 
 -- ==== end ====
 
