@@ -36,7 +36,7 @@ CREATE TABLE IF NOT EXISTS USClassification (
     IsActive BOOLEAN NOT NULL DEFAULT TRUE
 );
 
--- ==== Quotation and its answers (web quote issue 7); others add columns with ALTER TABLE ... ADD COLUMN IF NOT EXISTS in their own section ====
+-- ==== Quotation and its answers ====
 
 CREATE TABLE IF NOT EXISTS Quotation (
     QuotationId INT AUTO_INCREMENT PRIMARY KEY,
@@ -140,7 +140,6 @@ CREATE TABLE IF NOT EXISTS EventQuestion (
     IsOutDoorType BOOLEAN NULL,
     IsTemporaryStructure BOOLEAN NULL
 );
-
 
 -- Saved by spSaveHoleInOneDetails
 CREATE TABLE IF NOT EXISTS HoleInOneQuestion (
@@ -337,12 +336,7 @@ CREATE TABLE IF NOT EXISTS QuotationSpecialCondition (
     SpecialConditionDescription TEXT NULL
 );
 
-
--- ==== end ====
-
-
-
--- ==== Country master (issue 3) ====
+-- ==== Country master ====
 
 -- Countries, saved by spSaveCountryDetails. IsInsuredCountry / IsEventLocationCountry make up the
 -- insured and event-location country lists; Currency is the code that ChangeExchangeRate matches.
@@ -416,12 +410,7 @@ CREATE TABLE IF NOT EXISTS CountryRatingMapping (
     UNIQUE KEY (PolicyMasterId, CountryId)
 );
 
-
--- ==== end ====
-
-
-
--- ==== Event and liability masters, rating tables (issues 4 and 10) ====
+-- ==== Event and liability masters, rating tables ====
 
 -- Event types (spSaveEventTypeDetails) and events (the master path of spSaveEventDetails). A quote's
 -- EventQuestion.EventTypeId names an EventList row.
@@ -589,11 +578,7 @@ CREATE TABLE IF NOT EXISTS PostCodeLimit (
     UNIQUE KEY (PostCode)
 );
 
--- ==== end ====
-
-
-
--- ==== Master policies (issue 5) ====
+-- ==== Master policies ====
 
 -- Saved by spCreateMasterPolicyDetails, spCreateMasterPolicyDetailsForWeb and spCopyMasterPolicyDetails
 CREATE TABLE IF NOT EXISTS MasterPolicy (
@@ -676,11 +661,7 @@ CREATE TABLE IF NOT EXISTS Consultant (
     ConsultantName VARCHAR(255) NOT NULL
 );
 
--- ==== end ====
-
-
-
--- ==== Declarations: quotation assignment, hole-in-one, entries, support services, underwriter allocation (issue 6) ====
+-- ==== Declarations: quotation assignment, hole-in-one, entries, support services, underwriter allocation ====
 
 -- Who a quotation is assigned (referred) to: AssignedTo holds the user's Guid.
 ALTER TABLE Quotation ADD COLUMN IF NOT EXISTS AssignedUserName VARCHAR(255) NULL;
@@ -928,11 +909,7 @@ CREATE TABLE IF NOT EXISTS ClaimEntryUnderwriterAllocation (
     KEY (ClaimEntryId)
 );
 
--- ==== end ====
-
-
-
--- ==== Web quote look-ups, saved answers, status (issue 8) ====
+-- ==== Web quote look-ups, saved answers, status ====
 
 -- Quotation state read and set by the look-ups, status updates and lists: IsExpired (spUpdateExpiredQuotationDetails),
 -- IsPolicyPurchased and CertificateNo (set when a quote is bought, outside this library; a policy is a purchased
@@ -971,12 +948,7 @@ CREATE TABLE IF NOT EXISTS SubjectToList (
     UNIQUE KEY (QuotationId)
 );
 
-
--- ==== end ====
-
-
-
--- ==== Web quote screens, sign orders, documents, e-mail record (issue 9) ====
+-- ==== Web quote screens, sign orders, documents, e-mail record ====
 
 -- Set by spUpdateQuoteRejectionFlag; spUpdateUpgradeSignFlag sets the upgrade sign pack's cost and version
 -- (its flag is IsUpgradeSignChecked).
@@ -1070,7 +1042,4 @@ CREATE TABLE IF NOT EXISTS OutboundEmail (
     EmailCC VARCHAR(255) NULL,
     KEY (QuotationId)
 );
-
--- ==== end ====
-
 
