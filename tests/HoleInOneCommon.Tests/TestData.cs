@@ -31,7 +31,7 @@ namespace HoleInOneCommon.Tests
         {
             var quote = new QuestionTransaction
             {
-                quotationNo = "Q" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(),
+                quotationNo = "QT" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(),
                 policyMasterId = policyMasterId,
                 quoteDate = DateTime.Today,
                 quoteValidDate = DateTime.Today.AddDays(30),
