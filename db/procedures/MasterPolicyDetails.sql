@@ -135,18 +135,29 @@ BEGIN
     SELECT COUNT(*) AS PolicyCount FROM MasterPolicy m;
 END //
 
--- The policies sold through broker CompanyId. No policy field holds an underwriter, so UnderwriterId and
--- UnderwriterReferenceId narrow nothing.
+-- The policies sold through broker CompanyId. UnderwriterId and UnderwriterReferenceId, when given, keep the
+-- policies with a declaration (of one of their quotations) that has an underwriter reference of that
+-- underwriter and with that id; NULL narrows nothing.
 CREATE OR REPLACE PROCEDURE spPopulatePolicyDetailsByBrokerId(IN CompanyId INT, IN UnderwriterId SMALLINT, IN UnderwriterReferenceId INT)
 BEGIN
-    SELECT m.* FROM MasterPolicy m WHERE m.SOBBrokerId = CompanyId ORDER BY m.MasterPolicyId;
+    SELECT m.* FROM MasterPolicy m WHERE m.SOBBrokerId = CompanyId
+      AND (UnderwriterId IS NULL AND UnderwriterReferenceId IS NULL OR EXISTS (SELECT 1
+           FROM Quotation q JOIN Declaration d ON d.QuotationId = q.QuotationId JOIN UnderwriterReference u ON u.DeclarationId = d.DeclarationId
+           WHERE q.PolicyMasterId = m.MasterPolicyId AND (UnderwriterId IS NULL OR u.UnderwriterId = UnderwriterId)
+             AND (UnderwriterReferenceId IS NULL OR u.UnderwriterReferenceId = UnderwriterReferenceId)))
+    ORDER BY m.MasterPolicyId;
 END //
 
--- The policies of assured CompanyId (the policy's InvoiceAssuredId). UnderwriterId and UnderwriterReferenceId
--- narrow nothing, as for the broker.
+-- The policies of assured CompanyId (the policy's InvoiceAssuredId), narrowed by UnderwriterId and
+-- UnderwriterReferenceId as for the broker.
 CREATE OR REPLACE PROCEDURE spPopulatePolicyDetailsByAssuredId(IN CompanyId INT, IN UnderwriterId SMALLINT, IN UnderwriterReferenceId INT)
 BEGIN
-    SELECT m.* FROM MasterPolicy m WHERE m.InvoiceAssuredId = CompanyId ORDER BY m.MasterPolicyId;
+    SELECT m.* FROM MasterPolicy m WHERE m.InvoiceAssuredId = CompanyId
+      AND (UnderwriterId IS NULL AND UnderwriterReferenceId IS NULL OR EXISTS (SELECT 1
+           FROM Quotation q JOIN Declaration d ON d.QuotationId = q.QuotationId JOIN UnderwriterReference u ON u.DeclarationId = d.DeclarationId
+           WHERE q.PolicyMasterId = m.MasterPolicyId AND (UnderwriterId IS NULL OR u.UnderwriterId = UnderwriterId)
+             AND (UnderwriterReferenceId IS NULL OR u.UnderwriterReferenceId = UnderwriterReferenceId)))
+    ORDER BY m.MasterPolicyId;
 END //
 
 -- Every advertisement link.

@@ -134,18 +134,26 @@ namespace HoleInOneCommon.Tests
         }
 
         [Fact]
-        public void Policies_AreListedByBrokerAndAssured()
+        public void Policies_AreListedByBrokerAndAssuredAndNarrowedByUnderwriter()
         {
             var policy = NewPolicy(TestData.Unique("CERT"));
+            var other = NewPolicy(TestData.Unique("CERT"));
             int broker = 10000000 + policy.newMasterPolicyId;
-            policy.sOBBrokerId = broker;
-            policy.invoiceAssuredId = broker + 10000000;
-            Assert.Equal(0, policy.SavePolicyDetails(null));
+            foreach (var p in new[] { policy, other })
+            {
+                p.sOBBrokerId = broker;
+                p.invoiceAssuredId = broker + 10000000;
+                Assert.Equal(0, p.SavePolicyDetails(null));
+            }
+            int declaration = DeclarationTests.NewDeclaration(TestData.NewQuotation(policy.newMasterPolicyId).quotationId);
+            int reference = TestData.Insert("INSERT INTO UnderwriterReference (UnderwriterReference, UnderwriterId, DeclarationId) VALUES (@p0, 31001, @p1)", TestData.Unique("Ref"), declaration);
+            Func<DataTable, int[]> ids = t => t.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["MasterPolicyId"])).ToArray();
 
-            var byBroker = new MasterPolicyDetails { sOBBrokerId = broker, UnderwriterId = 1 }.PopulatePolicyDetailsByBrokerId(null);
-            Assert.Equal(policy.masterPolicyId, Convert.ToInt32(byBroker.Rows.Cast<DataRow>().Single()["MasterPolicyId"]));
-            var byAssured = new MasterPolicyDetails { assuredId = broker + 10000000 }.PopulatePolicyDetailsByAssuredId(null);
-            Assert.Equal(policy.masterPolicyId, Convert.ToInt32(byAssured.Rows.Cast<DataRow>().Single()["MasterPolicyId"]));
+            Assert.Equal(new[] { policy.newMasterPolicyId, other.newMasterPolicyId }, ids(new MasterPolicyDetails { sOBBrokerId = broker }.PopulatePolicyDetailsByBrokerId(null)));
+            Assert.Equal(new[] { policy.newMasterPolicyId }, ids(new MasterPolicyDetails { sOBBrokerId = broker, UnderwriterId = 31001 }.PopulatePolicyDetailsByBrokerId(null)));
+            Assert.Empty(ids(new MasterPolicyDetails { sOBBrokerId = broker, UnderwriterId = 31002 }.PopulatePolicyDetailsByBrokerId(null)));
+            Assert.Equal(new[] { policy.newMasterPolicyId }, ids(new MasterPolicyDetails { assuredId = broker + 10000000, UnderwriterReferenceId = reference }.PopulatePolicyDetailsByAssuredId(null)));
+            Assert.Empty(ids(new MasterPolicyDetails { assuredId = broker + 10000000, UnderwriterId = 31001, UnderwriterReferenceId = reference + 1 }.PopulatePolicyDetailsByAssuredId(null)));
             Assert.Empty(new MasterPolicyDetails { assuredId = broker }.PopulatePolicyDetailsByAssuredId(null).Rows);
         }
 
