@@ -446,7 +446,7 @@ CREATE TABLE IF NOT EXISTS CoverGroup (
     IsReferral BOOLEAN NOT NULL DEFAULT FALSE
 );
 
--- Saved by spSaveEventTableMapping: per policy, each event's rating table and its group for each cover.
+-- Saved by spSaveEventTableMapping: per policy and rating table, each event's group for each cover.
 CREATE TABLE IF NOT EXISTS EventTableMapping (
     EventTableMappingId INT AUTO_INCREMENT PRIMARY KEY,
     RatingMatrixId INT NULL,
@@ -456,8 +456,11 @@ CREATE TABLE IF NOT EXISTS EventTableMapping (
     CancellationGroup INT NULL,
     PropertyGroup INT NULL,
     PriceHNOGroup INT NULL,
-    UNIQUE KEY (PolicyMasterId, EventListId)
+    UNIQUE KEY PolicyRatingEvent (PolicyMasterId, RatingMatrixId, EventListId)
 );
+-- A database made when the key was (PolicyMasterId, EventListId) gets the new key in place.
+ALTER TABLE EventTableMapping DROP INDEX IF EXISTS PolicyMasterId,
+    ADD UNIQUE KEY IF NOT EXISTS PolicyRatingEvent (PolicyMasterId, RatingMatrixId, EventListId);
 
 -- Saved by spSaveSchemeEventMapping: the events a policy (scheme) offers.
 CREATE TABLE IF NOT EXISTS SchemeEvent (

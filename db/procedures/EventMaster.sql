@@ -73,8 +73,8 @@ BEGIN
     SET Result = EXISTS (SELECT 1 FROM EventQuestion q WHERE q.EventTypeId = EventListId);
 END //
 
--- Each active event with its rating table and cover groups under the policy (NULL when not mapped);
--- RatingMatrixId, when given, keeps the events mapped to that rating table.
+-- Each active event with its rating table and cover groups under the policy, a row per rating table it
+-- is mapped in (NULL when not mapped); RatingMatrixId, when given, keeps each event's groups in that table.
 CREATE OR REPLACE PROCEDURE spPopulateEventTableMappings(IN RatingMatrixId INT, IN PolicyMasterId INT)
 BEGIN
     SELECT e.EventListId, e.Name, m.RatingMatrixId, r.TableName, m.PublicEmployerGroup, m.CancellationGroup, m.PropertyGroup, m.PriceHNOGroup
@@ -85,7 +85,8 @@ BEGIN
     ORDER BY e.Name;
 END //
 
--- Saves each row's mapping (replacing the event's earlier one under that policy); Result is the rows saved.
+-- Saves each row's mapping (replacing the event's earlier one under that policy and rating table only);
+-- Result is the rows saved.
 -- XML: <Root><Row><RatingMatrixId/><PolicyMasterId/><EventListId/><PublicEmployerGroup/><CancellationGroup/><PropertyGroup/><PriceHNOGroup/></Row>...</Root>
 CREATE OR REPLACE PROCEDURE spSaveEventTableMapping(IN XMLGroup TEXT, OUT Result INT)
 BEGIN
@@ -97,7 +98,7 @@ BEGIN
             ExtractValue(XMLGroup, '/Root/Row[$i]/EventListId'), NULLIF(ExtractValue(XMLGroup, '/Root/Row[$i]/PublicEmployerGroup'), ''),
             NULLIF(ExtractValue(XMLGroup, '/Root/Row[$i]/CancellationGroup'), ''), NULLIF(ExtractValue(XMLGroup, '/Root/Row[$i]/PropertyGroup'), ''),
             NULLIF(ExtractValue(XMLGroup, '/Root/Row[$i]/PriceHNOGroup'), ''))
-        ON DUPLICATE KEY UPDATE RatingMatrixId = VALUES(RatingMatrixId), PublicEmployerGroup = VALUES(PublicEmployerGroup),
+        ON DUPLICATE KEY UPDATE PublicEmployerGroup = VALUES(PublicEmployerGroup),
             CancellationGroup = VALUES(CancellationGroup), PropertyGroup = VALUES(PropertyGroup), PriceHNOGroup = VALUES(PriceHNOGroup);
         SET i = i + 1;
     END WHILE;

@@ -37,27 +37,44 @@ BEGIN
     WHERE a.InsuredCountryId = insuredCountryId AND a.EventLocationCountryId = eventLocationCountryId;
 END //
 
--- The active public-liability levels the policy's scheme offers. The countries, the event and the
--- firework flag are sent by the caller but don't narrow the list.
+-- TRUE when the policy has a public-liability premium (LiabilityPremium, type 1) for the liability level and
+-- the attendance band (NULL: any) in the event's public/employer cover group of the quote's rating table
+-- (the one the policy gives the venue country, CountryRatingMapping); with isFirework, in any cover group
+-- of that table.
+CREATE OR REPLACE FUNCTION IsPricedPublicLiability(policyMasterId INT, venueCountryId INT, eventTypeId INT, isFirework BOOLEAN,
+    liabilityLevelId INT, attendanceId INT) RETURNS BOOLEAN READS SQL DATA
+RETURN EXISTS (SELECT 1 FROM CountryRatingMapping cr
+    JOIN CoverGroup g ON g.RatingMatrixId = cr.RatingMatrixId
+    JOIN LiabilityPremium p ON p.PolicyMasterId = cr.PolicyMasterId AND p.CoverGroupId = g.CoverGroupId AND p.LiabilityTypeId = 1
+    LEFT JOIN EventTableMapping m ON m.PolicyMasterId = cr.PolicyMasterId AND m.RatingMatrixId = cr.RatingMatrixId AND m.EventListId = eventTypeId
+    WHERE cr.PolicyMasterId = policyMasterId AND cr.CountryId = venueCountryId AND (isFirework OR g.CoverGroupId = m.PublicEmployerGroup)
+      AND p.LiabilityLevelId = COALESCE(liabilityLevelId, p.LiabilityLevelId) AND p.AttendanceId = COALESCE(attendanceId, p.AttendanceId)) //
+
+-- The active public-liability levels the policy's scheme offers that can be priced for the quote
+-- (IsPricedPublicLiability). The insured country doesn't narrow the list.
 CREATE OR REPLACE PROCEDURE spPopulatePublicLiabilitySumInsured(IN inSuredCountryId INT, IN venueCountryId INT, IN eventTypeId INT, IN policyMasterId INT, IN isFromFirework BOOLEAN)
 BEGIN
     SELECT l.LiabilityLevelId, l.Value, l.Description
     FROM SchemeLiabilityLevel s JOIN LiabilityLevel l ON l.LiabilityLevelId = s.LiabilityLevelId
     WHERE s.PolicyMasterId = policyMasterId AND l.IsActive AND l.IsPublicLiability
+      AND IsPricedPublicLiability(policyMasterId, venueCountryId, eventTypeId, isFromFirework, l.LiabilityLevelId, NULL)
     ORDER BY CAST(l.Value AS SIGNED), l.LiabilityLevelId;
 END //
 
--- The active public-liability attendance bands the policy's scheme offers (other inputs as above).
+-- The active public-liability attendance bands the policy's scheme offers that can be priced, as above
+-- (isFireAttendance: the firework flag).
 CREATE OR REPLACE PROCEDURE spPopulatePublicLiabilityAttendance(IN inSuredCountryId INT, IN venueCountryId INT, IN eventTypeId INT, IN policyMasterId INT, IN isFireAttendance BOOLEAN)
 BEGIN
     SELECT a.AttendanceId, a.Value, a.Description
     FROM SchemeAttendance s JOIN Attendance a ON a.AttendanceId = s.AttendanceId
     WHERE s.PolicyMasterId = policyMasterId AND a.IsActive AND a.IsPublicLiability
+      AND IsPricedPublicLiability(policyMasterId, venueCountryId, eventTypeId, isFireAttendance, NULL, a.AttendanceId)
     ORDER BY CAST(a.Value AS SIGNED), a.AttendanceId;
 END //
 
 -- One row of quote settings: the insured country's currency and exchange rate, the venue country's tax
--- rate, and the event's rating table and cover groups under the policy (NULL where not set).
+-- rate, and the event's cover groups in the quote's rating table (the one the policy gives the venue
+-- country, CountryRatingMapping) (NULL where not set).
 -- selectedCurrency is the insured country's currency.
 CREATE OR REPLACE PROCEDURE spGetGeneralSettings(IN inSuredCountryId INT, IN venueCountryId INT, IN eventTypeId INT, IN policyMasterId INT, IN isFromFirework BOOLEAN, OUT selectedCurrency VARCHAR(50))
 BEGIN
@@ -66,7 +83,8 @@ BEGIN
     FROM (SELECT 1 AS One) x
     LEFT JOIN Country ic ON ic.CountryId = inSuredCountryId
     LEFT JOIN Country vc ON vc.CountryId = venueCountryId
-    LEFT JOIN EventTableMapping m ON m.PolicyMasterId = policyMasterId AND m.EventListId = eventTypeId;
+    LEFT JOIN CountryRatingMapping cr ON cr.PolicyMasterId = policyMasterId AND cr.CountryId = venueCountryId
+    LEFT JOIN EventTableMapping m ON m.PolicyMasterId = policyMasterId AND m.EventListId = eventTypeId AND m.RatingMatrixId = cr.RatingMatrixId;
 END //
 
 -- The quotation's general and event answers with the policy, event and country names.
@@ -87,12 +105,14 @@ BEGIN
     WHERE q.QuotationId = QuotationId;
 END //
 
--- The event's cover groups under the policy, one row per cover (CoverFlag), with each group's IsReferral
--- (an underwriter must see quotes in that group). No row when the policy doesn't map the event.
+-- The event's cover groups in the quote's rating table (the one the policy gives the venue country), one
+-- row per cover (CoverFlag), with each group's IsReferral (an underwriter must see quotes in that group).
+-- No row when that rating table doesn't map the event.
 CREATE OR REPLACE PROCEDURE spGetGroupDetailsForReferral(IN inSuredCountryId INT, IN venueCountryId INT, IN eventTypeId INT, IN policyMasterId INT)
 BEGIN
     SELECT g.CoverFlag, g.CoverGroupId, g.GroupName, g.IsReferral
     FROM EventTableMapping m
+    JOIN CountryRatingMapping cr ON cr.PolicyMasterId = m.PolicyMasterId AND cr.CountryId = venueCountryId AND cr.RatingMatrixId = m.RatingMatrixId
     JOIN CoverGroup g ON g.CoverGroupId IN (m.PublicEmployerGroup, m.CancellationGroup, m.PropertyGroup, m.PriceHNOGroup)
     WHERE m.PolicyMasterId = policyMasterId AND m.EventListId = eventTypeId
     ORDER BY g.CoverFlag;

@@ -43,21 +43,33 @@ namespace HoleInOneCommon.Tests
         }
 
         [Fact]
-        public void SumInsuredAndAttendanceLists_AreTheSchemesActivePublicLiabilityOnes()
+        public void SumInsuredAndAttendanceLists_AreTheSchemesActiveLevelsPricedInTheVenueCountrysRatingTable()
         {
-            int policy = EventMasterTests.NewPolicyId();
-            int level = PublicEmployerMasterTests.NewLiabilityLevel(1000000), inactiveLevel = PublicEmployerMasterTests.NewLiabilityLevel(2000000, false), unmappedLevel = PublicEmployerMasterTests.NewLiabilityLevel(3000000);
-            int band = PublicEmployerMasterTests.NewAttendance(100), inactiveBand = PublicEmployerMasterTests.NewAttendance(200, false);
+            int policy = EventMasterTests.NewPolicyId(), venue = NewCountry(true);
+            int ev = RatingTests.MappedEvent(policy, venue, out var groups);
+            int level = PublicEmployerMasterTests.NewLiabilityLevel(1000000), inactiveLevel = PublicEmployerMasterTests.NewLiabilityLevel(2000000, false),
+                unpricedLevel = PublicEmployerMasterTests.NewLiabilityLevel(3000000), fireworkLevel = PublicEmployerMasterTests.NewLiabilityLevel(4000000),
+                unofferedLevel = PublicEmployerMasterTests.NewLiabilityLevel(5000000);
+            int band = PublicEmployerMasterTests.NewAttendance(100), inactiveBand = PublicEmployerMasterTests.NewAttendance(200, false), fireworkBand = PublicEmployerMasterTests.NewAttendance(300);
             var master = new PublicEmployerMaster { PolicyId = policy };
-            master.xmlString = $"<Root><Row><LiabilityLevelId>{level}</LiabilityLevelId></Row><Row><LiabilityLevelId>{inactiveLevel}</LiabilityLevelId></Row></Root>";
+            master.xmlString = "<Root>" + string.Concat(new[] { level, inactiveLevel, unpricedLevel, fireworkLevel }.Select(l => $"<Row><LiabilityLevelId>{l}</LiabilityLevelId></Row>")) + "</Root>";
             master.SaveSchemeLiabilityLevelMapping(null);
-            master.xmlString = $"<Root><Row><AttendanceId>{band}</AttendanceId></Row><Row><AttendanceId>{inactiveBand}</AttendanceId></Row></Root>";
+            master.xmlString = "<Root>" + string.Concat(new[] { band, inactiveBand, fireworkBand }.Select(a => $"<Row><AttendanceId>{a}</AttendanceId></Row>")) + "</Root>";
             master.SaveSchemeAttendanceMapping(null);
+            PublicEmployerMasterTests.SavePremium(policy, groups[0], 1, level, band, 100m);
+            PublicEmployerMasterTests.SavePremium(policy, groups[0], 1, inactiveLevel, inactiveBand, 100m);
+            PublicEmployerMasterTests.SavePremium(policy, groups[0], 1, unofferedLevel, band, 100m);
+            PublicEmployerMasterTests.SavePremium(policy, groups[1], 1, fireworkLevel, fireworkBand, 100m);
 
-            var question = new EventQuestion { policyMasterId = policy, eventTypeId = 1, isFromFirework = false };
+            // The event's public/employer group prices level and band; with the firework flag, any group of the table.
+            var question = new EventQuestion { policyMasterId = policy, venueCountryId = venue, eventTypeId = ev, isFromFirework = false };
             Assert.Equal(new[] { level }, Ids(question.PopulatePublicLiabilitySumInsured(null), "LiabilityLevelId"));
             Assert.Equal(new[] { band }, Ids(question.PopulatePublicLiabilityAttendance(null), "AttendanceId"));
-            Assert.DoesNotContain(unmappedLevel, Ids(new EventQuestion { policyMasterId = EventMasterTests.NewPolicyId() }.PopulatePublicLiabilitySumInsured(null), "LiabilityLevelId"));
+            question.isFromFirework = true;
+            Assert.Equal(new[] { level, fireworkLevel }, Ids(question.PopulatePublicLiabilitySumInsured(null), "LiabilityLevelId"));
+            Assert.Equal(new[] { band, fireworkBand }, Ids(question.PopulatePublicLiabilityAttendance(null), "AttendanceId"));
+            question.venueCountryId = NewCountry(true);
+            Assert.Empty(Ids(question.PopulatePublicLiabilitySumInsured(null), "LiabilityLevelId"));
         }
 
         [Fact]
@@ -65,7 +77,7 @@ namespace HoleInOneCommon.Tests
         {
             int policy = EventMasterTests.NewPolicyId();
             int insured = NewCountry(false, "EUR"), venue = NewCountry(true, "GBP", "12");
-            int ev = RatingTests.MappedEvent(policy, out var groups);
+            int ev = RatingTests.MappedEvent(policy, venue, out var groups);
             TestData.Insert("INSERT INTO AllowedCategory (InsuredCountryId, EventLocationCountryId, IsPublicLiability, IsCancellation) VALUES (@p0, @p1, TRUE, TRUE)", insured, venue);
 
             var question = new EventQuestion { insuredCountryId = insured, venueCountryId = venue, eventTypeId = ev, policyMasterId = policy, isFromFirework = false };
@@ -91,13 +103,13 @@ namespace HoleInOneCommon.Tests
         [Fact]
         public void ReferralChecks_GiveTheEventsGroupsAndThePostcodeLimit()
         {
-            int policy = EventMasterTests.NewPolicyId();
-            int ev = RatingTests.MappedEvent(policy, out var groups);
+            int policy = EventMasterTests.NewPolicyId(), venue = NewCountry(true);
+            int ev = RatingTests.MappedEvent(policy, venue, out var groups);
             TestData.Sql("UPDATE CoverGroup SET IsReferral = TRUE WHERE CoverGroupId = @p0", groups[1]);
-            var referral = new EventQuestion { eventTypeId = ev, policyMasterId = policy }.GetGroupDetailsForReferral(null);
+            var referral = new EventQuestion { eventTypeId = ev, policyMasterId = policy, venueCountryId = venue }.GetGroupDetailsForReferral(null);
             Assert.Equal(groups, referral.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["CoverGroupId"])));
             Assert.Equal(new[] { false, true, false, false }, referral.Rows.Cast<DataRow>().Select(r => Convert.ToBoolean(r["IsReferral"])));
-            Assert.Empty(new EventQuestion { eventTypeId = ev, policyMasterId = EventMasterTests.NewPolicyId() }.GetGroupDetailsForReferral(null).Rows);
+            Assert.Empty(new EventQuestion { eventTypeId = ev, policyMasterId = policy, venueCountryId = NewCountry(true) }.GetGroupDetailsForReferral(null).Rows);
 
             var postcode = Guid.NewGuid().ToString("N").Substring(0, 8);
             TestData.Insert("INSERT INTO PostCodeLimit (PostCode, OnlineAggregateLimit, CurrentOnlineAggregation) VALUES (@p0, 50000, 12500.50)", postcode);
