@@ -834,7 +834,7 @@ CREATE TABLE IF NOT EXISTS Entry (
     InstalmentNumber VARCHAR(255) NULL,
     UserId INT NULL,
     SignPackageVersionId INT NULL,
-    SignCost INT NULL,
+    SignCost DECIMAL(18,2) NULL,
     ProductCodeId INT NULL,
     LloydRiskCodeId INT NULL,
     CurrentEntryId INT NULL,
@@ -860,6 +860,8 @@ CREATE TABLE IF NOT EXISTS Entry (
     IsFromCreditDebitCancel BOOLEAN NULL,
     KEY (DeclarationId)
 );
+-- A database made when SignCost was INT gets the decimal column in place.
+ALTER TABLE Entry MODIFY COLUMN SignCost DECIMAL(18,2) NULL;
 
 -- Risk types, underwriter references (the underwriters' lines on a declaration, per risk type) and
 -- claim entries are kept outside this library.

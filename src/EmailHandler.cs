@@ -274,6 +274,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 if (smtpClient != null)
                 {
+                    smtpClient.Dispose();
                     smtpClient = null;
                 }
                 // Clearing the field lets a later SendMail create a new thread.

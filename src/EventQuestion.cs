@@ -351,9 +351,7 @@ namespace HoleInOneCommon.DataObjects
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulateEventCountryNames");                
-				// The policy master id is sent as Int16 here while the other procedures send it as
-				// Int32, so a value above 32767 fails when the parameter value is converted.
-				myDatabase.AddInParameter(dbCommand, "@PolicyMasterId", DbType.Int16, policyMasterId);
+				myDatabase.AddInParameter(dbCommand, "@PolicyMasterId", DbType.Int32, policyMasterId);
                 
 				if (transactionManager == null)
 				{
@@ -780,10 +778,10 @@ namespace HoleInOneCommon.DataObjects
                 DbCommand dbCommand;
                 dbCommand = myDatabase.GetStoredProcCommand("spPopulatePostCodeLimit");
                 myDatabase.AddInParameter(dbCommand, "@PostCode", DbType.String, postcode);
-                // The size argument of 10 is passed as the parameter size; precision and scale are
-                // not set here, so the provider's defaults apply to the decimal out values.
-                myDatabase.AddOutParameter(dbCommand, "@OnlineAggregateLimit", DbType.Decimal,10);
-                myDatabase.AddOutParameter(dbCommand, "@CurrentOnlineAggregation", DbType.Decimal,10);
+                // The size argument of 10 is passed as the parameter size; precision 18 and scale 2
+                // match the procedure's decimal out values, so their pence come back.
+                myDatabase.AddParameter(dbCommand, "@OnlineAggregateLimit", DbType.Decimal, 10, ParameterDirection.Output, true, 18, 2, null, DataRowVersion.Default, null);
+                myDatabase.AddParameter(dbCommand, "@CurrentOnlineAggregation", DbType.Decimal, 10, ParameterDirection.Output, true, 18, 2, null, DataRowVersion.Default, null);
                 
                 if (transactionManager == null)
                 {

@@ -94,19 +94,18 @@ namespace HoleInOneCommon.DataObjects
                 database.AddInParameter(dbCommand, "@EventTypeOther", DbType.String, eventQuestionObj.eventTypeOther);
 
                 //Extra
-                database.AddInParameter(dbCommand, "@EventName", DbType.String, string.Empty);
+                database.AddInParameter(dbCommand, "@EventName", DbType.String, string.IsNullOrEmpty(eventQuestionObj.eventName) ? string.Empty : eventQuestionObj.eventName);
                 database.AddInParameter(dbCommand, "@EventFromDate", DbType.DateTime, eventQuestionObj.eventFromDate);
                 database.AddInParameter(dbCommand, "@EventToDate", DbType.DateTime, eventQuestionObj.eventToDate);
                 database.AddInParameter(dbCommand, "@VenueName", DbType.String, eventQuestionObj.venueName);
-                // The update sends empty strings for every venue address line, city, county and
-                // postcode, ignoring the object's values. It also sends no venue from or to dates,
-                // because those parameters are not added here at all.
-                database.AddInParameter(dbCommand, "@VenueAddress1", DbType.String, string.Empty);
-                database.AddInParameter(dbCommand, "@VenueAddress2", DbType.String, string.Empty);
-                database.AddInParameter(dbCommand, "@VenueAddress3", DbType.String, string.Empty);
-                database.AddInParameter(dbCommand, "@VenueCity", DbType.String, string.Empty);
-                database.AddInParameter(dbCommand, "@VenueCounty", DbType.String, string.Empty);
-                database.AddInParameter(dbCommand, "@VenuePostcode", DbType.String, string.Empty);
+                // The update sends no venue from or to dates, because those parameters are not
+                // added here at all.
+                database.AddInParameter(dbCommand, "@VenueAddress1", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venueAddress1) ? string.Empty : eventQuestionObj.venueAddress1);
+                database.AddInParameter(dbCommand, "@VenueAddress2", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venueAddress2) ? string.Empty : eventQuestionObj.venueAddress2);
+                database.AddInParameter(dbCommand, "@VenueAddress3", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venueAddress3) ? string.Empty : eventQuestionObj.venueAddress3);
+                database.AddInParameter(dbCommand, "@VenueCity", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venueCity) ? string.Empty : eventQuestionObj.venueCity);
+                database.AddInParameter(dbCommand, "@VenueCounty", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venueCounty) ? string.Empty : eventQuestionObj.venueCounty);
+                database.AddInParameter(dbCommand, "@VenuePostcode", DbType.String, string.IsNullOrEmpty(eventQuestionObj.venuePostcode) ? string.Empty : eventQuestionObj.venuePostcode);
                 database.AddInParameter(dbCommand, "@VenueCountryId", DbType.Int32, eventQuestionObj.venueCountryId);
                 database.AddInParameter(dbCommand, "@IsIndoorType", DbType.Boolean, eventQuestionObj.isIndoorType);
                 database.AddInParameter(dbCommand, "@IsOutDoorType", DbType.Boolean, eventQuestionObj.isOutdoorType);

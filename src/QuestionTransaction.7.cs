@@ -86,14 +86,16 @@ namespace HoleInOneCommon.DataObjects
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    if (db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables.Count > 0)
-                        quotationNoTable = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
+                    DataSet quotationNoSet = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
+                    if (quotationNoSet.Tables.Count > 0)
+                        quotationNoTable = quotationNoSet.Tables[0];
 
                 }
                 else
                 {
-                    if (db.ExecuteDataSet(dbCommand).Tables.Count > 0)
-                        quotationNoTable = db.ExecuteDataSet(dbCommand).Tables[0];
+                    DataSet quotationNoSet = db.ExecuteDataSet(dbCommand);
+                    if (quotationNoSet.Tables.Count > 0)
+                        quotationNoTable = quotationNoSet.Tables[0];
 
                 }
 

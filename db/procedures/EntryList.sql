@@ -34,7 +34,7 @@ CREATE OR REPLACE PROCEDURE spCreateEntryDetails(
     IN WindAmount DECIMAL(18,2), IN EarthquakeAmount DECIMAL(18,2), IN NCBRAmount DECIMAL(18,2),
     IN PrizeAmount DECIMAL(18,2), IN AssetProtectionAmount DECIMAL(18,2), IN RiskCodeId INT,
     IN Comments TEXT, IN InstalmentNumber VARCHAR(255), IN UserId INT, IN SignPackageVersionId INT,
-    IN SignCost INT, IN ProductCodeId INT, IN LloydRiskCodeId INT, IN CurrentEntryId INT,
+    IN SignCost DECIMAL(18,2), IN ProductCodeId INT, IN LloydRiskCodeId INT, IN CurrentEntryId INT,
     IN TransactionTypeId INT, IN EURExchangeRate DECIMAL(18,6), IN TotalGWP DECIMAL(18,2),
     IN ExcessDeductible DECIMAL(18,2), IN ExcessDedBasisId INT, IN AHOnePerson DECIMAL(18,2),
     IN AHDealth DECIMAL(18,2), IN AHPTDBenefit DECIMAL(18,2), IN AHTTDBenefit DECIMAL(18,2),

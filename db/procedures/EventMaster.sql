@@ -52,15 +52,14 @@ BEGIN
     END IF;
 END //
 
--- Deletes the event; the delete comes last, so the caller's ExecuteNonQuery count is the rows deleted.
--- Result is that count too.
+-- Deletes the event; Result is the number of rows deleted.
 CREATE OR REPLACE PROCEDURE spDeleteEventList(IN EventListId INT, OUT Result INT)
 BEGIN
     SET Result = (SELECT COUNT(*) FROM EventList e WHERE e.EventListId = EventListId);
     DELETE e FROM EventList e WHERE e.EventListId = EventListId;
 END //
 
--- Deletes the event type; as spDeleteEventList, the delete's count is the caller's result.
+-- Deletes the event type; Result is the number of rows deleted.
 CREATE OR REPLACE PROCEDURE spDeleteEventType(IN EventTypeId INT, OUT Result INT)
 BEGIN
     SET Result = (SELECT COUNT(*) FROM EventType t WHERE t.EventTypeId = EventTypeId);

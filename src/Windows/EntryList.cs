@@ -1082,7 +1082,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 database.AddInParameter(command, "@SignPackageVersionId", DbType.Int32, SignPackageVersionId);
                 // SignPackageVersionId and SignCost are sent only by the desktop save.
-                database.AddInParameter(command, "@SignCost", DbType.Int32, SignCost);
+                database.AddInParameter(command, "@SignCost", DbType.Decimal, SignCost);
 
                 database.AddInParameter(command, "@ProductCodeId", DbType.Int32, ProductCodeId);
 

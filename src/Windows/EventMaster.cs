@@ -498,15 +498,14 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    // RetVal is the ADO.NET rows-affected count from ExecuteNonQuery, not the
-                    // @Result output; with SET NOCOUNT ON in the procedure it is -1.
-                    RetVal = database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
                 }
                 else
                 {
-                    RetVal = database.ExecuteNonQuery(command);
+                    database.ExecuteNonQuery(command);
                 }
 
+                RetVal = (int)database.GetParameterValue(command, "Result");
                 return RetVal;
             }
             catch (Exception ex)
@@ -534,15 +533,14 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    // RetVal is the ADO.NET rows-affected count from ExecuteNonQuery, not the
-                    // @Result output; with SET NOCOUNT ON in the procedure it is -1.
-                    RetVal = database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
                 }
                 else
                 {
-                    RetVal = database.ExecuteNonQuery(command);
+                    database.ExecuteNonQuery(command);
                 }
 
+                RetVal = (int)database.GetParameterValue(command, "@Result");
                 return RetVal;
             }
             catch (Exception ex)

@@ -94,6 +94,7 @@ namespace DevExpress.XtraReports.UI
     public enum SummaryRunning
     {
         None,
+        Group,
         Report,
         All
     }

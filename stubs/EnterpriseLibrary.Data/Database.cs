@@ -2,8 +2,9 @@
 // served by NuGet). SQL Server is replaced by MariaDB through MySqlConnector: commands are built as
 // System.Data.SqlClient.SqlCommand, as the callers expect, and copied onto a MySqlCommand to run.
 // It keeps the SQL Server behaviours that the callers rely on: "@" names, left-out procedure
-// parameters sent as NULL, DataTable values sent as JSON text, output values handed back to the
-// caller's own parameters in their DbType.
+// parameters sent as NULL, values sent in their parameter's DbType (DataTable values as JSON text),
+// output values handed back to the caller's own parameters in their DbType (a decimal rounded to
+// the parameter's scale, 0 unless the caller sets one).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -50,6 +51,17 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         public void AddOutParameter(DbCommand command, string name, DbType dbType, int size)
         {
             AddParameter(command, name, dbType, size, ParameterDirection.Output, DBNull.Value);
+        }
+
+        public void AddParameter(DbCommand command, string name, DbType dbType, int size, ParameterDirection direction, bool nullable, byte precision, byte scale, string sourceColumn, DataRowVersion sourceVersion, object value)
+        {
+            AddParameter(command, name, dbType, size, direction, value);
+            DbParameter parameter = command.Parameters[ParameterName(name)];
+            parameter.IsNullable = nullable;
+            parameter.Precision = precision;
+            parameter.Scale = scale;
+            parameter.SourceColumn = sourceColumn ?? string.Empty;
+            parameter.SourceVersion = sourceVersion;
         }
 
         public object GetParameterValue(DbCommand command, string name)
@@ -132,7 +144,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                             DbParameter parameter;
                             given.TryGetValue(declared.Key, out parameter);
                             given.Remove(declared.Key);
-                            var mySqlParameter = new MySqlParameter("@" + declared.Key, parameter == null ? DBNull.Value : Value(parameter.Value)) { Direction = declared.Value };
+                            var mySqlParameter = new MySqlParameter("@" + declared.Key, parameter == null ? DBNull.Value : Value(Convert(parameter.Value, parameter.DbType))) { Direction = declared.Value };
                             mySqlCommand.Parameters.Add(mySqlParameter);
                             if (parameter != null)
                                 pairs.Add(new KeyValuePair<DbParameter, MySqlParameter>(parameter, mySqlParameter));
@@ -144,12 +156,16 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                     {
                         mySqlCommand.CommandText = command.CommandText;
                         foreach (DbParameter parameter in command.Parameters)
-                            mySqlCommand.Parameters.Add(new MySqlParameter(parameter.ParameterName.Trim(), Value(parameter.Value)));
+                            mySqlCommand.Parameters.Add(new MySqlParameter(parameter.ParameterName.Trim(), Value(Convert(parameter.Value, parameter.DbType))));
                     }
                     T result = execute(mySqlCommand);
                     foreach (var pair in pairs)
                         if (pair.Key.Direction != ParameterDirection.Input)
+                        {
                             pair.Key.Value = Convert(pair.Value.Value, pair.Key.DbType);
+                            if (pair.Key.Value is decimal && pair.Key.DbType == DbType.Decimal)
+                                pair.Key.Value = Math.Round((decimal)pair.Key.Value, pair.Key.Scale, MidpointRounding.AwayFromZero);
+                        }
                     return result;
                 }
             }

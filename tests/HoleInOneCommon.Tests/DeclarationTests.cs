@@ -95,7 +95,7 @@ namespace HoleInOneCommon.Tests
         public void Entries_AreSavedReadUpdatedAndDeleted()
         {
             int declarationId = NewDeclaration();
-            var entry = new EntryList { declarationId = declarationId, creationDate = DateTime.Today, OrderDate = DateTime.Today, premium = 1234.56m, exchangeRate = 1.25, cancellationAmount = 500m, Comment = "First" };
+            var entry = new EntryList { declarationId = declarationId, creationDate = DateTime.Today, OrderDate = DateTime.Today, premium = 1234.56m, exchangeRate = 1.25, cancellationAmount = 500m, Comment = "First", SignCost = 49.50m };
             entry.CreateUpdateEntryDetails(null);
             Assert.True(entry.newEntryId > 0);
 
@@ -103,6 +103,7 @@ namespace HoleInOneCommon.Tests
             var row = entry.GetEntryDetailsById(null).Tables[0].Rows.Cast<DataRow>().Single();
             Assert.Equal(1234.56m, row["Premium"]);
             Assert.Equal(500m, row["CancellationAmount"]);
+            Assert.Equal(49.50m, row["SignCost"]);
             Assert.Equal(DBNull.Value, row["TerrorismAmount"]);
 
             entry.premium = 99m;

@@ -23,7 +23,7 @@ namespace HoleInOneCommon.Tests
         [Fact]
         public void EventAndCountryPickLists_AreTheSchemes()
         {
-            int policy = new Random(Guid.NewGuid().GetHashCode()).Next(20000, 32767); // sent as Int16 by PolpulateEventCountryNames
+            int policy = new Random(Guid.NewGuid().GetHashCode()).Next(20000, 32767);
             int offered = EventMasterTests.NewEvent(TestData.Unique("Offered")), other = EventMasterTests.NewEvent(TestData.Unique("Other"));
             new EventMaster { xmlString = $"<Root><PolicyMasterId>{policy}</PolicyMasterId><Row><EventListId>{offered}</EventListId></Row></Root>" }.SaveSchemeEventMapping(null);
             int venue = NewCountry(true), notVenue = NewCountry(false), outside = NewCountry(true);

@@ -148,12 +148,15 @@ namespace HoleInOneCommon.Tests
 
             quote.eventQuestionObj.venueName = "South Links";
             quote.eventQuestionObj.eventToDate = venueFrom.AddDays(2);
+            quote.eventQuestionObj.venueCity = "Ayr";
             quote.UpdateEventDetails(null, quote.quotationId);
             row = Stored("EventQuestion", quote.quotationId);
             Assert.Equal("South Links", row["VenueName"]);
             Assert.Equal(venueFrom.AddDays(2), row["EventToDate"]);
-            Assert.Equal("", row["VenueCity"]);               // the update sends the address lines empty
-            Assert.Equal(venueFrom.AddDays(2), row["VenueToDate"]);   // and no venue dates
+            Assert.Equal("Ayr", row["VenueCity"]);
+            Assert.Equal("Links Road", row["VenueAddress1"]);
+            Assert.Equal(quote.eventQuestionObj.eventName, row["EventName"]);
+            Assert.Equal(venueFrom.AddDays(2), row["VenueToDate"]);   // the update sends no venue dates
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using DevExpress.XtraReports.UI;
 using HoleInOneCommon.Utils;
 using Xunit;
@@ -151,8 +152,8 @@ namespace HoleInOneCommon.Tests
             Assert.Equal(1, month.Level);
             Assert.Equal(new[] { "Month", "Year" }, month.GroupFields.ConvertAll(f => f.FieldName));
             AssertBound(detail.Rows.FirstRow.Cells[1], rows, "Premium", "{0:n2}");
-            AssertTotals(byCurrency, rows, SummaryRunning.Report, "Premium");
-            AssertTotals(byMonth, rows, SummaryRunning.Report, "Premium");
+            AssertTotals(byCurrency, rows, SummaryRunning.Group, "Premium");
+            AssertTotals(byMonth, rows, SummaryRunning.Group, "Premium");
             AssertTotals(total, rows, SummaryRunning.All, "Premium");
         }
 
@@ -171,7 +172,28 @@ namespace HoleInOneCommon.Tests
             AssertBound(report.FindControl("lblAddress", true), rows, "Address", null);
             Assert.Equal(new[] { "Currency" }, group.GroupFields.ConvertAll(f => f.FieldName));
             AssertBound(detail.Rows.FirstRow.Cells[0], rows, "Balance", "{0:n2}");
-            AssertTotals(byCurrency, rows, SummaryRunning.Report, null, "Balance");
+            AssertTotals(byCurrency, rows, SummaryRunning.Group, null, "Balance");
+        }
+
+        [Theory]
+        [InlineData("SetEntryByDateNetSterlingCurrencyAttribute")]
+        [InlineData("SetEntryByDateOriginalCurrencyAttribute")]
+        [InlineData("SetEntryByDateSterlingCurrencyAttribute")]
+        [InlineData("SetFSAAccountingReportAttribute")]
+        [InlineData("SetPaymentDueOriginalCurrencyAttribute")]
+        [InlineData("SetRetainedCommissionOriginalCurrencyAttribute")]
+        [InlineData("SetRetainedCommissionSterlingCurrencyAttribute")]
+        public void CurrencyAndMonthTotals_SumWithinTheirGroup(string reportMethod)
+        {
+            XRTable byCurrency = Table("xrTableSummaryTotalByCurrency", Cell("lblCaption", "Currency Total"), Cell("lblPremium", "0.00"));
+            XRTable byMonth = Table("xrTableSummaryTotalByMonth", Cell("lblCaption", "Month Total"), Cell("lbl1Premium", "0.00"));
+            XtraReport report = Report(Band("GroupFooterMonth", byMonth), Band("GroupFooterCurrency", byCurrency));
+
+            typeof(SetReportAttribute).GetMethod(reportMethod).Invoke(attribute, new object[] { report, Data(Values("Premium", 10m)), "01/01/2024", "31/12/2024", "Lloyd's" });
+
+            var sums = new[] { byCurrency, byMonth }.SelectMany(t => t.Rows.FirstRow.Cells).Where(c => c.Summary.Func == SummaryFunc.Sum).ToList();
+            Assert.NotEmpty(sums);
+            Assert.All(sums, c => Assert.Equal(SummaryRunning.Group, c.Summary.Running));
         }
 
         [Fact]

@@ -211,11 +211,7 @@ namespace HoleInOneCommon.Utils
         public const string FireworkQuestion39g = "3.9g: Have you undertaken a risk assessment of the fireworks event? You may be asked to produce this";
         public const string FireworkAnswer39g = "No";
 
-        /// <summary>
-        /// FireworkQuestion39g carries the id "3.9a", the same as FireworkQuestionId39ba. Lookups
-        /// by id will find both entries.
-        /// </summary>
-        public const string FireworkQuestionId39g = "3.9a";
+        public const string FireworkQuestionId39g = "3.9g";
 
 
 

@@ -465,7 +465,7 @@ namespace HoleInOneCommon.Utils
 
                 if (xrTableVenueCity != null)
                 {
-                    for (int i = 0; i <= ds.Tables[3].Rows.Count; i++)
+                    for (int i = 1; i <= ds.Tables[3].Rows.Count; i++)
                     {
                         if (xrTableVenueCity.Rows.FirstRow.Cells.Count > 0)
                         {
@@ -764,7 +764,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != string.Empty && cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -856,7 +856,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -877,7 +877,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -895,7 +895,7 @@ namespace HoleInOneCommon.Utils
                             {
                                 // Grand total cells carry the prefix "lbl2". For example,
                                 // "lbl2Premium" binds to "Premium". This row sums with
-                                // SummaryRunning.All, while the group rows above use Report.
+                                // SummaryRunning.All, while the group rows above use Group.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
                                 ((XRLabel)cell).Summary.Running = SummaryRunning.All;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
@@ -979,7 +979,7 @@ namespace HoleInOneCommon.Utils
                                 // Month totals use the "lbl1" prefix, as in the original currency
                                 // variant.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1088,7 +1088,7 @@ namespace HoleInOneCommon.Utils
                                 // "lbl1" and the grand total uses "lbl2", so one column can appear
                                 // in all three rows under distinct names.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1106,7 +1106,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1201,7 +1201,7 @@ namespace HoleInOneCommon.Utils
                             {
                                 // "lbl1" + column for the month totals.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1301,7 +1301,7 @@ namespace HoleInOneCommon.Utils
                                 // entry-by-date reports, so the template cell names must match
                                 // this scheme.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1510,7 +1510,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != string.Empty && cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1762,7 +1762,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1780,7 +1780,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1877,7 +1877,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
+                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
                                 ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
                             }
                         }
