@@ -57,11 +57,8 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
         {
             AddParameter(command, name, dbType, size, direction, value);
             DbParameter parameter = command.Parameters[ParameterName(name)];
-            parameter.IsNullable = nullable;
             parameter.Precision = precision;
             parameter.Scale = scale;
-            parameter.SourceColumn = sourceColumn ?? string.Empty;
-            parameter.SourceVersion = sourceVersion;
         }
 
         public object GetParameterValue(DbCommand command, string name)
