@@ -104,7 +104,7 @@ namespace HoleInOneCommon.Tests
             quote.generalQuestionObj = new GeneralQuestion
             {
                 quotationId = quote.quotationId, userType = "Broker", advertiseLinkId = 3, insuredCompany = company, insuredCity = "Leeds",
-                insuredCountryId = 44, firstName = "Ann", lastName = "Lee", email = "ann@example.com", otherInsuredCountry = "Jersey"
+                insuredCountryId = EventQuestionTests.NewCountry(false), firstName = "Ann", lastName = "Lee", email = "ann@example.com", otherInsuredCountry = "Jersey"
             };
             quote.SaveGeneralDetails(null);
             DataRow row = Stored("GeneralQuestion", quote.quotationId);
@@ -137,9 +137,9 @@ namespace HoleInOneCommon.Tests
             var venueFrom = new DateTime(2027, 6, 1);
             quote.eventQuestionObj = new EventQuestion
             {
-                quotationId = quote.quotationId, eventTypeId = 4, eventName = TestData.Unique("Open"), venueName = "North Links",
+                quotationId = quote.quotationId, eventTypeId = EventMasterTests.NewEvent(TestData.Unique("Open")), eventName = TestData.Unique("Open"), venueName = "North Links",
                 venueFromDate = venueFrom, venueToDate = venueFrom.AddDays(2), eventFromDate = venueFrom, eventToDate = venueFrom.AddDays(1),
-                venueAddress1 = "Links Road", venueCity = "Troon", venueCountryId = 7, isIndoorType = false, isOutdoorType = true
+                venueAddress1 = "Links Road", venueCity = "Troon", venueCountryId = EventQuestionTests.NewCountry(true), isIndoorType = false, isOutdoorType = true
             };
             quote.SaveEventDetails(null);
             DataRow row = Stored("EventQuestion", quote.quotationId);
