@@ -1,4 +1,4 @@
--- Procedures called by src/Windows/EventMaster.cs (spSaveEventDetails also by QuestionTransaction.4.cs).
+-- Procedures called by src/Windows/EventMaster.cs (spSaveEventDetails also by QuestionTransaction.EventEntryAndLiabilitySaves.cs).
 DELIMITER //
 
 -- Lists every event type (the procedure's name is the caller's: PopulateEventType).

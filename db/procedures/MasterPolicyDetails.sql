@@ -1,5 +1,5 @@
 -- Procedures called by src/Windows/MasterPolicyDetails.cs (and spPopulatePolicyDetailsById by
--- QuestionTransaction.9.cs).
+-- QuestionTransaction.SignOrdersAndDocuments.cs).
 DELIMITER //
 
 -- Inserts a new policy when no id is given, else updates that policy; NewMasterPolicyId is its id.
@@ -84,7 +84,7 @@ BEGIN
 END //
 
 -- One policy: the one with PolicyMasterId (MasterPolicyDetails.cs), or the policy of quotation QuotationNo
--- (QuestionTransaction.9.cs).
+-- (QuestionTransaction.SignOrdersAndDocuments.cs).
 CREATE OR REPLACE PROCEDURE spPopulatePolicyDetailsByID(IN PolicyMasterId INT, IN QuotationNo VARCHAR(255))
 BEGIN
     SELECT m.* FROM MasterPolicy m

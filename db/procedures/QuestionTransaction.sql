@@ -1,5 +1,5 @@
--- Procedures called by src/QuestionTransaction.cs and its pieces .2 to .9.
--- Start a quote and save the proposal sections (.2 to .5)
+-- Procedures called by the partial files of src/QuestionTransaction.cs.
+-- Start a quote and save the proposal sections
 DELIMITER //
 
 -- Starts a quote: inserts the quotation; QuotationId is its new id. IssuedFrom is the quotation number a
@@ -487,7 +487,7 @@ BEGIN
     SELECT q.* FROM Quotation q WHERE q.QuotationNo = QuotationNo;
 END //
 
--- ==== Look-ups, saved answers, quote lists, user links and status (.6 and .7) ====
+-- ==== Look-ups, saved answers, quote lists, user links and status ====
 
 -- Quote look-ups and numbers
 
@@ -769,7 +769,7 @@ BEGIN
     WHERE p.QuotationId = QuotationId;
 END //
 
--- ==== Quote screens, sign orders, documents and the outbound e-mail record (.8 and .9); spPopulatePolicyDetailsById is in MasterPolicyDetails.sql ====
+-- ==== Quote screens, sign orders, documents and the outbound e-mail record; spPopulatePolicyDetailsById is in MasterPolicyDetails.sql ====
 
 -- Users and rejection
 

@@ -1,5 +1,5 @@
 -- Procedures called by src/Windows/Quotation.cs (spPopulateQuotationDetails also by
--- src/QuestionTransaction.6.cs).
+-- src/QuestionTransaction.QuestionDetailLookups.cs).
 DELIMITER //
 
 -- Without QuotationNo every quotation; with it, that quotation.
