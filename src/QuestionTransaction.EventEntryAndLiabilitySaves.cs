@@ -226,7 +226,7 @@ namespace HoleInOneCommon.DataObjects
                     // current field values each call, so those fields must already hold their
                     // final figures before saving. If commission is larger than the other three
                     // combined, the total goes negative and is sent as is.
-                    decimal totLiability = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
+                    decimal totalDuetoFENNORO = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
 
                     Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                     var dbCommand = database.GetStoredProcCommand("spSaveEntryDetails");
@@ -243,7 +243,7 @@ namespace HoleInOneCommon.DataObjects
                 // enters the total. Changing the rate alone does not change the total due.
                 database.AddInParameter(dbCommand, "@CommissionRate", DbType.Decimal, commissionRate);              
                 database.AddInParameter(dbCommand, "@CommissionValue", DbType.Decimal, commissionValue);
-                database.AddInParameter(dbCommand, "@TotalDuetoFENNORO", DbType.Decimal, totLiability);
+                database.AddInParameter(dbCommand, "@TotalDuetoFENNORO", DbType.Decimal, totalDuetoFENNORO);
 
                 if (transactionManager != null)
                     {
@@ -275,7 +275,7 @@ namespace HoleInOneCommon.DataObjects
                     // unchanged fields stores the same total. For example 100.00 + 10.00 + 12.00 -
                     // 15.00 = 107.00. Both copies must change together or saved and updated quotes
                     // will disagree.
-                    decimal totLiability = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
+                    decimal totalDuetoFENNORO = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
 
                     Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                     var dbCommand = database.GetStoredProcCommand("spUpdateEntryDetails");
@@ -291,7 +291,7 @@ namespace HoleInOneCommon.DataObjects
                 database.AddInParameter(dbCommand, "@CommissionRate", DbType.Decimal, commissionRate);
 
                 database.AddInParameter(dbCommand, "@CommissionValue", DbType.Decimal, commissionValue);
-                    database.AddInParameter(dbCommand, "@TotalDuetoFENNORO", DbType.Decimal, totLiability);
+                    database.AddInParameter(dbCommand, "@TotalDuetoFENNORO", DbType.Decimal, totalDuetoFENNORO);
 
                     if (transactionManager != null)
                     {

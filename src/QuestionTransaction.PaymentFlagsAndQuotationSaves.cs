@@ -7,28 +7,26 @@ namespace HoleInOneCommon.DataObjects
 {
     public partial class QuestionTransaction
     {
-        private bool? rs;
-        private DateTime rt;
+        private bool? _isExpired;
+        private DateTime _eventDate;
 
         #region Properties
         /// <summary>
-        /// isExpired is nullable, so a null value means "not set", distinct from false. It reads
-        /// and writes the rs field directly.
+        /// isExpired is nullable, so a null value means "not set", distinct from false.
         /// </summary>
         public bool? isExpired
         {
-            get { return rs; }
-            set { this.rs = value; }
+            get { return _isExpired; }
+            set { this._isExpired = value; }
         }
 
         /// <summary>
-        /// eventDate is a non-nullable DateTime backed by rt, so an unset value reads as
-        /// DateTime.MinValue.
+        /// eventDate is a non-nullable DateTime, so an unset value reads as DateTime.MinValue.
         /// </summary>
         public DateTime eventDate
         {
-            get { return rt; }
-            set { this.rt = value; }
+            get { return _eventDate; }
+            set { this._eventDate = value; }
         }
 
         #endregion

@@ -229,7 +229,6 @@ namespace HoleInOneCommon.DataObjects
         /// </summary>
         public DataTable GetEntryQuoteDetails(TransactionManager transactionManager)
         {
-            int QuotationuId = quotationId;
             DataTable dt = null;
             try
             {
@@ -246,7 +245,7 @@ namespace HoleInOneCommon.DataObjects
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetEntryDetails");
                 // The parameter name is passed exactly as written and must match the procedure's
                 // declared parameter name, or the call fails.
-                dbase.AddInParameter(dbCommand, "@quatationId", DbType.Int32, QuotationuId);
+                dbase.AddInParameter(dbCommand, "@quatationId", DbType.Int32, quotationId);
 
                 if (transactionManager != null)
                 {

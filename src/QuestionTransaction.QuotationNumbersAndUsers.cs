@@ -461,7 +461,7 @@ namespace HoleInOneCommon.DataObjects
                 {
                     db.AddInParameter(dbCommand, "@IsLiveQuotes", DbType.Int32, 0);
                 }
-                DataTable dataTable2;
+                DataTable dataTable;
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -470,14 +470,14 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // Reading Tables[0] throws when the procedure returns no result set; an empty
                     // table is returned as is.
-                    dataTable2 = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
+                    dataTable = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
-                    dataTable2 = db.ExecuteDataSet(dbCommand).Tables[0];
+                    dataTable = db.ExecuteDataSet(dbCommand).Tables[0];
                 }
 
-                return dataTable2;
+                return dataTable;
             }
             catch (Exception ex)
             {
@@ -502,21 +502,21 @@ namespace HoleInOneCommon.DataObjects
                 db.AddInParameter(dbCommand, "@UserIdGuid", DbType.Guid, this.userIdGuid);
 				db.AddInParameter(dbCommand, "@Email", DbType.String, this.email);
 				db.AddInParameter(dbCommand, "@IsCancelQuote", DbType.Int32, 1);
-				DataTable dataTable2;
+				DataTable dataTable;
 				if (transactionManager != null)
 				{
 					if (!transactionManager.IsOpen)
 					{
 						throw new DataException("Transaction must be open before executing a query.");
 					}
-					dataTable2 = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
+					dataTable = db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
 				}
 				else
 				{
-					dataTable2 = db.ExecuteDataSet(dbCommand).Tables[0];
+					dataTable = db.ExecuteDataSet(dbCommand).Tables[0];
 				}
 
-				return dataTable2;
+				return dataTable;
             }
             catch (Exception ex)
             {

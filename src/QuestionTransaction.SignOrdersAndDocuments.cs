@@ -127,7 +127,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataTable getUpgradeSignOrderDetails(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             DataTable dataTable = null;
             try
             {
@@ -164,7 +163,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataSet getQuotationDetailsForQuoteEmailDocument(TransactionManager transactionManager)
         {
-            var quotationId = this.quotationId;
             var ds = new DataSet();
             DataTable dataTable = null;
             try
@@ -200,7 +198,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataSet getQuotationDetailsForCertificate(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             var ds = new DataSet();
             DataTable dataTable = null;
             try
@@ -238,7 +235,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataSet getQuotationDetailsForSignOrderDetails(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             var ds = new DataSet();
             DataTable dataTable = null;
             try
@@ -315,7 +311,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataTable signOrderDetails(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             DataTable dataTable = null;
             try
             {
@@ -352,7 +347,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataTable GetMainHole(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             DataTable dataTable = null;
             try
             {
@@ -389,7 +383,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataTable getDocumentLibraryPath(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             DataTable dataTable = null;
             try
             {
@@ -428,7 +421,6 @@ namespace HoleInOneCommon.DataObjects
 
         public DataTable getSummaryDetails(TransactionManager transactionManager)
         {
-            int quotationId = this.quotationId;
             DataTable dataTable = null;
             try
             {

@@ -98,7 +98,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for View Quotes.</returns>
         public System.Data.DataTable getViewQuoteDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -108,7 +107,7 @@ namespace HoleInOneCommon.DataObjects
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetViewQuoteDetails");
                 // The parameter name keeps the "quatationId" spelling because it must match the
                 // stored procedure's parameter name exactly.
-                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -138,7 +137,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for Venue.</returns>
         public System.Data.DataTable getVenueDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -146,7 +144,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetVenueDetails");
-                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -177,7 +175,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for Ancillary.</returns>
         public System.Data.DataTable getAncillaryPrizeDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
@@ -185,7 +182,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetAncillaryPrizeDescription");
             // This procedure takes "@QuotationId" with a capital Q, unlike the "@quatationId" used
             // by several sibling procedures; each name must match its own procedure.
-            db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quatationId);
+            db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
             if (transactionManager != null)
             {
                 if (!transactionManager.IsOpen)
@@ -209,7 +206,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for Hole and Length Details.</returns>
         public System.Data.DataTable getHoleAndLengthDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -217,7 +213,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetHoleAndLengthDetails");
-                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -247,7 +243,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for payment screen.</returns>
         public System.Data.DataSet getPaymentScreenDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             // The initial empty DataSet is replaced by the executed result on success and is never
             // returned on failure, because the catch always throws.
@@ -257,7 +252,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetPaymentScreenDetails");
-                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -360,7 +355,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataSet for sign delivery details.</returns>
         public System.Data.DataTable getSignDeliveryDetails(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -368,7 +362,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetSignDeliveryDetails");
-                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -401,7 +395,6 @@ namespace HoleInOneCommon.DataObjects
         public System.Data.DataTable GetCertificateDetailsByQuotationId(TransactionManager transactionManager)
         {
 
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -409,7 +402,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetCertificateDetailsByQuotationId");
-                db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -574,7 +567,7 @@ namespace HoleInOneCommon.DataObjects
         public System.Data.DataTable GetHoleInOneDetails(TransactionManager transactionManager)
         {
             System.Data.Common.DbConnection con = null;
-            System.Data.DataTable dataSetHoleInOne = null;
+            System.Data.DataTable holeInOneTable = null;
             try
             {
 
@@ -592,7 +585,7 @@ namespace HoleInOneCommon.DataObjects
                     // instead of an IndexOutOfRange error from Tables[0].
                     if (db.ExecuteDataSet(cmd, transactionManager.TransactionObject).Tables.Count > 0)
                     {
-                        dataSetHoleInOne = db.ExecuteDataSet(cmd, transactionManager.TransactionObject).Tables[0];
+                        holeInOneTable = db.ExecuteDataSet(cmd, transactionManager.TransactionObject).Tables[0];
                     }
                   
                 }
@@ -600,11 +593,11 @@ namespace HoleInOneCommon.DataObjects
                 {
                     if (db.ExecuteDataSet(cmd).Tables.Count > 0)
                     {
-                        dataSetHoleInOne = db.ExecuteDataSet(cmd).Tables[0];
+                        holeInOneTable = db.ExecuteDataSet(cmd).Tables[0];
                     }
                 }
 
-                return dataSetHoleInOne;
+                return holeInOneTable;
             }
             catch (Exception exc)
             {
@@ -628,7 +621,6 @@ namespace HoleInOneCommon.DataObjects
         /// <returns>DataTable with the upgrade flag.</returns>
         public System.Data.DataTable getIsUpgradeFlag(TransactionManager transactionManager)
         {
-            int quatationId = this.quotationId;
 
             System.Data.DataTable dt = null;
             try
@@ -636,7 +628,7 @@ namespace HoleInOneCommon.DataObjects
                 Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetIsUpgradeFlag");
-                db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quatationId);
+                db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)

@@ -13,7 +13,7 @@ namespace HoleInOneCommon.DataObjects
         private PaymentGateway.PaymentCustomer paymentCustomer;
         private PublicLiabilityQuestion publicLiabilityQuestion;
         private FireworkAdditionalEventQuestion fireworkAdditionalEventQuestion;
-        private EmployerLiabilityQuestion employeeLiabilityQuestion;
+        private EmployerLiabilityQuestion employerLiabilityQuestion;
         private CancellationLiabilityQuestion cancellationLiabilityQuestion;
         private PropertyLiabilityQuestion propertyLiabilityQuestion;
         private string _XmlNonAppearanceString;
@@ -171,20 +171,15 @@ namespace HoleInOneCommon.DataObjects
                 this.fireworkAdditionalEventQuestion = value;
             }
         }
-        /// <summary>
-        /// The backing field for this property is named employeeLiabilityQuestion, not
-        /// employerLiabilityQuestion. Search for that spelling when tracing where the employer
-        /// liability answers are stored.
-        /// </summary>
         public EmployerLiabilityQuestion employerLiabilityQuestionObj
         {
             get
             {
-                return this.employeeLiabilityQuestion;
+                return this.employerLiabilityQuestion;
             }
             set
             {
-                this.employeeLiabilityQuestion = value;
+                this.employerLiabilityQuestion = value;
             }
         }
 

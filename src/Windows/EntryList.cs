@@ -354,20 +354,16 @@ namespace HoleInOneCommon.DataObjects.Windows
             set { m_TotalInsuranceDue = value; }
         }
 
-        /// <summary>
-        /// The field name and the property name differ. Code inside the class reading m_PaymentDate
-        /// gets the same value.
-        /// </summary>
-        private DateTime? m_PaymentDate;
+        private DateTime? m_paymentDueDate;
         public DateTime? paymentDueDate
         {
             get
             {
-                return m_PaymentDate;
+                return m_paymentDueDate;
             }
             set
             {
-                m_PaymentDate = value;
+                m_paymentDueDate = value;
             }
         }
 
@@ -1004,8 +1000,6 @@ namespace HoleInOneCommon.DataObjects.Windows
                 database.AddInParameter(command, "@AdditionalPaymentAmount", DbType.Decimal, additionalPaymentAmount);
                 database.AddInParameter(command, "@TotalDuetoFENNORO", DbType.Decimal, totalDuetoFENNORO);
 
-                // This property is backed by m_PaymentDate. The parameter name follows the
-                // property, not the field.
                 database.AddInParameter(command, "@PaymentDueDate", DbType.DateTime, paymentDueDate);
                 database.AddInParameter(command, "@PremiumPaymentWarrenty", DbType.Boolean, premiumPaymentWarrenty);
                 // The cancellation and cover amounts are nullable, and null means not given: it is

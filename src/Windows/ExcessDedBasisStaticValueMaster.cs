@@ -99,10 +99,10 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 return result;
             }
-            catch (Exception authExp)
+            catch (Exception mainExp)
             {
                 // Rethrowing this way resets the stack trace to this method.
-                throw authExp;
+                throw mainExp;
             }
 
         }

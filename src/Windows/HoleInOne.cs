@@ -14,7 +14,7 @@ namespace HoleInOneCommon.DataObjects.Windows
     public class HoleInOne
     {
         private int? holeInOdeDetailsId;
-        private int declarationStatus;
+        private int declarationId;
         private int quotationIdValue;
         private int noOfplayers;
         private int noOfRound;
@@ -73,8 +73,8 @@ namespace HoleInOneCommon.DataObjects.Windows
 
         public int DeclarationId
         {
-            get { return declarationStatus; }
-            set { declarationStatus = value; }
+            get { return declarationId; }
+            set { declarationId = value; }
         }
         public int quotationId
         {

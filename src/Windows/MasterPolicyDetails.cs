@@ -500,10 +500,10 @@ namespace HoleInOneCommon.DataObjects.Windows
 			        // server type name. The columns of filterTable and sortTable must match
 			        // dbo.FilterTableType and dbo.SortTableType in order and type. Adding a
 			        // SqlParameter directly assumes the configured database uses SqlClient.
-			        var output = new SqlParameter("@gridFilters", SqlDbType.Structured) { Value = filterTable, TypeName = "dbo.FilterTableType" };
-			        dbCommand.Parameters.Add(output);
-			        var output1 = new SqlParameter("@gridSort", SqlDbType.Structured) { Value = sortTable, TypeName = "dbo.SortTableType" };
-			        dbCommand.Parameters.Add(output1);
+			        var gridFiltersParameter = new SqlParameter("@gridFilters", SqlDbType.Structured) { Value = filterTable, TypeName = "dbo.FilterTableType" };
+			        dbCommand.Parameters.Add(gridFiltersParameter);
+			        var gridSortParameter = new SqlParameter("@gridSort", SqlDbType.Structured) { Value = sortTable, TypeName = "dbo.SortTableType" };
+			        dbCommand.Parameters.Add(gridSortParameter);
                 }
 			    else
 			        dbCommand = database.GetStoredProcCommand("spPopulatePolicyList");

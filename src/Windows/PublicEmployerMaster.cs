@@ -374,7 +374,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable resultDt;
 
                 Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
-                DbCommand attendanceDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityLevels");
+                DbCommand liabilityLevelsDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityLevels");
 
                 if (transactionManager != null)
                 {
@@ -383,12 +383,12 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
 
-                    resultDt = dataBase.ExecuteDataSet(attendanceDbCmd, transactionManager.TransactionObject).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(liabilityLevelsDbCmd, transactionManager.TransactionObject).Tables[0];
 
                 }
                 else
                 {
-                    resultDt = dataBase.ExecuteDataSet(attendanceDbCmd).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(liabilityLevelsDbCmd).Tables[0];
                 }
 
                 return resultDt;
@@ -563,12 +563,12 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataSet resultDs;
 
                 Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
-                DbCommand groupsDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityPremium");
+                DbCommand liabilityPremiumDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityPremium");
                 // PolicyId, groupId and liabilityTypeId together select the premiums. Any of them
                 // left unset goes as 0.
-                dataBase.AddInParameter(groupsDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
-                dataBase.AddInParameter(groupsDbCmd, "@CoverGroupid", DbType.Int32, groupId);
-                dataBase.AddInParameter(groupsDbCmd, "@LiabilityTypeId", DbType.Int32, liabilityTypeId);
+                dataBase.AddInParameter(liabilityPremiumDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
+                dataBase.AddInParameter(liabilityPremiumDbCmd, "@CoverGroupid", DbType.Int32, groupId);
+                dataBase.AddInParameter(liabilityPremiumDbCmd, "@LiabilityTypeId", DbType.Int32, liabilityTypeId);
 
                 if (transactionManager != null)
                 {
@@ -577,12 +577,12 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
 
-                    resultDs = dataBase.ExecuteDataSet(groupsDbCmd, transactionManager.TransactionObject);
+                    resultDs = dataBase.ExecuteDataSet(liabilityPremiumDbCmd, transactionManager.TransactionObject);
 
                 }
                 else
                 {
-                    resultDs = dataBase.ExecuteDataSet(groupsDbCmd);
+                    resultDs = dataBase.ExecuteDataSet(liabilityPremiumDbCmd);
                 }
 
                 return resultDs;
@@ -602,14 +602,14 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             try
             {
-                DataTable resultDaTa;
+                DataTable resultDt;
 
                 Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
-                DbCommand groupsDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeAttendance");
+                DbCommand schemeAttendanceDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeAttendance");
 
                 // Only PolicyId is sent, so the rows returned are the attendance mappings for that
                 // one policy.
-                dataBase.AddInParameter(groupsDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
+                dataBase.AddInParameter(schemeAttendanceDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
 
                 if (transactionManager != null)
                 {
@@ -618,15 +618,15 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
 
-                    resultDaTa = dataBase.ExecuteDataSet(groupsDbCmd, transactionManager.TransactionObject).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(schemeAttendanceDbCmd, transactionManager.TransactionObject).Tables[0];
 
                 }
                 else
                 {
-                    resultDaTa = dataBase.ExecuteDataSet(groupsDbCmd).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(schemeAttendanceDbCmd).Tables[0];
                 }
 
-                return resultDaTa;
+                return resultDt;
             }
             catch (Exception exception)
             {
@@ -643,14 +643,14 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             try
             {
-                DataTable resultDs;
+                DataTable resultDt;
 
                 Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
-                DbCommand groupsDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeLiabilityLevel");
+                DbCommand schemeLiabilityDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeLiabilityLevel");
 
                 // Only PolicyId is sent, so the rows returned are the liability level mappings for
                 // that one policy.
-                dataBase.AddInParameter(groupsDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
+                dataBase.AddInParameter(schemeLiabilityDbCmd, "@PolicyMasterId", DbType.Int32, PolicyId);
 
                 if (transactionManager != null)
                 {
@@ -659,15 +659,15 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
 
-                    resultDs = dataBase.ExecuteDataSet(groupsDbCmd, transactionManager.TransactionObject).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(schemeLiabilityDbCmd, transactionManager.TransactionObject).Tables[0];
 
                 }
                 else
                 {
-                    resultDs = dataBase.ExecuteDataSet(groupsDbCmd).Tables[0];
+                    resultDt = dataBase.ExecuteDataSet(schemeLiabilityDbCmd).Tables[0];
                 }
 
-                return resultDs;
+                return resultDt;
             }
             catch (Exception exception)
             {
@@ -783,9 +783,9 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
 
-                DbCommand attendanceDelDbCmd = dataBase.GetStoredProcCommand("spDeleteLiabilityLevel");
-                dataBase.AddInParameter(attendanceDelDbCmd, "LiabilityLevelId", DbType.Int32, liabilityLevelId);
-                dataBase.AddOutParameter(attendanceDelDbCmd, "Result", DbType.Int32, 4);
+                DbCommand liabilityLevelDelDbCmd = dataBase.GetStoredProcCommand("spDeleteLiabilityLevel");
+                dataBase.AddInParameter(liabilityLevelDelDbCmd, "LiabilityLevelId", DbType.Int32, liabilityLevelId);
+                dataBase.AddOutParameter(liabilityLevelDelDbCmd, "Result", DbType.Int32, 4);
                 if (transactionManager != null)
                 {
                     if (!transactionManager.IsOpen)
@@ -793,11 +793,11 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
 
-                    result = dataBase.ExecuteNonQuery(attendanceDelDbCmd, transactionManager.TransactionObject);
+                    result = dataBase.ExecuteNonQuery(liabilityLevelDelDbCmd, transactionManager.TransactionObject);
                 }
                 else
                 {
-                    result = dataBase.ExecuteNonQuery(attendanceDelDbCmd);
+                    result = dataBase.ExecuteNonQuery(liabilityLevelDelDbCmd);
                 }
 
                 return result;

@@ -1467,11 +1467,11 @@ namespace HoleInOneCommon.Utils
                     lblFromdate.Text = Fromdate;
                     lblFromdate.Text = lblFromdate.Text + " to " + Todate;
                 }
-                XRLabel lblPaymentWithProofOnly = (XRLabel)report.FindControl("lblPPWOnly", true);
-                if (lblPaymentWithProofOnly != null)
+                XRLabel lblPPWOnly = (XRLabel)report.FindControl("lblPPWOnly", true);
+                if (lblPPWOnly != null)
                 {
                     // The PPW text is shown exactly as passed in.
-                    lblPaymentWithProofOnly.Text = PPW;
+                    lblPPWOnly.Text = PPW;
                 }
                   
 
@@ -1562,10 +1562,10 @@ namespace HoleInOneCommon.Utils
                     lblFromdate.Text = Fromdate;
                     lblFromdate.Text = lblFromdate.Text + " to " + Todate;
                 }
-                XRLabel lblPaymentWithProofOnly = (XRLabel)report.FindControl("lblPPWOnly", true);
-                if (lblPaymentWithProofOnly != null)
+                XRLabel lblPPWOnly = (XRLabel)report.FindControl("lblPPWOnly", true);
+                if (lblPPWOnly != null)
                 {
-                    lblPaymentWithProofOnly.Text = PPW;
+                    lblPPWOnly.Text = PPW;
                 }
 
 
