@@ -8,7 +8,7 @@ using Xunit;
 namespace HoleInOneCommon.Tests
 {
     /// <summary>
-    /// Web quote, part 1: starting a quote and saving its proposal sections, the underwriter's pricing
+    /// Web quote: starting a quote and saving its proposal sections, the underwriter's pricing
     /// and referral, offline payment and cancellation. Each save is read back with SQL.
     /// </summary>
     public class QuoteProposalTests
@@ -19,16 +19,16 @@ namespace HoleInOneCommon.Tests
             Database database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
             var command = database.GetSqlStringCommand("SELECT * FROM " + table + " WHERE QuotationId = @p0");
             database.AddInParameter(command, "@p0", DbType.Int32, quotationId);
-            DataTable table0 = database.ExecuteDataSet(command).Tables[0];
-            Assert.Equal(1, table0.Rows.Count);
-            return table0.Rows[0];
+            DataTable result = database.ExecuteDataSet(command).Tables[0];
+            Assert.Equal(1, result.Rows.Count);
+            return result.Rows[0];
         }
 
         private static QuestionTransaction NewQuote()
         {
             return new QuestionTransaction
             {
-                quotationNo = "Q" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(),
+                quotationNo = "QT" + Guid.NewGuid().ToString("N").Substring(0, 10).ToUpperInvariant(),
                 quoteDate = DateTime.Today,
                 quoteValidDate = DateTime.Today.AddDays(30),
                 isCurrent = true,
