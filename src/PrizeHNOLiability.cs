@@ -151,21 +151,21 @@ namespace HoleInOneCommon.DataObjects
 					// When a transaction manager is given, the query runs on its transaction so it
 					// sees rows written earlier in the same unit of work, and the manager keeps
 					// ownership of the connection.
-					resultDs = (DataSet) readDb.ExecuteDataSet(readDbCmd, (DbTransaction)transactionManager.TransactionObject);
+					resultDs = readDb.ExecuteDataSet(readDbCmd, transactionManager.TransactionObject);
 
 					if(resultDs!=null && resultDs.Tables.Count>0)
 					{
-						resultGrid = (DataSet) readDb.ExecuteDataSet(readDbCmd, (DbTransaction)transactionManager.TransactionObject);
+						resultGrid = readDb.ExecuteDataSet(readDbCmd, transactionManager.TransactionObject);
 					}
 				}
 				else
 				{
 
-					resultDs = (DataSet) readDb.ExecuteDataSet(readDbCmd);
+					resultDs = readDb.ExecuteDataSet(readDbCmd);
 
 					if(resultDs!=null && resultDs.Tables.Count>0)
 					{
-						resultGrid = (DataSet) readDb.ExecuteDataSet(readDbCmd);
+						resultGrid = readDb.ExecuteDataSet(readDbCmd);
 					}
 				}
 				

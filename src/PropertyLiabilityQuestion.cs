@@ -554,9 +554,9 @@ namespace HoleInOneCommon.DataObjects
 					// The rating runs on the caller's transaction, so it reads uncommitted changes
 					// made earlier in that transaction, and the caller keeps ownership of the
 					// connection and commits or rolls back.
-					if(readDb.ExecuteDataSet(readDbCmd, (DbTransaction)transactionManager.TransactionObject).Tables.Count>0)
+					if(readDb.ExecuteDataSet(readDbCmd, transactionManager.TransactionObject).Tables.Count>0)
 					{
-						resultDt = readDb.ExecuteDataSet(readDbCmd, (DbTransaction)transactionManager.TransactionObject).Tables[0];
+						resultDt = readDb.ExecuteDataSet(readDbCmd, transactionManager.TransactionObject).Tables[0];
 					}
 				}
 				else

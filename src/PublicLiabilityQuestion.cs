@@ -826,7 +826,7 @@ namespace HoleInOneCommon.DataObjects
                         // Passing the transaction object ties the read to the caller's unit of
                         // work, so it can see rows that transaction has written but not yet
                         // committed.
-                        dsResults = globalDb.ExecuteDataSet(dbCommand, (DbTransaction)transactionManager.TransactionObject);
+                        dsResults = globalDb.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                     }
                 }
                 else
@@ -892,7 +892,7 @@ namespace HoleInOneCommon.DataObjects
                     else
                     {
                         // The read joins the caller's transaction, as in the main lookup.
-                        dsResults = globalDb.ExecuteDataSet(dbCommand, (DbTransaction)transactionManager.TransactionObject);
+                        dsResults = globalDb.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                     }
                 }
                 else

@@ -107,9 +107,8 @@ namespace HoleInOneCommon.DataObjects
                         throw (new DataException("Transaction must be open before executing a query."));
                     }
                     // Running on the manager's connection and transaction lets this insert commit
-                    // or roll back together with the caller's other steps. If TransactionObject is
-                    // not a DbTransaction, the "as" cast yields null.
-                    db.ExecuteNonQuery(dbCommand, ((transactionManager != null) ? transactionManager.TransactionObject as System.Data.Common.DbTransaction : null));
+                    // or roll back together with the caller's other steps.
+                    db.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
                     // A null or DBNull output leaves quotationId at -1 rather than failing, so a
                     // procedure that inserts nothing still returns normally.
                     if (dbCommand.Parameters["@QuotationId"].Value != null && dbCommand.Parameters["@QuotationId"].Value != System.DBNull.Value)
@@ -229,7 +228,7 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // The DataSet returned here is thrown away, so only the procedure's writes
                     // matter. If the procedure starts returning rows, nothing here reads them.
-                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as System.Data.Common.DbTransaction);
+                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -274,7 +273,7 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // Run inside the caller's transaction, the date change rolls back with the
                     // rest of the caller's work on failure.
-                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as System.Data.Common.DbTransaction);
+                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -341,7 +340,7 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // Inside a transaction the general details are written together with the
                     // quotation row, so a failure here can roll back the saved quote as well.
-                    db.ExecuteDataSet(dbCommand, ((transactionManager != null) ? transactionManager.TransactionObject as System.Data.Common.DbTransaction : null));
+                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
 
                 }
                 else
@@ -397,7 +396,7 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // Running in the caller's transaction keeps the address change atomic with the
                     // other quotation updates.
-                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as System.Data.Common.DbTransaction);
+                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
 
                 }
                 else
@@ -462,7 +461,7 @@ namespace HoleInOneCommon.DataObjects
                     }
                     // As in the other methods, a closed manager is rejected before this runs, and
                     // the call otherwise joins the caller's transaction.
-                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as System.Data.Common.DbTransaction);
+                    db.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
 
                 }
                 else

@@ -486,9 +486,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    // The transaction object is passed with "as DbTransaction". Any object that is
-                    // not a DbTransaction becomes null here.
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -527,7 +525,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -561,7 +559,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 					{
 						throw new DataException("Transaction must be open before executing a query.");
 					}
-					dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+					dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
 				}
 				else
 				{
@@ -595,7 +593,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -652,7 +650,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The output value is available only after ExecuteNonQuery returns, so the
                     // read must stay after the call.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     // The output is checked for both null and DBNull before the cast, because a
                     // direct (int) cast of DBNull would throw an InvalidCastException.
@@ -711,7 +709,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     }
                     // The venue code insert joins the caller's transaction when one is supplied.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -777,7 +775,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 					}
 					// The venue save joins the caller's transaction, and the @Result read follows
 					// the same null and DBNull rule as the country save.
-					database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+					database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -842,7 +840,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The invoice save joins the caller's transaction. Its @Result is read the
                     // same way as in the other saves.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -888,7 +886,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -923,7 +921,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -964,7 +962,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The @Result value is read before the caller commits, so a success here can
                     // still be undone by a rollback.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1017,7 +1015,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // As with the insured list, the save becomes permanent only when the
                     // surrounding transaction commits.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1073,7 +1071,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The procedure's effect is committed or rolled back with the caller's
                     // transaction.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -1111,7 +1109,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     {
                         throw new DataException("Transaction must be open before executing a query.");
                     }
-                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    dataSet = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -1149,9 +1147,9 @@ namespace HoleInOneCommon.DataObjects.Windows
 						throw new DataException("Transaction must be open before executing a query.");
 					}
 					// The row check and the assignment both read the first table of the result.
-					if (database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0] != null && database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0].Rows.Count > 0)
+					if (database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0] != null && database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0].Rows.Count > 0)
 					{
-						dt = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0];
+						dt = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
 					}
 				}
 				else
@@ -1194,7 +1192,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Tables[0] is taken without a row check. The caller receives an empty table
                     // when the scheme has no countries.
-                    dt = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0];
+                    dt = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -1230,7 +1228,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The @Result value is read before commit. A later rollback by the caller
                     // undoes the save even though a success value was returned.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1288,7 +1286,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Inside a shared transaction the delete becomes permanent only on commit,
                     // even when @Result reports success.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1339,7 +1337,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     }
                     // The venue delete joins the caller's transaction when one is supplied.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1388,7 +1386,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     }
                     // The delete by code joins the caller's transaction when one is supplied.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1438,7 +1436,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     }
                     // The invoice delete joins the caller's transaction when one is supplied.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
 
                     if (dbCommand.Parameters["@Result"].Value != null && dbCommand.Parameters["@Result"].Value != DBNull.Value)
                     {
@@ -1490,7 +1488,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Reading inside the caller's transaction sees a venue saved earlier in that
                     // same transaction before it is committed.
-                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0];
+                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -1529,7 +1527,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Tables[0] assumes the procedure returns at least one result set. With none,
                     // indexing the table collection throws.
-                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0];
+                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -1574,7 +1572,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Inside a shared transaction the update becomes permanent only when the
                     // caller commits.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -1617,7 +1615,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // Only the first table is kept. Any further result sets from the procedure are
                     // dropped.
-                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject as DbTransaction).Tables[0];
+                    dataTable = database.ExecuteDataSet(dbCommand, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -1660,7 +1658,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     }
                     // The check runs inside the caller's transaction, so it sees that
                     // transaction's uncommitted changes.
-                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject as DbTransaction);
+                    database.ExecuteNonQuery(dbCommand, transactionManager.TransactionObject);
                 }
                 else
                 {

@@ -1121,9 +1121,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (transactionManager.IsOpen)
                     {
-                        // The cast fails unless TransactionObject is a DbTransaction, and that
-                        // failure is wrapped by the catch below.
-                        database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                        database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                         // A DBNull output becomes 0, so callers see 0, not null, when the
                         // procedure writes no id. Test for 0, not HasValue, to tell whether an id
                         // came back.
@@ -1174,7 +1172,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 if (transactionManager != null)
                 {
                     if (transactionManager.IsOpen)
-                        resultSet = database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                        resultSet = database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                     else
                         throw new DataException("Transaction must be open before executing a query.");
                 }
@@ -1214,7 +1212,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 if (transactionManager != null)
                 {
                     if (transactionManager.IsOpen)
-                        dataSet = database.ExecuteDataSet(command, (DbTransaction)transactionManager.TransactionObject);
+                        dataSet = database.ExecuteDataSet(command, transactionManager.TransactionObject);
                     else
                         throw new DataException("Transaction must be open before executing a query.");
                 }
@@ -1290,7 +1288,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 if (transactionManager != null)
                 {
                     if (transactionManager.IsOpen)
-                        database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                        database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                     else
                         throw new DataException("Transaction must be open before executing a query.");
                 }
@@ -1353,7 +1351,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 if (transactionManager != null)
                 {
                     if (transactionManager.IsOpen)
-                        database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                        database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                     else
                         throw new DataException("Transaction must be open before executing a query.");
                 }

@@ -159,7 +159,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                     // run outside the transaction the caller asked for.
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    RetVal = database.ExecuteDataSet(command, (DbTransaction)transactionManager.TransactionObject);
+                    RetVal = database.ExecuteDataSet(command, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -194,7 +194,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     // Only the first result table is returned; any further tables from the
                     // procedure are dropped.
-                    RetVal = database.ExecuteDataSet(command, (DbTransaction)transactionManager.TransactionObject).Tables[0];
+                    RetVal = database.ExecuteDataSet(command, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    RetVal = database.ExecuteDataSet(command, (DbTransaction)transactionManager.TransactionObject);
+                    RetVal = database.ExecuteDataSet(command, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -266,7 +266,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                         throw new DataException("Transaction must be open before executing a query.");
                     // Only the first result table is returned; any further tables from the
                     // procedure are dropped.
-                    RetVal = database.ExecuteDataSet(command, (DbTransaction)transactionManager.TransactionObject).Tables[0];
+                    RetVal = database.ExecuteDataSet(command, transactionManager.TransactionObject).Tables[0];
                 }
                 else
                 {
@@ -305,7 +305,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
 
                     // The cast to int needs the provider to return a boxed Int32; any other boxed
                     // type would make it throw an InvalidCastException, which the catch below
@@ -364,7 +364,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
 
                     if ((command.Parameters["@Result"].Value != null) && (command.Parameters["@Result"].Value != System.DBNull.Value))
                     {
@@ -414,7 +414,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
 
                     if ((command.Parameters["@Result"].Value != null) && (command.Parameters["@Result"].Value != System.DBNull.Value))
                     {
@@ -461,7 +461,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -498,7 +498,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -533,7 +533,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                 }
                 else
                 {
@@ -566,7 +566,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 {
                     if (!transactionManager.IsOpen)
                         throw new DataException("Transaction must be open before executing a query.");
-                    database.ExecuteNonQuery(command, (DbTransaction)transactionManager.TransactionObject);
+                    database.ExecuteNonQuery(command, transactionManager.TransactionObject);
                 }
                 else
                 {

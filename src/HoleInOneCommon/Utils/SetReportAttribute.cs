@@ -61,8 +61,8 @@ namespace HoleInOneCommon.Utils
                                     // "SumInsured". Replace removes "lbl" wherever it occurs in
                                     // the name, not just at the start.
                                     cell.DataBindings.Add("Text", ds.Tables[1], cell.Name.Replace("lbl", string.Empty));
-                                    ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                    ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                    cell.Summary.Running = SummaryRunning.Report;
+                                    cell.Summary.Func = SummaryFunc.Sum;
                                 }
                             }
                         }
@@ -124,8 +124,8 @@ namespace HoleInOneCommon.Utils
                         {
                             // Use the XRTableCell DataBindings.Add method to bind each cell to a column from the data source.
                             cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                            ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                            ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                            cell.Summary.Running = SummaryRunning.Report;
+                            cell.Summary.Func = SummaryFunc.Sum;
                         }
                     }
                 }
@@ -578,8 +578,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -690,8 +690,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -764,8 +764,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != string.Empty && cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -856,8 +856,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -877,8 +877,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -897,8 +897,8 @@ namespace HoleInOneCommon.Utils
                                 // "lbl2Premium" binds to "Premium". This row sums with
                                 // SummaryRunning.All, while the group rows above use Group.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -979,8 +979,8 @@ namespace HoleInOneCommon.Utils
                                 // Month totals use the "lbl1" prefix, as in the original currency
                                 // variant.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -997,8 +997,8 @@ namespace HoleInOneCommon.Utils
                             {
                                 // The grand total uses the "lbl2" prefix with SummaryRunning.All.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1088,8 +1088,8 @@ namespace HoleInOneCommon.Utils
                                 // "lbl1" and the grand total uses "lbl2", so one column can appear
                                 // in all three rows under distinct names.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1106,8 +1106,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1123,8 +1123,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1201,8 +1201,8 @@ namespace HoleInOneCommon.Utils
                             {
                                 // "lbl1" + column for the month totals.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1219,8 +1219,8 @@ namespace HoleInOneCommon.Utils
                             {
                                 // "lbl2" + column for the grand total, with SummaryRunning.All.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1301,8 +1301,8 @@ namespace HoleInOneCommon.Utils
                                 // entry-by-date reports, so the template cell names must match
                                 // this scheme.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1318,8 +1318,8 @@ namespace HoleInOneCommon.Utils
                             {
                                 // "lbl1" + column, summed with SummaryRunning.All.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1387,8 +1387,8 @@ namespace HoleInOneCommon.Utils
                                 // Totals row cells are "lbl" + column, with the "Total" caption
                                 // cell left unbound.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1510,8 +1510,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != string.Empty && cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1530,8 +1530,8 @@ namespace HoleInOneCommon.Utils
                                 // from the "lbl" currency total cells. It sums with
                                 // SummaryRunning.All.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1604,8 +1604,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != string.Empty && cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1762,8 +1762,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Currency Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1780,8 +1780,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1797,8 +1797,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1877,8 +1877,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Month Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Group;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Group;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1894,8 +1894,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.All;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -1966,8 +1966,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -2044,8 +2044,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -2116,8 +2116,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
@@ -2189,8 +2189,8 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl", string.Empty));
-                                ((XRLabel)cell).Summary.Running = SummaryRunning.Report;
-                                ((XRLabel)cell).Summary.Func = SummaryFunc.Sum;
+                                cell.Summary.Running = SummaryRunning.Report;
+                                cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
                     }
