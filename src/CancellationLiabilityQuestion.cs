@@ -276,7 +276,7 @@ namespace  HoleInOneCommon.DataObjects
                 {
                     // Same check-then-rerun pattern as the transactional branch, on a connection
                     // the library opens and closes itself.
-                    ds = database.ExecuteDataSet(dbCommnd); ;
+                    ds = database.ExecuteDataSet(dbCommnd);
 
                     if (ds != null)
                     {

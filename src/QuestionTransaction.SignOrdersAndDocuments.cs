@@ -164,7 +164,6 @@ namespace HoleInOneCommon.DataObjects
         public DataSet getQuotationDetailsForQuoteEmailDocument(TransactionManager transactionManager)
         {
             var ds = new DataSet();
-            DataTable dataTable = null;
             try
             {
                 var db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
@@ -199,7 +198,6 @@ namespace HoleInOneCommon.DataObjects
         public DataSet getQuotationDetailsForCertificate(TransactionManager transactionManager)
         {
             var ds = new DataSet();
-            DataTable dataTable = null;
             try
             {
                 Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
@@ -236,7 +234,6 @@ namespace HoleInOneCommon.DataObjects
         public DataSet getQuotationDetailsForSignOrderDetails(TransactionManager transactionManager)
         {
             var ds = new DataSet();
-            DataTable dataTable = null;
             try
             {
                 Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");

@@ -9,11 +9,10 @@ namespace HoleInOneCommon.DataObjects
             Guid userGUID = Guid.Empty;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
                 // With a transaction manager, the command runs on its Database so it can join the
                 // shared transaction; otherwise a fresh Database is built from the
                 // "HoleInOneSqlServer" connection entry.
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetUserGUIDFromEmailId");
                 db.AddInParameter(cmd, "@EmailId", System.Data.DbType.String, searchEmailID);
                 // The size argument does not limit a Guid output; the value is read back only
@@ -63,8 +62,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateQuoteRejectionFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -102,8 +100,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetViewQuoteDetails");
                 // The parameter name keeps the "quatationId" spelling because it must match the
                 // stored procedure's parameter name exactly.
@@ -141,8 +138,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetVenueDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -177,8 +173,7 @@ namespace HoleInOneCommon.DataObjects
         {
 
             System.Data.DataTable dt = null;
-            Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-            db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+            Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
             System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetAncillaryPrizeDescription");
             // This procedure takes "@QuotationId" with a capital Q, unlike the "@quatationId" used
             // by several sibling procedures; each name must match its own procedure.
@@ -210,8 +205,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetHoleAndLengthDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -249,8 +243,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataSet ds = new System.Data.DataSet();
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetPaymentScreenDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -284,8 +277,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateAdditionalQuestionsDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@EventName", System.Data.DbType.String, eventQuestionObj.eventName);
@@ -359,8 +351,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetSignDeliveryDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -399,8 +390,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetCertificateDetailsByQuotationId");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -435,8 +425,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spSignDeliveryDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@ComapnyName", System.Data.DbType.String, objPaymentCustomer.CompanyName);
@@ -484,8 +473,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateSignDeliveryDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@ComapnyName", System.Data.DbType.String, objPaymentCustomer.CompanyName);
@@ -531,8 +519,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateUpgradeSignFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@IsUpgrade", System.Data.DbType.Boolean, this.IsUpgradeSignChecked);
@@ -571,8 +558,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
 
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetHoleInOneDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -625,8 +611,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetIsUpgradeFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -662,8 +647,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = null;
-                db = transactionManager != null ? transactionManager.Database : db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spSaveUpgradeSignOrder");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@PrizeDescription", System.Data.DbType.String, this.UpgradeSignPrizeDescription);

@@ -415,7 +415,7 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             try
             {
-                int _result = 0; ;
+                int _result = 0;
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
