@@ -5,6 +5,7 @@ using System.Data.SqlTypes;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
+using HoleInOneCommon.Utils;
 
 namespace  HoleInOneCommon.DataObjects
 {
@@ -246,7 +247,7 @@ namespace  HoleInOneCommon.DataObjects
                 // With a transaction manager the query joins its connection and transaction;
                 // without one it runs on its own against the "HoleInOneSqlServer" connection
                 // entry.
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommnd = database.GetStoredProcCommand("spGetCancellationPremium");
                 database.AddInParameter(dbCommnd, "@eventtype", DbType.Int32, cancellationTypeFlag);
                 database.AddInParameter(dbCommnd, "@inSuredCountryId", DbType.Int32, inSuredCountryId);
@@ -311,7 +312,7 @@ namespace  HoleInOneCommon.DataObjects
             decimal nonAppearanceRating = 0;
             try
             {
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommnd = database.GetStoredProcCommand("spGetNonAppearanceRating");
                 database.AddInParameter(dbCommnd, "@inSuredCountryId", DbType.Int32, inSuredCountryId);
                 database.AddInParameter(dbCommnd, "@venueCountryId", DbType.Int32, venueCountryId);

@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -294,7 +295,7 @@ namespace HoleInOneCommon.DataObjects
 				// With no transaction manager a fresh database is created from the
 				// "HoleInOneSqlServer" connection name; otherwise the manager's database is reused
 				// so the command can join its transaction.
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulateEventNames");
@@ -347,7 +348,7 @@ namespace HoleInOneCommon.DataObjects
 			DataSet ds = new DataSet();
 			try
 			{	
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulateEventCountryNames");                
@@ -392,7 +393,7 @@ namespace HoleInOneCommon.DataObjects
 			DataSet ds = new DataSet();
 			try
 			{
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulateEventCountryNamesBasedOnQuotation");
@@ -438,7 +439,7 @@ namespace HoleInOneCommon.DataObjects
 			DataSet ds = new DataSet();
 			try
 			{	
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulatePublicLiabilitySumInsured"); 
@@ -495,7 +496,7 @@ namespace HoleInOneCommon.DataObjects
 			DataSet ds = new DataSet();
 			try
 			{	
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spPopulatePublicLiabilityAttendance"); 
@@ -552,7 +553,7 @@ namespace HoleInOneCommon.DataObjects
 			DataSet ds = new DataSet();
 			try
 			{	
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 				
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spGetAllowedCategories"); 
@@ -598,7 +599,7 @@ namespace HoleInOneCommon.DataObjects
 			DbConnection dbCon = null;
 			try
 			{
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spGetGeneralSettings");
@@ -661,7 +662,7 @@ namespace HoleInOneCommon.DataObjects
 			System.Data.DataTable dt = null;
 			try
 			{
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spGetGenralAndEventDetails");
@@ -717,7 +718,7 @@ namespace HoleInOneCommon.DataObjects
 			System.Data.DataTable dt = null;
 			try
 			{
-				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+				Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 
 				DbCommand dbCommand;
 				dbCommand = myDatabase.GetStoredProcCommand("spGetGroupDetailsForReferral");
@@ -773,7 +774,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection dbCon = null;
             try
             {
-                Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase("HoleInOneSqlServer") : transactionManager.Database;
+                Database myDatabase = transactionManager == null ? DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection) : transactionManager.Database;
 
                 DbCommand dbCommand;
                 dbCommand = myDatabase.GetStoredProcCommand("spPopulatePostCodeLimit");

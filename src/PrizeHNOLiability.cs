@@ -4,6 +4,7 @@ using System.Data;      // needed for DataSet and DataView
 using System.Data.Common;       // needed for DbConnection and DbTransaction
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -127,7 +128,7 @@ namespace HoleInOneCommon.DataObjects
 			{
 				// With no transaction manager, the database comes from the "HoleInOneSqlServer"
 				// configuration entry and no transaction is used.
-				Database readDb=(transactionManager!=null)? transactionManager.Database:DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database readDb=(transactionManager!=null)? transactionManager.Database:DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand readDbCmd = readDb.GetStoredProcCommand("spGetPrizeHNOPremium");
 
 

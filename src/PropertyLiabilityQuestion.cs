@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -525,7 +526,7 @@ namespace HoleInOneCommon.DataObjects
 				// "HoleInOneSqlServer" configuration entry, and each call runs outside any
 				// transaction. A missing or misnamed entry makes this line throw before any
 				// parameter is added.
-				Database readDb=(transactionManager!=null)? transactionManager.Database:DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database readDb=(transactionManager!=null)? transactionManager.Database:DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand readDbCmd = readDb.GetStoredProcCommand("spGetPropertyPremium");
 
 

@@ -2,6 +2,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;
 using System.Data.Common;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -793,7 +794,7 @@ namespace HoleInOneCommon.DataObjects
                 // connection as the open transaction. Without a manager, a database is created
                 // from the connection configuration named "HoleInOneSqlServer", so that name must
                 // exist in config.
-                globalDb = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                globalDb = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = globalDb.GetStoredProcCommand("spGetPublicLiabilityPremium");
                 // Parameter names and types must match those declared by
                 // spGetPublicLiabilityPremium. Every value comes from this object's current state,
@@ -870,7 +871,7 @@ namespace HoleInOneCommon.DataObjects
             {
 
                 Database globalDb;
-                globalDb = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                globalDb = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = globalDb.GetStoredProcCommand("spGetFireworkPublicLiabilityPremium");
                 // These names must match those declared by spGetFireworkPublicLiabilityPremium.
                 // They repeat the names used by the main lookup, including the casing of

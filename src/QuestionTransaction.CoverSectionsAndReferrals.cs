@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using System.Data.SqlClient;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -24,7 +25,7 @@ namespace HoleInOneCommon.DataObjects
             {
                 // With no transaction manager, a new Database is created from configuration. The
                 // command then commits on its own and is not rolled back with any other save.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveAdditionalEventDetails");
                 // fireworkAdditionalEventObj must be set before this call. The quotation key comes
@@ -97,7 +98,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveCancellationDetails");
 
@@ -152,7 +153,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveNonAppearanceDetails");
                 // The whole non-appearance section travels as one XML string. No quotation id is
@@ -188,7 +189,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSavePropertyLiabilityDetails");
 
@@ -241,7 +242,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveLiabilitySummary");
                 // Summary answers are read from propertyLiabilityQuestionObj as well. That object
@@ -286,7 +287,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spUpdateLiabilitySummary");
                 // Unlike SaveSummaryDetails, the key comes from the QuotationId argument, so the
@@ -331,7 +332,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveUnderwriterReferrals");
                 // Referrals are passed as a single XML string with no separate quotation key. The
@@ -368,7 +369,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveSpecialConditions");
                 // Special conditions are passed as a single XML string with no separate quotation
@@ -403,7 +404,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spUpdateSALimitExceedFlag");
 
@@ -441,7 +442,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spUpdateQuoteReferrelFlag");
 
@@ -481,7 +482,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spUpdateQuoteForRerefer");
 
@@ -525,7 +526,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetQuotationCancelValue");
                 // Keyed by quotationId, unlike the reissue lookup, which uses quotationNo.
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, quotationId);
@@ -575,7 +576,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetQuotationNoForReissueQuote");
                 // Keyed by quotationNo, so that property must be set before calling.
                 database.AddInParameter(dbCommand, "@QuotationNo", DbType.String, quotationNo);

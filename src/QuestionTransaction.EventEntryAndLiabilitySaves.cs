@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -18,7 +19,7 @@ namespace HoleInOneCommon.DataObjects
                 // With a transaction manager, its database is used so the command joins that
                 // connection and transaction. Without one, a new database object is built from the
                 // "HoleInOneSqlServer" configuration entry and the command runs on its own.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveEventDetails");
 
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, eventQuestionObj.quotationId);
@@ -83,7 +84,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spUpdateEventDetails");
 
                 // The quotation id comes from the argument, not from eventQuestionObj.quotationId
@@ -139,7 +140,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveHoleInOneDetails");
 
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, holeInOneObj.quotationId);
@@ -181,7 +182,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spUpdateHoleInOneDetails");
 
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, QuotationId);
@@ -228,7 +229,7 @@ namespace HoleInOneCommon.DataObjects
                     // combined, the total goes negative and is sent as is.
                     decimal totalDuetoFENNORO = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
 
-                    Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                     var dbCommand = database.GetStoredProcCommand("spSaveEntryDetails");
 
                     database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, entryListObj.quotationId);
@@ -277,7 +278,7 @@ namespace HoleInOneCommon.DataObjects
                     // will disagree.
                     decimal totalDuetoFENNORO = insurancePremium + policyFeeAmount + insurancePremiumtax - commissionValue;
 
-                    Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                     var dbCommand = database.GetStoredProcCommand("spUpdateEntryDetails");
 
                     database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, QuotationId);
@@ -319,7 +320,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSavePublicLiabilityDetails");
 
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, publicLiabilityQuestionObj.quotationId);
@@ -385,7 +386,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveEmployerLiabilityDetails");
 
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, employerLiabilityQuestionObj.quotationId);

@@ -2,6 +2,7 @@ using Microsoft.Practices.EnterpriseLibrary.Data;
 using System;
 using System.Data;
 using System.Data.Common;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -48,7 +49,7 @@ namespace HoleInOneCommon.DataObjects
                     // With no transaction manager, a database is created from the
                     // "HoleInOneSqlServer" configuration entry, and the command runs outside any
                     // caller transaction.
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveCancelQuoteValue");
@@ -102,7 +103,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveOfflinePaymentCheckboxValue");
@@ -152,7 +153,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveCancelCheckboxValue");
@@ -198,7 +199,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveOfflineUpgradePayment");
@@ -251,7 +252,7 @@ namespace HoleInOneCommon.DataObjects
                 {
                     // Without a transaction manager, the quote insert commits on its own and
                     // cannot be rolled back together with related saves.
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveQuotationDetails");
@@ -378,7 +379,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 // The firework save sends only public and employer liability fields. Property and

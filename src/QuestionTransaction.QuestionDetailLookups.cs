@@ -3,6 +3,7 @@ using System.Linq;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -46,7 +47,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetQuotationDetails");
@@ -123,7 +124,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetQuotationDetailsById");
@@ -181,7 +182,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetGeneralQuestionDetails");
@@ -239,7 +240,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetEntryDetails");
@@ -292,7 +293,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetFireworkQuotationDetails");
@@ -353,7 +354,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetGeneralQuestionDetailsByQuotationId");
@@ -412,7 +413,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetEventQuestionDetails");
@@ -471,7 +472,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetPublicLiabilityQuestionDetails");
@@ -530,7 +531,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetFireworkQuestionDetails");
@@ -589,7 +590,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetEmployersLiabilityQuestionDetails");
@@ -648,7 +649,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetCancellationLiabilityQuestionDetails");
@@ -707,7 +708,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetPropertyLiabilityQuestionDetails");
@@ -766,7 +767,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetSummaryQuestionDetails");
@@ -825,7 +826,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetNonAppearanceQuestionDetails");
@@ -889,7 +890,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 // No parameters are added, so the procedure must take none or supply defaults for
@@ -952,7 +953,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spPopulateQuotationDetails");
@@ -1003,7 +1004,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spPopulateAllQuotatios");
@@ -1055,7 +1056,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spPopulateSpecialConditionsById");
@@ -1117,7 +1118,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spGetSpecialConditions");
@@ -1177,7 +1178,7 @@ namespace HoleInOneCommon.DataObjects
                 }
                 else
                 {
-                    dbase = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    dbase = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 }
 
                 DbCommand dbCommand = dbase.GetStoredProcCommand("spUpdateExpiredQuotationDetails");

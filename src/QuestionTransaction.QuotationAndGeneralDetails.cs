@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Linq;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -24,7 +25,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spSaveQuotationDetails");
@@ -150,7 +151,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spSaveQuotationDetailsForUnderwriter");
@@ -253,7 +254,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spChangeQuoteValidDate");
@@ -298,7 +299,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spSaveGeneralQuestionDetails");
@@ -366,7 +367,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spUpdateInsuredCompanyDetails");
@@ -421,7 +422,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
                 //Use here from transactionManager if it is not null else create the Domain with Web.config connectionString
-                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer"));
+                Database db = ((transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection));
 
                 //Create DbCommand
                 DbCommand dbCommand = db.GetStoredProcCommand("spUpdateGeneralQuestionDetails");

@@ -4,6 +4,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 #endregion
 
@@ -30,7 +31,7 @@ namespace HoleInOneCommon.DataObjects
             {
                 // A null transactionManager means the named HoleInOneSqlServer connection from
                 // configuration is used for this call alone.
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spUpdateQuotationDetails");
                 db.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
 
@@ -76,7 +77,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spGetQuotationNumber");
 				
 
@@ -129,7 +130,7 @@ namespace HoleInOneCommon.DataObjects
 			try
 			{
 				// Create the database instance
-				Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
 				// Create the command object and specify the stored procedure name
 				DbCommand dbCommand = db.GetStoredProcCommand("spGetEditedQuotationNumber");
@@ -172,7 +173,7 @@ namespace HoleInOneCommon.DataObjects
 
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spSaveSubjectToListFirework");
 				db.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
 				db.AddInParameter(dbCommand, "@VenueName", DbType.String, this.eventQuestionObj.venueName);
@@ -219,7 +220,7 @@ namespace HoleInOneCommon.DataObjects
 
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spSaveSubjectToList");
 				db.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
 				db.AddInParameter(dbCommand, "@VenueName", DbType.String, this.eventQuestionObj.venueName);
@@ -266,7 +267,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spGetQuotationNoByQuotationId");
 				db.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
 
@@ -312,7 +313,7 @@ namespace HoleInOneCommon.DataObjects
             int flag = -1;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spCheckIfQuotationExists");
                 
 
@@ -365,7 +366,7 @@ namespace HoleInOneCommon.DataObjects
             int flag = -1;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spValidateInsuredEmailID");
                 
 
@@ -413,7 +414,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spInsertUserGUIDIntoQuotation");
                 db.AddInParameter(dbCommand, "@UserGUID", DbType.Guid, this.userIdGuid);
                 db.AddInParameter(dbCommand, "@QuotationId", DbType.String, this.quotationIds);
@@ -446,7 +447,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection dbConnection = null;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spPopulateQuotationByUserId");
                 db.AddInParameter(dbCommand, "@UserIdGuid", DbType.Guid, this.userIdGuid);
                 db.AddInParameter(dbCommand, "@RoleId", DbType.Int32, this.roleId);
@@ -497,7 +498,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection dbConnection = null;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spPopulateCancelledQuotationByUserId");
                 db.AddInParameter(dbCommand, "@UserIdGuid", DbType.Guid, this.userIdGuid);
 				db.AddInParameter(dbCommand, "@Email", DbType.String, this.email);
@@ -539,7 +540,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection dbConnection = null;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spPopulateAllPolicys");
                
                 DataTable dataTable;
@@ -579,7 +580,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection dbConnection = null;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spPopulatePolicyByUserId");
                 db.AddInParameter(dbCommand, "@UserIdGuid", DbType.Guid, this.userIdGuid);
                 DataTable dataTable;
@@ -621,7 +622,7 @@ namespace HoleInOneCommon.DataObjects
 
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("UpdateCoverDetails");
                 db.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
                 db.AddInParameter(dbCommand, "@insuredCompany", DbType.String, this.insuredCompany);
@@ -667,7 +668,7 @@ namespace HoleInOneCommon.DataObjects
 		{
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spUpdateUserGUIDForRegistredUser");
 				db.AddInParameter(dbCommand, "@QuotationNo", DbType.String, quotationNo);
 				db.AddInParameter(dbCommand, "@UserID", DbType.Guid, userIdGuid);
@@ -703,7 +704,7 @@ namespace HoleInOneCommon.DataObjects
 		{
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spUpdateUserIDForUnLogedUser");
 				db.AddInParameter(dbCommand, "@Email", DbType.String, email);
 				db.AddInParameter(dbCommand, "@UserID", DbType.Guid, userIdGuid);
@@ -738,7 +739,7 @@ namespace HoleInOneCommon.DataObjects
 		{
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spUpdateUserIDForQuotation");
 				db.AddInParameter(dbCommand, "@QuotationID", DbType.Int32, quotationId);
 				db.AddInParameter(dbCommand, "@UserID", DbType.Guid, userIdGuid);
@@ -774,7 +775,7 @@ namespace HoleInOneCommon.DataObjects
             int flag = -1;
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = db.GetStoredProcCommand("spCheckQuotationByUserId");
 				
 
@@ -820,7 +821,7 @@ namespace HoleInOneCommon.DataObjects
 			int flag = -1;
 			try
 			{
-				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = db.GetStoredProcCommand("spCheckQuotationForUnloggedUser");
 
 

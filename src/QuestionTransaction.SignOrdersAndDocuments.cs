@@ -3,6 +3,7 @@ using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
 using System.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -14,7 +15,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Database database =transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database =transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spUpdateUpgradeSignOrder");
                 database.AddInParameter(dbCommand, "@QuotationId", DbType.Int32, this.quotationId);
                 database.AddInParameter(dbCommand, "@PrizeDescription", DbType.String, this.UpgradeSignPrizeDescription);
@@ -98,7 +99,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetGeneratedQuotation");
                 if (transactionManager != null)
                 {
@@ -130,7 +131,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetUpgradeSignDetails");
                 database.AddInParameter(dbCommand,
                                         "@QuotationId",
@@ -166,7 +167,7 @@ namespace HoleInOneCommon.DataObjects
             var ds = new DataSet();
             try
             {
-                var db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                var db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var cmd = db.GetStoredProcCommand("spGetQuotationDetailsForQuoteEmailDocument");
 
                 db.AddInParameter(cmd, "@QuotationNo", DbType.String, this.quotationNo);
@@ -200,7 +201,7 @@ namespace HoleInOneCommon.DataObjects
             var ds = new DataSet();
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand cmd = db.GetStoredProcCommand("spGetQuotationDetailsForCertificate");
                 db.AddInParameter(cmd,
                                   "@QuotationId",
@@ -236,7 +237,7 @@ namespace HoleInOneCommon.DataObjects
             var ds = new DataSet();
             try
             {
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand cmd = db.GetStoredProcCommand("spGetQuotationDetailsForSignOrder");
                 db.AddInParameter(cmd,
                                   "@QuotationId",
@@ -272,7 +273,7 @@ namespace HoleInOneCommon.DataObjects
             TransactionManager transactionManager = null;
             try
             {
-                var db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                var db = Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var cmd = db.GetStoredProcCommand("spSaveSendEmailDetails");
                 db.AddInParameter(cmd, "@QuotationId", DbType.Int32, quotationId);
 
@@ -311,7 +312,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetSignOrderDetails");
                 database.AddInParameter(dbCommand,
                                         "@QuotationId",
@@ -347,7 +348,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetMainHoleDetails");
                 database.AddInParameter(dbCommand,
                                         "@QuotationId",
@@ -383,7 +384,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetDocumentsPath");
                 database.AddInParameter(dbCommand,
                                         "@inSuredCountryId",
@@ -421,7 +422,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetSummaryDetails");
                 database.AddInParameter(dbCommand,
                                         "@QuotationId",
@@ -457,7 +458,7 @@ namespace HoleInOneCommon.DataObjects
             DbConnection conn = null;
             try
             {
-                var db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                var db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var cmd = db.GetStoredProcCommand("spPopulateQuotationForForUnderwriter");
                 db.AddInParameter(cmd, "@IsLiveQuotes", DbType.Int32, 1);
                 if (transactionManager != null)
@@ -495,7 +496,7 @@ namespace HoleInOneCommon.DataObjects
             DataTable policyDetails = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulatePolicyDetailsById");
                 database.AddInParameter(dbCommand, "@QuotationNo", DbType.String, this.quotationNo);
                 if (transactionManager != null)

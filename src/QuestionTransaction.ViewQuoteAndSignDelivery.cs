@@ -1,4 +1,5 @@
 using System;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -12,7 +13,7 @@ namespace HoleInOneCommon.DataObjects
                 // With a transaction manager, the command runs on its Database so it can join the
                 // shared transaction; otherwise a fresh Database is built from the
                 // "HoleInOneSqlServer" connection entry.
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetUserGUIDFromEmailId");
                 db.AddInParameter(cmd, "@EmailId", System.Data.DbType.String, searchEmailID);
                 // The size argument does not limit a Guid output; the value is read back only
@@ -62,7 +63,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateQuoteRejectionFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -100,7 +101,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetViewQuoteDetails");
                 // The parameter name keeps the "quatationId" spelling because it must match the
                 // stored procedure's parameter name exactly.
@@ -138,7 +139,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetVenueDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -173,7 +174,7 @@ namespace HoleInOneCommon.DataObjects
         {
 
             System.Data.DataTable dt = null;
-            Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+            Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
             System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetAncillaryPrizeDescription");
             // This procedure takes "@QuotationId" with a capital Q, unlike the "@quatationId" used
             // by several sibling procedures; each name must match its own procedure.
@@ -205,7 +206,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetHoleAndLengthDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -243,7 +244,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataSet ds = new System.Data.DataSet();
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetPaymentScreenDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -277,7 +278,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateAdditionalQuestionsDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@EventName", System.Data.DbType.String, eventQuestionObj.eventName);
@@ -351,7 +352,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetSignDeliveryDetails");
                 db.AddInParameter(cmd, "@quatationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -390,7 +391,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetCertificateDetailsByQuotationId");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -425,7 +426,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spSignDeliveryDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@ComapnyName", System.Data.DbType.String, objPaymentCustomer.CompanyName);
@@ -473,7 +474,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateSignDeliveryDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@ComapnyName", System.Data.DbType.String, objPaymentCustomer.CompanyName);
@@ -519,7 +520,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spUpdateUpgradeSignFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@IsUpgrade", System.Data.DbType.Boolean, this.IsUpgradeSignChecked);
@@ -558,7 +559,7 @@ namespace HoleInOneCommon.DataObjects
             try
             {
 
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetHoleInOneDetails");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -611,7 +612,7 @@ namespace HoleInOneCommon.DataObjects
             System.Data.DataTable dt = null;
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spGetIsUpgradeFlag");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, quotationId);
                 if (transactionManager != null)
@@ -647,7 +648,7 @@ namespace HoleInOneCommon.DataObjects
         {
             try
             {
-                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Microsoft.Practices.EnterpriseLibrary.Data.Database db = transactionManager != null ? transactionManager.Database : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand cmd = db.GetStoredProcCommand("spSaveUpgradeSignOrder");
                 db.AddInParameter(cmd, "@QuotationId", System.Data.DbType.Int32, this.quotationId);
                 db.AddInParameter(cmd, "@PrizeDescription", System.Data.DbType.String, this.UpgradeSignPrizeDescription);

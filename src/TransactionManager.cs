@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects
 {
@@ -16,7 +17,7 @@ namespace HoleInOneCommon.DataObjects
         private DbConnection connection;
         private DbTransaction transaction;
 
-        public TransactionManager() : this("HoleInOneSqlServer")
+        public TransactionManager() : this(ProgConstants.HoleInOneDbConnection)
         {
         }
 

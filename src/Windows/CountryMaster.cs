@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -472,7 +473,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // "HoleInOneSqlServer" connection entry and the command runs on its own
                 // connection. With one, its database is used so that the call joins the caller's
                 // transaction.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // No parameters are added, so the procedure runs with its own defaults and returns
                 // every country.
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateCountryDetails");
@@ -511,7 +512,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateCountryDetails");
                 // A CountryID of 0 sends no @CountryID parameter at all. The procedure then falls
                 // back to its own default, which is the same call as the overload without an id.
@@ -549,7 +550,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				// No filter parameter is sent, so the full venue list is returned.
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateVenueDetails");
 
@@ -583,7 +584,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // No filter parameter is sent, so every invoice company is returned.
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateInvoiceCompanyDetails");
 
@@ -619,7 +620,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveCountryDetails");
 
                 // A null countryId is sent as a null parameter. What the procedure does with a
@@ -694,7 +695,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // Only the venue code is sent. The outcome comes back through @Result, which stays
                 // -1 when no value is returned.
                 DbCommand dbCommand = database.GetStoredProcCommand("spCreateVenueCodeDetails");
@@ -744,7 +745,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			int result = -1;
 			try
 			{
-				Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spCreateVenueDetails");
 
 				// A null venueId is passed through as null. The save procedure receives it as it
@@ -810,7 +811,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spCreateInvoiceCompanyDetails");
 
                 // A null invoiceId is passed through as null. As with the other saves, the result
@@ -875,7 +876,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // Returns whatever the procedure lists as insured countries. No parameter is
                 // passed.
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateInsuredCountry");
@@ -910,7 +911,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // Returns whatever the procedure lists as event location countries. No parameter
                 // is passed.
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateEventLocationCountry");
@@ -946,7 +947,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveInsuredCountryDetails");
 
                 // The whole insured country list travels in one XML string through @XMLFlag, so
@@ -999,7 +1000,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveEventLocationCountryDetails");
 
                 // Same XML parameter name as the insured country save, but a different procedure.
@@ -1055,7 +1056,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveSchemeCountryMapping");
 
                 // The scheme country list is sent as one XML string together with the policy id it
@@ -1096,7 +1097,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet dataSet;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateCountryRatingMappingDetails");
 
                 // Results are filtered by the current policyId, which defaults to 0 when never
@@ -1135,7 +1136,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			DataTable dt=null;
 			try
 			{
-				Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateRatingMatrixEventMapping");
 
                 database.AddInParameter(dbCommand, "@PolicyMasterId", DbType.Int32, this.policyId);
@@ -1177,7 +1178,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             DataTable dt = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateSchemeCountry");
 
                 // The first table is returned even when it has no rows, unlike the rating matrix
@@ -1212,7 +1213,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveCountryRatingMapping");
 
                 // The rating mapping is sent as a single XML string. The outcome is taken from
@@ -1266,7 +1267,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // The shared countryId selects the country to delete.
                 // CheckCountryIdInEventTypeAndGeneralQuestion takes the same id and reports
                 // whether event types or general questions refer to this country.
@@ -1323,7 +1324,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spDeleteVenueDetails");
 
                 // Deletes by id. DeleteVenueByCode removes a venue by its integer code instead.
@@ -1372,7 +1373,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spDeleteVenueDetailsByCode");
 
                 // Uses the non-nullable venueCode, so an unset code sends 0.
@@ -1421,7 +1422,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = -1;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spDeleteInvoiceDetails");
 
                 // The invoice company is removed by id. The result follows the same -1 default as
@@ -1473,7 +1474,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataTable dataTable;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spGetVenueDetailsById");
 
                 // A null venueId is sent as null, and whatever the procedure returns for it
@@ -1516,7 +1517,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateCurrency");
 
                 if (transactionManager != null)
@@ -1553,7 +1554,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             // code updates zero rows without any error.
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // The filter is on Currency, not on a country id. One call rewrites the
                 // ExchangeRate of every Country row that shares this currency code, so two
                 // countries using the same currency always end up with the same rate.
@@ -1600,7 +1601,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             DataTable dataTable = null;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spCompanyWiseCurrency");
 
                 // The country id is bound here as Int16, unlike the other methods, which use Int32
@@ -1642,7 +1643,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // The check is reported through the @Result output, not through a result set, so
                 // ExecuteNonQuery is enough.
                 DbCommand dbCommand = database.GetStoredProcCommand("spCheckCountryIdInEventTypeAndGeneralQuestions");

@@ -3,6 +3,7 @@
 using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 #endregion
 
@@ -67,7 +68,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable dataTable;
                 // With no transaction manager, a database is made from the "HoleInOneSqlServer"
                 // configuration entry and the command runs outside any transaction.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spPopulateStaticValuesForCoverType");
                 database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, IsFromGrid);
                 // levelId is sent as a 16-bit value, so it must lie between -32768 and 32767 even
@@ -98,7 +99,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveStaticValuesForCoverType");
 
                 // The id parameter is only added for an existing entry (id above 0). For a new
@@ -144,7 +145,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spDeleteStaticValuesForCoverType");
                 // The id is always sent, even when it is 0. Which row, if any, that matches is
                 // left to the procedure.

@@ -3,6 +3,7 @@
 using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 #endregion
 
@@ -67,7 +68,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable dataTable;
                 // A null transaction manager means a fresh database from the "HoleInOneSqlServer"
                 // entry, with the command running on its own and not inside any transaction.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spPopulateStaticValuesForDistributionChannel");
                 database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, IsFromGrid);
 
@@ -96,7 +97,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveStaticValuesForDistributionChannel");
 
                 // Only a positive id is sent. Leaving the parameter out for a new entry lets the
@@ -142,7 +143,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spDeleteStaticValuesForDistributionChannel");
                 // The id is passed as is, including 0. Whether that matches anything is decided by
                 // the procedure.

@@ -6,6 +6,7 @@ using System.Data.SqlTypes;
 using System.Data.SqlClient;
 
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -919,7 +920,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // The connection name must exist in the application configuration, or
                 // CreateDatabase throws, and that is wrapped by the catch.
-                Database database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spPopulateEntry");
 
                 // Entries are loaded for a whole declaration, so only declarationId needs to be
@@ -952,7 +953,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // Taking the Database from the transaction manager keeps the command on the same
                 // connection as the transaction passed to ExecuteNonQuery. Mixing the two would
                 // fail at execution.
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand command = database.GetStoredProcCommand("spCreateEntryDetails");
 
                 // On a first save, entryId is usually null and is sent as a database NULL.
@@ -1159,7 +1160,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 int resultSet;
                 // The delete can join a caller's transaction, so it rolls back with the rest when
                 // that transaction does.
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spDeleteEntryDetails");
 
                 // Only entryId identifies the row to delete. If it is null, NULL is sent.
@@ -1202,7 +1203,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataSet dataSet;
                 // When called inside a transaction, the read sees rows written earlier in that
                 // same transaction.
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spGetEntryDetailsById");
 
                 // Both entryId and declarationId are sent, so both must be set before the call.
@@ -1240,7 +1241,7 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             try
             {
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // This procedure gets no entry id and no output parameter, so newEntryId is left
                 // unchanged after a web save.
                 System.Data.Common.DbCommand command = database.GetStoredProcCommand("spCreateEntryDetailsForWeb");
@@ -1312,7 +1313,7 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             try
             {
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 System.Data.Common.DbCommand command = database.GetStoredProcCommand("spUpdateEntryDetailsForWeb");
 
                 // No entryId is sent, so the procedure picks the row from the quotation and

@@ -3,6 +3,7 @@
 using System;
 using System.Data;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 #endregion
 
@@ -66,7 +67,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable dataTable;
                 // With no manager, a database is created from the "HoleInOneSqlServer" entry and
                 // the call is not part of any transaction.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spPopulateStaticValuesForEquipmentType");
                 database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, IsFromGrid);
 
@@ -95,7 +96,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spSaveStaticValuesForEquipmentType");
 
                 // The id parameter is only added when the id is positive. A new entry therefore
@@ -141,7 +142,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnResult = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 var dbCommand = database.GetStoredProcCommand("spDeleteStaticValuesForEquipmentType");
                 // The id is sent even when it is 0, and the procedure decides what that matches.
                 database.AddInParameter(dbCommand, "@EquipmentTypeDescStaticValueId", DbType.Int32,mEquipmentTypeStaticValueId);

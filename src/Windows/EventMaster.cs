@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -150,7 +151,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // connection; otherwise a new database is made from the "HoleInOneSqlServer"
                 // configuration entry.
                 Database database = transactionManager != null ? transactionManager.Database
-                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spPopulateEventList");
 
                 if (transactionManager != null)
@@ -185,7 +186,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable RetVal;
 
                 Database database = transactionManager != null ? transactionManager.Database
-                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spPopulateMajorEvent");
 
                 if (transactionManager != null)
@@ -220,7 +221,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataSet RetVal;
 
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spPopulateEventTableMappings");
                 // eventTableId is nullable, so when it has no value the parameter is sent as a
                 // database null; an unset policyMasterId is sent as 0.
@@ -256,7 +257,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 DataTable RetVal;
 
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spPopulateSchemeEventList");
                 database.AddInParameter(command, "@PolicyMasterId", System.Data.DbType.Int32, policyMasterId);
 
@@ -294,7 +295,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spSaveEventTableMapping");
                 // The whole mapping set goes to the procedure as one XML string in xmlString,
                 // which must be set before the call.
@@ -350,7 +351,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spSaveEventDetails");
                 database.AddInParameter(command, "@EventListId", System.Data.DbType.Int32, eventListId);
                 database.AddInParameter(command, "@Name", System.Data.DbType.String, eventName);
@@ -400,7 +401,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spSaveEventTypeDetails");
                 database.AddInParameter(command, "@EventTypeId", System.Data.DbType.Int32, eventTypeId);
                 database.AddInParameter(command, "@Type", System.Data.DbType.String, eventType);
@@ -451,7 +452,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database
-                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spSaveSchemeEventMapping");
                 // The whole scheme mapping set goes as one XML string in xmlString; no result is
                 // read back, so failure shows only as an exception.
@@ -487,7 +488,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 int RetVal;
 
                 Database database = transactionManager != null ? transactionManager.Database
-                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spDeleteEventList");
                 // These parameter names carry no @ prefix, unlike every other command in this
                 // class.
@@ -524,7 +525,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 int RetVal;
 
                 Database database = transactionManager != null ? transactionManager.Database
-                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spDeleteEventType");
                 database.AddInParameter(command, "@EventTypeId", System.Data.DbType.Int32, eventTypeId);
                 database.AddOutParameter(command, "@Result", System.Data.DbType.Int32, 4);
@@ -557,7 +558,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 Database database = transactionManager != null ? transactionManager.Database
-                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    : Microsoft.Practices.EnterpriseLibrary.Data.DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spCheckEventListIdInEventTypeQuestion");
                 database.AddInParameter(command, "@EventListId", System.Data.DbType.Int32, eventListId);
                 database.AddOutParameter(command, "@Result", System.Data.DbType.Int32, 4);

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Microsoft.SqlServer.Server;
+using HoleInOneCommon.Utils;
 
 
 namespace HoleInOneCommon.DataObjects.Windows
@@ -74,7 +75,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // With a transaction manager the query runs on that manager's database and
                 // transaction; without one a fresh database object is built from the
                 // "HoleInOneSqlServer" connection entry.
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand cmd = database.GetStoredProcCommand("spPopulateStaticValuesForExcessDedBasis");
                 // The grid flag is passed through so the procedure can shape the list differently
                 // for grids and for other screens.
@@ -120,7 +121,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 0;
             try
             {
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spSaveStaticValuesForExcessDedBasis");
 
                 // A zero or negative id leaves the parameter out, so the procedure receives its
@@ -181,7 +182,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 0;
             try
             {
-                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand command = database.GetStoredProcCommand("spDeleteStaticValuesForExcessDedBasis");
 
                 // The delete relies only on the id already set on this instance; category, name

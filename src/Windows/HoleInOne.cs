@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -326,7 +327,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // With a transaction manager, its Database is used so the command runs on the
                 // transaction's connection. Without one, a new Database is built from the
                 // "HoleInOneSqlServer" connection entry.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateHoleInOne");
 
                 database.AddInParameter(dbCommand, "@DeclarationId", DbType.Int32, this.DeclarationId);
@@ -367,7 +368,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 // Picks the connection the same way as PopulateHoleInOne: the transaction's
                 // Database if a manager is given, otherwise the named entry.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spCreateHoleInOne");
 
                 // Added even when the id is null, so this parameter is always present in the call.

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Web;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -380,7 +381,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 				// Uses the caller's transaction database when one is given. Otherwise it creates a
 				// database from the "HoleInOneSqlServer" configuration entry, and each call runs
 				// on its own.
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spCreateMasterPolicyDetails");
 
 				database.AddInParameter(dbCommand, "@MasterPolicyId", DbType.Int32, masterPolicyId);
@@ -488,7 +489,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DbCommand dbCommand;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 			    if (isNewProcedure)
 			    {
 			        dbCommand = database.GetStoredProcCommand("spPopulatePolicyList_Updated");
@@ -534,7 +535,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			int result = 0;
 			try
 			{
-				Database db = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database db = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand cmd = db.GetStoredProcCommand("GetTotalPolicyCount");
 				DataTable dt;
 				if (transactionManager != null)
@@ -572,7 +573,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateAdvertisementDetails");
 
 				if (transactionManager != null)
@@ -598,7 +599,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateNonRenewalReason");
 				// PopulateOnGrid is always true for this lookup, as it is for the application
 				// source, cover holder and class of business lookups.
@@ -627,7 +628,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateApplicationSource");
 				database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, true);
 
@@ -658,7 +659,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateCoverHolder");
 				database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, true);
 				// A value of 0 leaves @CoverholderID off the command entirely, so the procedure
@@ -692,7 +693,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateClassofBusiness");
 				database.AddInParameter(dbCommand, "@PopulateOnGrid", DbType.Boolean, true);
 
@@ -720,7 +721,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				int result;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spCopyMasterPolicyDetails");
 				database.AddInParameter(dbCommand, "@masterPolicyId", DbType.Int32, masterPolicyId);
 				// The @result output is added but not read. The method returns the row count from
@@ -757,7 +758,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				int result;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spDeleteMasterPolicyDetails");
 				database.AddInParameter(dbCommand, "@MasterPolicyId", DbType.Int32, masterPolicyId);
 				// As with the copy, the value returned is the ExecuteNonQuery row count, not the
@@ -792,7 +793,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulatePolicyDetailsByBrokerId");
 				// The broker id goes to the procedure under the name @CompanyId, so the procedure
 				// decides which column it matches.
@@ -831,7 +832,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulatePolicyDetailsByID");
 				// The parameter name order differs from the property name: masterPolicyId is sent
 				// as @PolicyMasterId.
@@ -865,7 +866,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulatePolicyDetailsByAssuredId");
 				// The assured id also goes as @CompanyId, the same name the broker lookup uses for
 				// a different property.
@@ -895,7 +896,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			try
 			{
 				DataTable dataTable;
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				DbCommand dbCommand = database.GetStoredProcCommand("spPopulateConsultantList");
 
 				if (transactionManager != null)
@@ -928,7 +929,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 			int masterPolicyId = -1;
 			try
 			{
-				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+				Database database = (transactionManager != null) ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 				// The web save sends a smaller set of fields than SavePolicyDetails, plus
 				// GeneralQuestion and QuotationId. Properties not listed here are not sent.
 				DbCommand dbCommand = database.GetStoredProcCommand("spCreateMasterPolicyDetailsForWeb");

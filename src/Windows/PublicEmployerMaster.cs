@@ -4,6 +4,7 @@ namespace HoleInOneCommon.DataObjects.Windows
     using System.Data;
     using System.Data.Common;
     using Microsoft.Practices.EnterpriseLibrary.Data;
+    using HoleInOneCommon.Utils;
 
     /// <summary>
     /// Holds the fields for one attendance band, liability level, cover group or premium request,
@@ -209,7 +210,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // configuration entry, so the call runs outside any caller's transaction. With
                 // one, its Database is used so that the command and the transaction share a
                 // connection.
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand attendanceDbCmd = dataBase.GetStoredProcCommand("spPopulateAttendance");
 
                 if (transactionManager != null)
@@ -256,7 +257,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand attendanceCreateDbCmd = dataBase.GetStoredProcCommand("spCreateAttendance");
 
@@ -320,7 +321,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand attendanceUpdateDbCmd = dataBase.GetStoredProcCommand("spUpdateAttendance");
                 // attendanceId picks the row to update, so it must hold an existing id. The other
@@ -373,7 +374,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 DataTable resultDt;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand liabilityLevelsDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityLevels");
 
                 if (transactionManager != null)
@@ -411,7 +412,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand liabilityLevelCreateDbCmd = dataBase.GetStoredProcCommand("spCreateLiabilityLevel");
 
@@ -465,7 +466,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand liabilityLevelUpdateDbCmd = dataBase.GetStoredProcCommand("spUpdateLiabilityLevel");
 
@@ -519,7 +520,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 DataSet resultDs;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // The procedure name must match the database exactly as written here.
                 DbCommand groupsDbCmd = dataBase.GetStoredProcCommand("spPopulatCoverGroupDetails");
 
@@ -562,7 +563,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 DataSet resultDs;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand liabilityPremiumDbCmd = dataBase.GetStoredProcCommand("spPopulateLiabilityPremium");
                 // PolicyId, groupId and liabilityTypeId together select the premiums. Any of them
                 // left unset goes as 0.
@@ -604,7 +605,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 DataTable resultDt;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand schemeAttendanceDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeAttendance");
 
                 // Only PolicyId is sent, so the rows returned are the attendance mappings for that
@@ -645,7 +646,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 DataTable resultDt;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand schemeLiabilityDbCmd = dataBase.GetStoredProcCommand("spPopulateSchemeLiabilityLevel");
 
                 // Only PolicyId is sent, so the rows returned are the liability level mappings for
@@ -687,7 +688,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand premiumDbCmd = dataBase.GetStoredProcCommand("spSavePublicEmployerPremium");
 
@@ -737,7 +738,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 int result;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 // Before deleting, callers can use CheckAttendanceIdInPublicLiabilityQuestion to
                 // find out whether the band is still in use.
                 DbCommand attendanceDelDbCmd = dataBase.GetStoredProcCommand("spDeleteAttendance");
@@ -781,7 +782,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 int result;
 
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand liabilityLevelDelDbCmd = dataBase.GetStoredProcCommand("spDeleteLiabilityLevel");
                 dataBase.AddInParameter(liabilityLevelDelDbCmd, "LiabilityLevelId", DbType.Int32, liabilityLevelId);
@@ -821,7 +822,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 1;
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand schemeLiabilityDbCmd = dataBase.GetStoredProcCommand("spSaveSchemeLiabilityLevelMapping");
                 // The XML mapping and PolicyId are sent together, so the mappings saved belong to
                 // that one policy.
@@ -862,7 +863,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 1;
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand schemeAttendanceDbCmd = dataBase.GetStoredProcCommand("spSaveSchemeAttendanceMapping");
                 // The XML mapping is saved against PolicyId, so set both properties before the
                 // call.
@@ -903,7 +904,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 0;
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCmd = dataBase.GetStoredProcCommand("spCheckAttendanceIdInPublicLiabilityQuestion");
                 dataBase.AddInParameter(dbCmd, "@AttendanceId", DbType.Int32, attendanceId);
                 // The output parameter is read after either branch runs, so both paths share one
@@ -944,7 +945,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int result = 0;
             try
             {
-                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database dataBase = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCmd = dataBase.GetStoredProcCommand("spCheckLiabilityLevelIdInPublicLiabilityQuestion");
                 // liabilityLevelId is the level to look for. Call this before
                 // DeletePublicEmployerSumAssured to find out whether the level is still in use.

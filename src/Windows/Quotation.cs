@@ -5,6 +5,7 @@ using System.Data.SqlTypes;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Data.Common;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -66,7 +67,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // With no transaction manager, each call builds its own Database from the
                 // "HoleInOneSqlServer" connection entry. Otherwise it uses the manager's Database
                 // so the command runs against the same store as the transaction.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateQuotationDetails");
 
@@ -107,7 +108,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataTable returnValue;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateLiveQuotations");
 
@@ -152,7 +153,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             try
             {
                 DataSet returnValue;
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateQuotationAssignment");
 
@@ -194,7 +195,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveQuoteAssignment");
 

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlTypes;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -320,7 +321,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // command runs on the same connection. Otherwise a new Database is created from
                 // the "HoleInOneSqlServer" configuration entry.
                 Database db = (transactionManager != null) ? transactionManager.Database :
-                    DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = db.GetStoredProcCommand("spPopulateSupportServices");
                 
@@ -367,7 +368,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // The same connection rule applies as when loading: reuse the transaction's
                 // Database so the write joins that transaction.
                 Database db = (transactionManager != null) ? transactionManager.Database :
-                    DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                    DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 // Parameters are matched to the stored procedure by name, so adding, removing or
                 // renaming any of them must change together with spCreateSupportServices.

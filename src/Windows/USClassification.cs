@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using HoleInOneCommon.DataObjects;
+using HoleInOneCommon.Utils;
 
 
 namespace HoleInOneCommon.DataObjects.Windows
@@ -33,7 +34,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             {
                 // With no transaction manager, each call creates its own database from the
                 // "HoleInOneSqlServer" entry.
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spPopulateUSClassification");
 
@@ -72,7 +73,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnValue = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 DbCommand dbCommand = database.GetStoredProcCommand("spSaveUSClassification");
                 // Parameters
@@ -128,7 +129,7 @@ namespace HoleInOneCommon.DataObjects.Windows
             int returnValue = 0;
             try
             {
-                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database database = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 DbCommand dbCommand = database.GetStoredProcCommand("spDeleteUSClassification");
 
                 // Parameters

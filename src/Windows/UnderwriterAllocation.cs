@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using HoleInOneCommon.DataObjects.Windows;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.DataObjects.Windows
 {
@@ -351,7 +352,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "spPopulateUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -386,7 +387,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 // The name is bracketed as a quoted identifier; the square brackets are passed to
                 // the server as part of the name.
@@ -420,7 +421,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
 
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "spAssignAllRiskType";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -500,7 +501,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
 
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 string sqlCommand = "spCreateUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
 
@@ -563,7 +564,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "spPopulateRiskTypeForAggregate";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -592,7 +593,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "PopulateRiskTypeForAggregateByRiskType";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -625,7 +626,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 string sqlCommand = "spDeleteAllUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
 
@@ -682,7 +683,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "[spPopulateClaimEntryRiskType]";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -713,7 +714,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "[spPopulateClaimEntryRiskTypeForEntrys]";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -745,7 +746,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "spPopulateClaimEntryUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
@@ -775,7 +776,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 string sqlCommand = "spDeleteAllClaimEntryUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
 
@@ -828,7 +829,7 @@ namespace HoleInOneCommon.DataObjects.Windows
 
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 string sqlCommand = "ClearAllClaimEntryUnderwriterReferencesForClaims";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
 
@@ -882,7 +883,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
 
-                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = transactionManager != null ? transactionManager.Database : DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
                 string sqlCommand = "spCreateClaimEntryUnderwriterAllocation";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);
 
@@ -934,7 +935,7 @@ namespace HoleInOneCommon.DataObjects.Windows
                 // Create the Database object, using the default database service. The
                 // default database service is determined through configuration.
 
-                Database db = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+                Database db = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
 
                 string sqlCommand = "spClaimEntryAssignAllRiskType";
                 DbCommand dbCommand = db.GetStoredProcCommand(sqlCommand);

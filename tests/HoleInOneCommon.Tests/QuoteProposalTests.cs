@@ -4,6 +4,7 @@ using HoleInOneCommon.DataObjects;
 using HoleInOneCommon.DataObjects.Windows;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using Xunit;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.Tests
 {
@@ -16,7 +17,7 @@ namespace HoleInOneCommon.Tests
         /// <summary>The quotation's row (Quotation) or its one answer row (other tables).</summary>
         private static DataRow Stored(string table, int quotationId)
         {
-            Database database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+            Database database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
             var command = database.GetSqlStringCommand("SELECT * FROM " + table + " WHERE QuotationId = @p0");
             database.AddInParameter(command, "@p0", DbType.Int32, quotationId);
             DataTable result = database.ExecuteDataSet(command).Tables[0];

@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.Linq;
 using HoleInOneCommon.DataObjects;
 using Microsoft.Practices.EnterpriseLibrary.Data;
+using HoleInOneCommon.Utils;
 
 namespace HoleInOneCommon.Tests
 {
@@ -45,7 +46,7 @@ namespace HoleInOneCommon.Tests
         /// <summary>Runs SQL with @p0, @p1, ... bound to the values; returns the first value of the last result.</summary>
         public static object Sql(string sql, params object[] values)
         {
-            Database database = DatabaseFactory.CreateDatabase("HoleInOneSqlServer");
+            Database database = DatabaseFactory.CreateDatabase(ProgConstants.HoleInOneDbConnection);
             DbCommand command = database.GetSqlStringCommand(sql);
             for (int i = 0; i < values.Length; i++)
                 database.AddInParameter(command, "@p" + i, DbType.Object, values[i]);
