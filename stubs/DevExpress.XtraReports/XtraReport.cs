@@ -1,6 +1,7 @@
 // Plain stand-in for DevExpress XtraReports (not served by NuGet) with only what SetReportAttribute
 // uses: a report template of bands and named controls, their data bindings, summaries and group
 // fields. It renders nothing.
+using System;
 using System.Collections.Generic;
 
 namespace DevExpress.XtraReports.UI
@@ -11,13 +12,13 @@ namespace DevExpress.XtraReports.UI
 
         public object DataSource { get; set; }
 
-        // The control or band with that name, or null. With nested true it also looks inside
-        // controls that hold other controls.
-        public XRControl FindControl(string name, bool nested)
+        // The control or band with that name, at any depth, or null. With ignoreCase true the
+        // names are compared without regard to case.
+        public XRControl FindControl(string name, bool ignoreCase)
         {
             foreach (Band band in Bands)
             {
-                XRControl found = band.Name == name ? band : band.FindControl(name, nested);
+                XRControl found = string.Equals(band.Name, name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) ? band : band.FindControl(name, ignoreCase);
                 if (found != null)
                     return found;
             }
@@ -35,13 +36,13 @@ namespace DevExpress.XtraReports.UI
 
         public XRBindingCollection DataBindings { get; } = new XRBindingCollection();
 
-        internal XRControl FindControl(string name, bool nested)
+        internal XRControl FindControl(string name, bool ignoreCase)
         {
             foreach (XRControl control in Controls)
             {
-                if (control.Name == name)
+                if (string.Equals(control.Name, name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal))
                     return control;
-                XRControl found = nested ? control.FindControl(name, true) : null;
+                XRControl found = control.FindControl(name, ignoreCase);
                 if (found != null)
                     return found;
             }
@@ -88,20 +89,18 @@ namespace DevExpress.XtraReports.UI
     {
         public SummaryRunning Running { get; set; }
 
-        public SummaryFunc Func { get; set; }
+        public SummaryFunc Func { get; set; } = SummaryFunc.Sum;
     }
 
     public enum SummaryRunning
     {
         None,
         Group,
-        Report,
-        All
+        Report
     }
 
     public enum SummaryFunc
     {
-        None,
         Sum
     }
 
@@ -143,8 +142,6 @@ namespace DevExpress.XtraReports.UI
     // One binding per property: adding a property that is already bound replaces its binding.
     public class XRBindingCollection : List<XRBinding>
     {
-        public XRBinding this[string propertyName] => Find(binding => binding.PropertyName == propertyName);
-
         public void Add(string propertyName, object dataSource, string dataMember)
         {
             Add(propertyName, dataSource, dataMember, null);

@@ -154,7 +154,7 @@ namespace HoleInOneCommon.Tests
             AssertBound(detail.Rows.FirstRow.Cells[1], rows, "Premium", "{0:n2}");
             AssertTotals(byCurrency, rows, SummaryRunning.Group, "Premium");
             AssertTotals(byMonth, rows, SummaryRunning.Group, "Premium");
-            AssertTotals(total, rows, SummaryRunning.All, "Premium");
+            AssertTotals(total, rows, SummaryRunning.Report, "Premium");
         }
 
         [Fact]
@@ -191,7 +191,7 @@ namespace HoleInOneCommon.Tests
 
             typeof(SetReportAttribute).GetMethod(reportMethod).Invoke(attribute, new object[] { report, Data(Values("Premium", 10m)), "01/01/2024", "31/12/2024", "Lloyd's" });
 
-            var sums = new[] { byCurrency, byMonth }.SelectMany(t => t.Rows.FirstRow.Cells).Where(c => c.Summary.Func == SummaryFunc.Sum).ToList();
+            var sums = new[] { byCurrency, byMonth }.SelectMany(t => t.Rows.FirstRow.Cells).Where(c => c.DataBindings.Count > 0).ToList();
             Assert.NotEmpty(sums);
             Assert.All(sums, c => Assert.Equal(SummaryRunning.Group, c.Summary.Running));
         }
@@ -307,7 +307,7 @@ namespace HoleInOneCommon.Tests
                 if (column == null)
                 {
                     Assert.Empty(cells[i].DataBindings);
-                    Assert.Equal(SummaryFunc.None, cells[i].Summary.Func);
+                    Assert.Equal(SummaryRunning.None, cells[i].Summary.Running);
                     continue;
                 }
                 AssertBound(cells[i], rows, column, null);

@@ -28,7 +28,7 @@ namespace HoleInOneCommon.Utils
             XRTable xrTableAggregates = null;
             XRTable xrTableTotal = null;
           
-            // FindControl with true searches nested bands and containers as well. It returns null
+            // FindControl searches nested bands and containers as well. It returns null
             // when no control has that name, so every control looked up here is optional on the
             // template. A control that exists under that name but is of another type makes the
             // cast throw.
@@ -895,9 +895,9 @@ namespace HoleInOneCommon.Utils
                             {
                                 // Grand total cells carry the prefix "lbl2". For example,
                                 // "lbl2Premium" binds to "Premium". This row sums with
-                                // SummaryRunning.All, while the group rows above use Group.
+                                // SummaryRunning.Report, while the group rows above use Group.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -995,9 +995,9 @@ namespace HoleInOneCommon.Utils
                         {
                             if (cell.Text != "Total")
                             {
-                                // The grand total uses the "lbl2" prefix with SummaryRunning.All.
+                                // The grand total uses the "lbl2" prefix with SummaryRunning.Report.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1123,7 +1123,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1217,9 +1217,9 @@ namespace HoleInOneCommon.Utils
                         {
                             if (cell.Text != "Total")
                             {
-                                // "lbl2" + column for the grand total, with SummaryRunning.All.
+                                // "lbl2" + column for the grand total, with SummaryRunning.Report.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1316,9 +1316,9 @@ namespace HoleInOneCommon.Utils
                         {
                             if (cell.Text != "Total")
                             {
-                                // "lbl1" + column, summed with SummaryRunning.All.
+                                // "lbl1" + column, summed with SummaryRunning.Report.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1528,9 +1528,9 @@ namespace HoleInOneCommon.Utils
                             {
                                 // The overall total uses the "lbl1" prefix, keeping it distinct
                                 // from the "lbl" currency total cells. It sums with
-                                // SummaryRunning.All.
+                                // SummaryRunning.Report.
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl1", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1797,7 +1797,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
@@ -1894,7 +1894,7 @@ namespace HoleInOneCommon.Utils
                             if (cell.Text != "Total")
                             {
                                 cell.DataBindings.Add("Text", ds.Tables[0], cell.Name.Replace("lbl2", string.Empty));
-                                cell.Summary.Running = SummaryRunning.All;
+                                cell.Summary.Running = SummaryRunning.Report;
                                 cell.Summary.Func = SummaryFunc.Sum;
                             }
                         }
