@@ -141,7 +141,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                             DbParameter parameter;
                             given.TryGetValue(declared.Key, out parameter);
                             given.Remove(declared.Key);
-                            var mySqlParameter = new MySqlParameter("@" + declared.Key, parameter == null ? DBNull.Value : Value(Convert(parameter.Value, parameter.DbType))) { Direction = declared.Value };
+                            var mySqlParameter = new MySqlParameter("@" + declared.Key, parameter == null ? DBNull.Value : MySqlValue(Convert(parameter.Value, parameter.DbType))) { Direction = declared.Value };
                             mySqlCommand.Parameters.Add(mySqlParameter);
                             if (parameter != null)
                                 pairs.Add(new KeyValuePair<DbParameter, MySqlParameter>(parameter, mySqlParameter));
@@ -153,7 +153,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
                     {
                         mySqlCommand.CommandText = command.CommandText;
                         foreach (DbParameter parameter in command.Parameters)
-                            mySqlCommand.Parameters.Add(new MySqlParameter(parameter.ParameterName.Trim(), Value(Convert(parameter.Value, parameter.DbType))));
+                            mySqlCommand.Parameters.Add(new MySqlParameter(parameter.ParameterName.Trim(), MySqlValue(Convert(parameter.Value, parameter.DbType))));
                     }
                     T result = execute(mySqlCommand);
                     foreach (var pair in pairs)
@@ -207,7 +207,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
             return declared;
         }
 
-        private static object Value(object value)
+        private static object MySqlValue(object value)
         {
             if (value == null)
                 return DBNull.Value;

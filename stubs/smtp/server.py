@@ -1,7 +1,7 @@
 # Stand-in for the mail server that EmailHandler sends through (none can be had here): a small
 # SMTP server on 127.0.0.1 on Debian's python3-aiosmtpd. It offers STARTTLS with a certificate made
 # at start, accepts only the configured login, and keeps each message it receives in the mail
-# folder as <n>.eml (as received) and <n>.json (envelope, headers, body and attachments).
+# folder as <ms>-<n>.eml (as received) and <ms>-<n>.json (envelope, headers, body and attachments).
 import argparse, base64, email, email.policy, json, os, ssl, subprocess, threading, time
 
 from aiosmtpd.controller import Controller
