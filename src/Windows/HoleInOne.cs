@@ -14,7 +14,7 @@ namespace HoleInOneCommon.DataObjects.Windows
     /// </summary>
     public class HoleInOne
     {
-        private int? holeInOdeDetailsId;
+        private int? holeInOneDetailsId;
         private int declarationId;
         private int quotationIdValue;
         private int noOfplayers;
@@ -27,7 +27,7 @@ namespace HoleInOneCommon.DataObjects.Windows
         private int mainHoleLength;
         private string mainHolePrizeValue;
         private string mainHolePrizeDescription;
-        private int secondoleNumber;
+        private int secondHoleNumber;
         private int secondHoleLength;
         private string secondPrizeValue;
         private string secondPrizeDescription;
@@ -68,8 +68,8 @@ namespace HoleInOneCommon.DataObjects.Windows
         /// </summary>
         public int? HoleInOneDetailsId
         {
-            get { return holeInOdeDetailsId; }
-            set { holeInOdeDetailsId = value; }
+            get { return holeInOneDetailsId; }
+            set { holeInOneDetailsId = value; }
         }
 
         public int DeclarationId
@@ -141,8 +141,8 @@ namespace HoleInOneCommon.DataObjects.Windows
         }
         public int SecondHoleNumber
         {
-            get { return secondoleNumber; }
-            set { secondoleNumber = value; }
+            get { return secondHoleNumber; }
+            set { secondHoleNumber = value; }
         }
         public int SecondHoleLength
         {

@@ -30,11 +30,7 @@ namespace HoleInOneCommon.DataObjects.Windows
         private decimal _riskPercentage;
         private decimal _underwriterPremium;
         private decimal _wsrCommission;
-        /// <summary>
-        /// The field name differs in spelling from the ServiceCompanyCommission property that
-        /// exposes it.
-        /// </summary>
-        private decimal _seviceCompanyCommission;
+        private decimal _serviceCompanyCommission;
         private string _xml;
         private bool _pC;
         private bool _referredToUnderwriters;
@@ -163,11 +159,11 @@ namespace HoleInOneCommon.DataObjects.Windows
         {
             get
             {
-                return _seviceCompanyCommission;
+                return _serviceCompanyCommission;
             }
             set
             {
-                _seviceCompanyCommission = value;
+                _serviceCompanyCommission = value;
             }
         }
 
